@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class clHazard_009 : clHazard
+{
+	readonly Vector3 cPARTICLE_OFFSET_POSITION = new Vector3(-1.9f, 1.5f, -0.5f);
+
+	//
+	// Public Functions
+	//
+
+	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
+	{
+		if(aImmunity) {}
+		{
+			// Particle position comes from the hazard's own position, not the contact point: at
+			// (10, 0, 2) it fires at (8.1, 1.5, 1.5).
+			aPosition = transform.position + cPARTICLE_OFFSET_POSITION;
+			mPlaySound(42); // block_impact_01
+			// Sound and particle play on every hit, immune or not.
+			mFireParticle("BoneSlam", aPosition, transform.rotation, false, false);
+		}
+	}
+
+	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
+	{
+		pType = aType;
+		pID = aID;
+		pBehavior = 0;
+		pHUE = aHUE;
+		mSetShader();
+	}
+}

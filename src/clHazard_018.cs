@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class clHazard_018 : clHazard
+{
+	readonly Vector3 cPARTICLE_OFFSET_TRIP = new Vector3(0.6f, 0.0f, 0);
+	readonly Vector3 cPARTICLE_OFFSET_SHINE = new Vector3(0, 0, 0f);
+
+	//
+	// Public Functions
+	//
+
+	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
+	{
+		if(aImmunity) {}
+
+		// The splash fires at the contact point nudged 0.6 forward in x, whether or not the runner
+		// is immune.
+		aPosition += cPARTICLE_OFFSET_TRIP;
+		mPlaySound(40); // misc_splash_puddle_01
+		mFireParticle("WaterSplash", aPosition);
+	}
+
+	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
+	{
+		pType = aType;
+		pID = aID;
+		pBehavior = 0;
+		pHUE = aHUE;
+		mSetShader();
+	}
+
+	/// <summary>
+	/// Starts the small puddle shine once when the object starts; impacts only add splashes.
+	/// </summary>
+	void Start()
+	{
+		mFireParticle("WaterPuddleSmall", cPARTICLE_OFFSET_SHINE, Quaternion.identity, true, true);
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class clHazard_020 : clHazard
+{
+	//
+	// Public Functions
+	//
+
+	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
+	{
+		// NoTrip marks an immune pass; the grass sound plays on every hit.
+		if(aImmunity)
+		{
+			mFireParticle("NoTrip", pTransform.position);
+		}
+
+		mPlaySound(41); // terrain_tall_grass_impact_01
+	}
+
+	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
+	{
+		pType = aType;
+		pID = aID;
+		pBehavior = 0;
+		pHUE = aHUE;
+		mSetShader();
+	}
+}

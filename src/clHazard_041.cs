@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Trap that only plays an impact sound on contact.
+/// </summary>
+public class clHazard_041 : clHazard
+{
+    public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
+    {
+        mPlaySound(26);
+    }
+    public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
+    {
+        pType = aType;
+        pID = aID;
+        // The behaviour index passed in is ignored; it is always 0.
+        pBehavior = 0;
+        pHUE = aHUE;
+        mSetShader();
+    }
+}

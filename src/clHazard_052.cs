@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Wood obstacle that reacts only to hits below 1.2 units above its pivot.
+/// </summary>
+public class clHazard_052 : clHazard
+{
+	// Members
+	private const float cLIMIT_POSITION_MAX_Y = 1.2f;
+	private readonly Vector3 cPARTICLE_WOOD_OFFSET_POSITION = new Vector3(0.6f, 0.7f, 0.0f);
+
+	// Main
+	public clHazard_052()
+	{}
+
+	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
+	{
+		// Hits at or above the limit make no sound and no particles.
+		if (aPosition.y < pTransform.position.y + cLIMIT_POSITION_MAX_Y)
+		{
+			aPosition += cPARTICLE_WOOD_OFFSET_POSITION;
+
+			mPlaySound(46);
+			mFireParticle("WoodSlam", aPosition, pTransform.rotation);
+		}
+	}
+
+	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
+	{
+		// Set the defaults values
+		pType = aType;
+		pID = aID;
+		pBehavior = aBehavior;
+		pHUE = aHUE;
+
+		mSetShader();
+	}
+}
