@@ -70,7 +70,7 @@ public class clEnemy_K : clEnemy
 
   public override void mCharacterImpact()
   {
-    clGameRefs.pSoundManager.mPlaySound((int)clSoundDefs.enSFX.IMPACT2);
+    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_IMPACT_EGG);
   }
 
 
@@ -101,7 +101,7 @@ public class clEnemy_K : clEnemy
     pMoveSpeed              = cSPEED_MOVE;
     // Anything spawned with z below 2.5 counts as the near track; this index selects the shadow
     // height offset.
-    pTrackNum               = (pTransform.position.z < 2.5) ? (int)clGameDefs.enGndTrack.NEAR : (int)clGameDefs.enGndTrack.FAR;
+    pTrackNum               = (pTransform.position.z < 2.5) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
 
     // The shadow is a child, so its local pose is restored here because mCastShadow moves, scales
     // and rotates it while flying.
@@ -123,14 +123,14 @@ public class clEnemy_K : clEnemy
       // The crate is spawned, placed 3 units below the enemy and parented to it, so it travels
       // along until mDropCargo releases it.
       case (int)clEnemyDefs.enBEH.LAUNCH:
-        clGameRefs.pAssetManager.pScript.mCreateAsset((int)clHazardDefs.enTYP.DYNAMIC, (int)clHazardDefs.enID.CARGO);
+        clGameRefs.pAssetManager.pScript.mCreateAsset(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007);
 
         Vector3 position  = new Vector3( pTransform.position.x, pTransform.position.y - 3f, pTransform.position.z);
         Vector3 scale     = new Vector3( 1.0f, 1.0f, 1.0f);
-        clGameRefs.pAssetManager.pScript.mSetAssetProperties((int)clHazardDefs.enTYP.DYNAMIC, (int)clHazardDefs.enID.CARGO, position, scale, 0f );
-        clGameRefs.pAssetManager.pScript.mSetAssetDefaults((int)clHazardDefs.enTYP.DYNAMIC, (int)clHazardDefs.enID.CARGO, (int)clHazardDefs.enBEH.BREAKABLE, (int)clHazardDefs.enHUE.DEF );
-        clGameRefs.pAssetManager.pScript.mSetAssetColliders((int)clHazardDefs.enTYP.DYNAMIC, (int)clHazardDefs.enID.CARGO, true, true);
-        clGameRefs.pAssetManager.pScript.mSetAssetParent((int)clHazardDefs.enID.CARGO, ref pTransform);
+        clGameRefs.pAssetManager.pScript.mSetAssetProperties(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007, position, scale, 0f );
+        clGameRefs.pAssetManager.pScript.mSetAssetDefaults(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007, (int)clHazardDefs.enBEH.BREAKABLE, clHazardDefs.cSHADER_NULL );
+        clGameRefs.pAssetManager.pScript.mSetAssetColliders(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007, true, true);
+        clGameRefs.pAssetManager.pScript.mSetAssetParent(clHazardDefs.cHAZARD_007, ref pTransform);
         pCargo = true;
         break;
     }

@@ -50,7 +50,7 @@ public class clEnemy_L : clEnemy
         if (!pTrigger)
         {
           pTrigger = true;
-          clMissionSystem.NotifyMissionEvent(clMissionSystem.eMissionEvent.LimPenguin, 1);
+          clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SPIDER_WALK, 1);
         }
         break;
     }

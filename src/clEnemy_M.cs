@@ -167,8 +167,8 @@ public class clEnemy_M : clEnemy
     float lY										= pTransform.position.y + (clGameRefs.pCamera.pScript.pViewSize.pMax.pHeight/2.0f);
     pTransform.position								= new Vector3( pTransform.position.x, lY, pTransform.position.z );
 
-    pTrack.pPrevious								= (int)clGameDefs.enGndTrack.NEAR;
-    pTrack.pCurrent									= (int)clGameDefs.enGndTrack.NEAR;
+    pTrack.pPrevious								= clGameDefs.cTRACK_BOTTOM;
+    pTrack.pCurrent									= clGameDefs.cTRACK_BOTTOM;
     // The count starts at 1 for the starting NEAR track, so mTrackChange can force a switch after
     // the next repeat.
     pTrack.pCount									= 1;
@@ -222,7 +222,7 @@ public class clEnemy_M : clEnemy
     // Unlike clEnemy_K, this enters once it is a full width inside the right edge of the view.
     if ( pTransform.position.x < clGameRefs.pCamera.pTransform.position.x + (clGameRefs.pCamera.pScript.pViewSize.pMax.pWidth/2.0f)-cUFO_WIDTH_SIZE )
     {
-      clGameRefs.pSoundManager.mPlaySound((int)clSoundDefs.enSFX.ENEMY_UFO_BUILD_MOVEIN);
+      clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_LOOP);
 
       // The target sits a width inside the right edge of the smallest view, and mMoveIn keeps
       // pushing it forward with the runner's scroll.
@@ -264,11 +264,11 @@ public class clEnemy_M : clEnemy
 
   private void mCreateHazard()
   {
-    int lType										= (int)clHazardDefs.enTYP.DYNAMIC;
+    int lType										= clGameElementDefs.cGAME_ELEMENT_HAZARD;
     int lID											= cCARGO_MANIFEST[ UnityEngine.Random.Range( 0, cCARGO_MANIFEST.Length ) ];
     float lRotZ										= 0.0f;
-    int lHazBehavior                                = (int)clHazardDefs.enBEH.DEF;
-    int lHazHUE                                     = (int)clHazardDefs.enHUE.DEF;
+    int lHazBehavior                                = clHazardDefs.cBEHAVIOUR_NULL;
+    int lHazHUE                                     = clHazardDefs.cSHADER_NULL;
 
     // The position comes from per-track, per-hazard tables, so lID must be a valid column for both
     // tracks.
@@ -330,7 +330,7 @@ public class clEnemy_M : clEnemy
     // Cleared right away so only one new track is chosen per build cycle.
     pTrack.pChange									= false;
     
-    pTrack.pCurrent									= (UnityEngine.Random.Range(0, 100) < 50) ? (int)clGameDefs.enGndTrack.NEAR : (int)clGameDefs.enGndTrack.FAR;
+    pTrack.pCurrent									= (UnityEngine.Random.Range(0, 100) < 50) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
     
     if ( pTrack.pCurrent == pTrack.pPrevious )
     {
@@ -338,14 +338,14 @@ public class clEnemy_M : clEnemy
       // so a track is never used three times in a row.
       if ( pTrack.pCount > 1 )
       {
-        if ( pTrack.pCurrent == (int)clGameDefs.enGndTrack.NEAR )
+        if ( pTrack.pCurrent == clGameDefs.cTRACK_BOTTOM )
         {
-          pTrack.pCurrent							= (int)clGameDefs.enGndTrack.FAR;
+          pTrack.pCurrent							= clGameDefs.cTRACK_TOP;
           pTrack.pCount								= 0;
         }
         else
         {
-          pTrack.pCurrent							= (int)clGameDefs.enGndTrack.NEAR;
+          pTrack.pCurrent							= clGameDefs.cTRACK_BOTTOM;
           pTrack.pCount								= 0;
         }
       }
@@ -376,7 +376,7 @@ public class clEnemy_M : clEnemy
       {
         mFireParticle( "UFO_BuilderBeamTrigger", Vector3.zero, true, false );
         m_SfxDroneHover_Triggered = true;
-        StartSoundLoop((int)clSoundDefs.enSFX.ENEMY_UFO_BUILD_BUILDING);
+        StartSoundLoop(clGameDefs.cSOUND_UFO_BEAM_LOOP);
       }
     }
 
@@ -412,7 +412,7 @@ public class clEnemy_M : clEnemy
           pAnimator.speed							= 1.0f;
           pAnimator.SetBool( "Build", true );
           pBuild.pCtrl							= enBuildCtrl.Transmutation;
-          clGameRefs.pSoundManager.mPlaySound((int)clSoundDefs.enSFX.ENEMY_UFO_BUILD_TRANS_BUILD_OBJ);
+          clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_QUICK_ZAP);
           break;
         case enBuildCtrl.Transmutation:
           mTransmutation();

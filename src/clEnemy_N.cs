@@ -221,7 +221,7 @@ public class clEnemy_N : clEnemy
     //: Override the 'character impact' event
     public  override void mCharacterImpact()
     {
-        clMissionSystem.NotifyMissionEvent(clMissionDefs.eEVENT.ON_ENEMY_DEFEAT, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_ROBOT_LASER_ZAP, 1, null);
     }
 
 

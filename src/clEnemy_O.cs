@@ -63,7 +63,7 @@ public class clEnemy_O : clEnemy
 		// Only counts as a defeat when the lightning collider is off, so being struck by the
 		// lightning does not count.
 		if(!pColliderLightning.enabled) {
-			clMissionSystem.NotifyMissionEvent(clMissionDefs.eEVENT.ON_ENEMY_DEFEAT, 1, null);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_CLOUD_RAY_ZAP, 1, null);
 		}
 	}
 	

@@ -79,7 +79,7 @@ public class clGameAux
     /// </summary>
     public static int mGetHazardEventTypeByName(string aName)
     {
-        int vIndex = clGameAux.mGetObjectIndexByName(aName, (int)clGameObject.enGameElementsType.Hazard);
+        int vIndex = clGameAux.mGetObjectIndexByName(aName, clGameElementDefs.cGAME_ELEMENT_HAZARD);
 
         if ((vIndex > -1) && (vIndex < clHazardDefs.cINFO_DEF.Length))
         {
@@ -104,7 +104,7 @@ public class clGameAux
 
     public static int mGetHazardActionTypeByName(string aName)
     {
-        int vIndex = clGameAux.mGetObjectIndexByName(aName, (int)clGameObject.enGameElementsType.Hazard);
+        int vIndex = clGameAux.mGetObjectIndexByName(aName, clGameElementDefs.cGAME_ELEMENT_HAZARD);
 
         if ((vIndex > -1) && (vIndex < clHazardDefs.cINFO_DEF.Length))
         {
@@ -126,7 +126,7 @@ public class clGameAux
 
     public static int mGetHazardTrackSizeByName(string aName)
     {
-        int vIndex = clGameAux.mGetObjectIndexByName(aName, (int)clGameObject.enGameElementsType.Hazard);
+        int vIndex = clGameAux.mGetObjectIndexByName(aName, clGameElementDefs.cGAME_ELEMENT_HAZARD);
 
         if ((vIndex > -1) && (vIndex < clHazardDefs.cINFO_DEF.Length))
         {
@@ -166,7 +166,7 @@ public class clGameAux
 
         switch(aGameElementType)
         {
-            case (int)clGameObject.enGameElementsType.Hazard:
+            case clGameElementDefs.cGAME_ELEMENT_HAZARD:
             {
                 // This bound is checked against cTYPES_DEF, not cINFO_DEF, so cINFO_DEF must be at
                 // least as long as cTYPES_DEF.
@@ -176,7 +176,7 @@ public class clGameAux
                 }
                 break;
             }
-            case (int)clGameObject.enGameElementsType.Item:
+            case clGameElementDefs.cGAME_ELEMENT_ITEM:
             {
                 if ((vIndex > -1) && (vIndex < clItemDefs.cTYPES_DEF.Length))
                 {
@@ -184,7 +184,7 @@ public class clGameAux
                 }
                 break;
             }
-            case (int)clGameObject.enGameElementsType.Trigger:
+            case clGameElementDefs.cGAME_ELEMENT_TRIGGER:
             {
                 if ((vIndex > -1) && (vIndex < clTriggerDefs.cTYPES_DEF.Length))
                 {

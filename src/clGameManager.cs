@@ -244,10 +244,10 @@ public class clGameManager : MonoBehaviour
         }
         else
         {
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.MainMenu);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MAIN_MENU);
         }
 
-        clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Title, true, 0);
+        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
     }
 
     private void mHoldersEnabled(bool aEnable)
@@ -348,13 +348,13 @@ public class clGameManager : MonoBehaviour
         {
             if (!clGameRefs.pSoundManager.mIsMusicPlaying())
             {
-                clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Title, true, 0);
+                clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
             }
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.InGameConsumables);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_INGAME_CONSUMABLES);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Play, true, 0);
+            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true, 0);
             pStartGame.pCtrl = enStartGame.HunterHunt;
         }
     }
@@ -362,7 +362,7 @@ public class clGameManager : MonoBehaviour
     public void mContinueGame() {
         clGameRefs.pMenuManager.pScript.RequestClearMenu();
         clGameRefs.pProfileManager.mSaveData();
-        clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Play, true, 0);
+        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true, 0);
         // The head start is applied before the hunt starts, so its pattern is already in place
         // when the run begins.
         mHeadStart();
@@ -403,7 +403,7 @@ public class clGameManager : MonoBehaviour
         clMissionSystem.GetInstance().SetupMissionSystemForNewRun();
         clGameData.pGame.pStartWith = clGameData.enGameStart.Tutorial;
 
-        clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Play, true, 0);
+        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true, 0);
 
         mChangeToPatternTutorial();
         pStartGame.pCtrl = enStartGame.HunterHunt;
@@ -553,7 +553,7 @@ public class clGameManager : MonoBehaviour
                             // opened again on each frame of the wait.
                             if (pDelayCounter >= cGAMEOVER_TIMEOUT_POPMSG && pPopUpInterID == -1)
                             {
-                                pPopUpInterID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons((int)clText.enText_PopupBody.Requesting_Ad, string.Empty, string.Empty, string.Empty, false, 0.0f);
+                                pPopUpInterID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, string.Empty, string.Empty, string.Empty, false, 0.0f);
                             }
 
                             if (pDelayCounter >= cGAMEOVER_TIMEOUT_INTERSTITIAL)
@@ -587,9 +587,9 @@ public class clGameManager : MonoBehaviour
         clGameRefs.pRunner.pScript.mEnabled(false);
         clGameRefs.pGameGUI.pScript.mEnabled(false);
         clGameRefs.pSoundManager.mReset();
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSound.ReviveProgress);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_REVIVE);
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.RevivesUsed, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_REVIVE, 1, null);
 
         clGameRefs.pMenuManager.pScript.RequestClearMenu();
 
@@ -611,13 +611,13 @@ public class clGameManager : MonoBehaviour
 
         // TotalRuns is sent before mEvaluateRunResults raises GameOverEvent, so the run is counted
         // before missions are evaluated.
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.TotalRuns, 0, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GAME_IS_OVER, 0, null);
 
         mEvaluateRunResults();
 
         if (clMissionSystem.GetInstance().MissionsAcomplished())
         {
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.MissionsGameWindow);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MISSION_SEQUENCER);
         }
         else 
         {
@@ -633,7 +633,7 @@ public class clGameManager : MonoBehaviour
     {
         clGameRefs.pAdManager.mShowBanner();
         clSubGameOver.pMode = clSubGameOver.enMode.GamePlay;
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.GameOver);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_GAME_OVER);
         pPrgCtrl = enPrgCtrl.Null;
     }
 
@@ -641,7 +641,7 @@ public class clGameManager : MonoBehaviour
         // Only continues after an interstitial: the manager must be Idle, the run must be over,
         // and none of the game-over, missions or pause menus may already be showing, so the
         // game-over processing cannot run twice.
-        if (pPrgCtrl == enPrgCtrl.Idle && !clGameData.pGame.pRunning && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != (int)clMenuManager.enMenu.GameOver && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != (int)clMenuManager.enMenu.MissionsGameWindow && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != (int)clMenuManager.enMenu.InGamePauseMenuGeneral)
+        if (pPrgCtrl == enPrgCtrl.Idle && !clGameData.pGame.pRunning && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != clMenuManager.SUB_IDX_GAME_OVER && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != clMenuManager.SUB_IDX_MISSION_SEQUENCER && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != clMenuManager.SUB_IDX_MISSIONS_MAIN)
         {
             mProcessGameOver();
         }
@@ -714,7 +714,7 @@ public class clGameManager : MonoBehaviour
                 {
                     clGameRefs.pGameGUI.pScript.mEnabled(true);
                     clGameData.pGame.pStartWith = clGameData.enGameStart.Normal;
-                    clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Play, true, 0);
+                    clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true, 0);
                     clGameRefs.pMenuManager.pScript.RequestDisableMenuCamera();
                     pReviveGame.pCtrl = enReviveGame.Null;
                 }
@@ -806,8 +806,8 @@ public class clGameManager : MonoBehaviour
                 {
                     pResetGame.pCtrl = enResetGame.Null;
                     pResetGame.pTarget = enResetGame.Null;
-                    clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.Runners);
-                    clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Title, true, 0);
+                    clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_RUNNERS);
+                    clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
                     pPrgCtrl = enPrgCtrl.Null;
                 }
                 break;
@@ -824,8 +824,8 @@ public class clGameManager : MonoBehaviour
                 {
                     pResetGame.pCtrl = enResetGame.Null;
                     pResetGame.pTarget = enResetGame.Null;
-                    clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.Store);
-                    clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Title, true, 0);
+                    clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_GAME_STORE);
+                    clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
                 }
                 break;
         }
@@ -865,25 +865,25 @@ public class clGameManager : MonoBehaviour
                     clGameData.pBonus.pAbility = (clGameData.pDistance.pCurrent / 500);
                     int vDelta = clGameData.pDistance.pCurrent - vLastValue;
 
-                    clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.WalkDistance, vDelta, null);
+                    clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_RAN_1_METER, vDelta, null);
 
                     if (!clGameData.pRunner.pIsGrounded)
                     {
-                        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.AirDistance, vDelta, null);
+                        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_AIRBORN_1_METER, vDelta, null);
                     }
 
                     if(clGameData.pHunter.pIsBiting)
                     {
-                        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.GetAwayFromBiteInMeters, vDelta, null);
+                        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HUNTER_BITE_1_METER, vDelta, null);
                     }
 
                     switch (clGameData.pRunner.pAction)
                     {
                         case clGameData.enRunnerAction.Slide:
-                            clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.SlideDistance, vDelta, null);
+                            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SLIDE_1_METER, vDelta, null);
                             break;
                         case clGameData.enRunnerAction.Drive:
-                            clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.RideDistance, vDelta, null);
+                            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DRIVE_1_METER, vDelta, null);
                             break;
                     }
                 }
@@ -896,7 +896,7 @@ public class clGameManager : MonoBehaviour
                 if (pTutorialState == enTutorialState.End)
                 {
                     int vPlatformID = clGameRefs.pRunner.pScript.mGetPlatformID();
-                    if (vPlatformID == (int)clPlayfield.enZone.Center)
+                    if (vPlatformID == clPlatformDefs.cPLATFORM_JUNGLE_B)
                     {
                         // distance marker will start counting distance again, basically resetting the counter
                         clGameData.pDistance.mSetMarker(clGameData.pRunner.pPosition);
@@ -925,7 +925,7 @@ public class clGameManager : MonoBehaviour
     {
         mPostChallenge();
 
-        clGameRefs.pSoundManager.mPlayMusic((int)clSoundManager.enMusic.Title, true, 0);
+        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
         clGameRefs.pGameGUI.pScript.mEnabled(false);
 
         // pRunning turns false here; mShowGameResults relies on this to tell that the run is over.
@@ -954,7 +954,7 @@ public class clGameManager : MonoBehaviour
 
         clGameRefs.pGameGUI.pScript.HideAttackGUI();
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.VehicleEndOfRoad, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_CAR_CLIF, 1, null);
     }
 
     public void mEventRunnerAbductionStart()
@@ -1013,13 +1013,13 @@ public class clGameManager : MonoBehaviour
             clGameRefs.pHunter.pScript.mPursuitStepCloser();
         }
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.HazardEncounter, (int)clAssetManager.enAsset.Fireball, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_TRIP_HAZARD, clGameElementDefs.cEVENT_FIRE, null);
     }
 
     public void mEventRunnerChangeTrack()
     {
         clGameData.pRunner.pCount.pTrack++;
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.ChangeLane, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_CHANGE_LANE, 1, null);
     }
 
     public void mEventRunnerTrip(int aEventType)
@@ -1033,7 +1033,7 @@ public class clGameManager : MonoBehaviour
             clGameRefs.pHunter.pScript.mPursuitStepCloser();
         }
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.HazardEncounter, aEventType, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_TRIP_HAZARD, aEventType, null);
     }
 
     public void mEventRunnerCoin()
@@ -1043,7 +1043,7 @@ public class clGameManager : MonoBehaviour
         clGameData.pCoins.pAmount += vCoins;
         clGameRefs.pGameGUI.pScript.SetGold(clGameData.pCoins.pAmount);
         
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.CoinCollection, vCoins, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_COIN, vCoins, null);
     }
 
     public bool mEventCanRunnerBeEaten()
@@ -1058,7 +1058,7 @@ public class clGameManager : MonoBehaviour
 
         if (clGameRefs.pHunter != null) clGameRefs.pHunter.pScript.mModeRun();
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByPlantEat, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_PLANTS, 1, null);
 
         mSetGameOver(enDeathReason.Eaten);
     }
@@ -1074,12 +1074,12 @@ public class clGameManager : MonoBehaviour
             clGameRefs.pHunter.pScript.mModeApproach();
         }
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByHunterEat, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_TREX_EAT, 1, null);
 
         mSetGameOver(enDeathReason.Eaten);
     }
 
-    public void mEventRunnerDeathByCollision(string aTag, int aID)
+    public void mEventRunnerDeathByCollision(string aTag, int aID = 0)
     {
         clGameRefs.pCamera.pScript.mModeCenter();
         clGameRefs.pCamera.pScript.mSetShake(2, 0.05f, 0.01f, 0.0f);
@@ -1098,10 +1098,10 @@ public class clGameManager : MonoBehaviour
         switch(aTag)
         {
             case "Hazard":
-                clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByHazard, aID, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_SMASH_HAZARD, aID, null);
                 break;
             case "Enemy":
-                clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByEnemy, aID, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_SMASH_ENEMY, aID, null);
                 break;
             case "CProjectile":
                 break;
@@ -1130,7 +1130,7 @@ public class clGameManager : MonoBehaviour
         clGameRefs.pCamera.pScript.mModeCenter();
         clGameRefs.pRunner.pScript.mDeathByCrush();
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByCrush, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_BOULDER, 1, null);
 
         mSetGameOver(enDeathReason.Crush);
     }
@@ -1142,7 +1142,7 @@ public class clGameManager : MonoBehaviour
             clGameRefs.pHunter.pScript.mModeRun();
         }
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DeathByFall, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_PLATFORM, 1, null);
 
         mSetGameOver(enDeathReason.Fall);
     }
@@ -1151,7 +1151,7 @@ public class clGameManager : MonoBehaviour
     {
         clGameRefs.pGameGUI.pScript.SetRunnerHealth(clGameData.pRunner.pEnergy);
 
-        clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.ProjectilesStruck, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_TREX_ROAR_HIT, 1, null);
     }
 
     //  Camera Offset
@@ -1178,14 +1178,14 @@ public class clGameManager : MonoBehaviour
     {
         switch (aEvent)
         {
-            case (int)clAssetManager.enAsset.Robot:
-                clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.HunterItemEat, (int)clAssetManager.enAsset.Robot, null);
-                clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSound.HunterCatchItem);
+            case clGameElementDefs.cEVENT_POWER_UP:
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HUNTER_FEED, clGameElementDefs.cEVENT_POWER_UP, null);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_EAT_ITEM);
                 clGameRefs.pCamera.pScript.mZoomCloser();
                 break;
-            case (int)clAssetManager.enAsset.Mine:
-                clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.HunterItemEat, (int)clAssetManager.enAsset.Mine, null);
-                clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSound.HunterCatchMine);
+            case clGameElementDefs.cEVENT_POWER_DN:
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HUNTER_FEED, clGameElementDefs.cEVENT_POWER_DN, null);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_MIN_HIT);
                 clGameRefs.pCamera.pScript.mZoomFarther();
                 break;
         }
@@ -1239,7 +1239,7 @@ public class clGameManager : MonoBehaviour
                 clGameRefs.pGameGUI.pScript.HideAttackGUI();
                 clGameRefs.pSceneManager.pScript.mChangePatternAttackIndex();
 
-                clMissionSystem.NotifyMissionEvent((int)clMissionSystem.enEvent_Type.DefeatHunter, 1, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BOSS_KILL, 1, null);
 
                 break;
             case 2://walked away from runner
@@ -1338,12 +1338,12 @@ public class clGameManager : MonoBehaviour
         {
             if (clGameData.pGame.pStartWith == clGameData.enGameStart.Challenge)
             {
-                clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.InGamePauseMenuChallenge);
+                clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_PAUSE_CHALLENGE);
             }
             else if (clGameData.pGame.pStartWith != clGameData.enGameStart.Null)
             {
-                clSubMissionsMain.pMenuMode = (int)clSubMissionsMain.enMode.InGamePauseMenu;
-                clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.enMenu.InGamePauseMenuGeneral);
+                clSubMissionsMain.pMenuMode = clSubMissionsMain.MODE_PAUSE;
+                clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MISSIONS_MAIN);
             }
         }
         else

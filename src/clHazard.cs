@@ -57,7 +57,21 @@ public class clHazard : clMonoBase {
 		pRayGround.pPoint = Vector3.zero;
 	}
 
+	/// <summary>
+	/// Sets the hue, saturation and value that pHUE selects in clHazardDefs.cSHADER_DEF on the
+	/// material of each renderer in pRenderer.
+	/// </summary>
 	protected void mSetShader() {
+		if(pRenderer == null)
+			return;
+
+		clHazardDefs.stShader _shader = clHazardDefs.cSHADER_DEF[pHUE];
+
+		foreach(MeshRenderer _renderer in pRenderer) {
+			_renderer.material.SetFloat("_HueShift", _shader.pHueShift);
+			_renderer.material.SetFloat("_Saturation", _shader.pSaturation);
+			_renderer.material.SetFloat("_Value", _shader.pValue);
+		}
 	}
 
 	protected void mSetMirror() {
@@ -75,7 +89,7 @@ public class clHazard : clMonoBase {
 			clGameRefs.pSoundManager.mPlaySound(aSound);
 	}
 
-	protected void mFireParticle(string aParticle, Vector3 aPosition, Quaternion aRotation, bool aLocal, bool aCheckQuality) {
+	protected void mFireParticle(string aParticle, Vector3 aPosition, Quaternion aRotation, bool aLocal = false, bool aCheckQuality = false) {
 		// An empty name spawns nothing; a null name would throw here.
 		if(aParticle.Length > 0) {
 			string _path = "Particles/PAR_" + aParticle;
@@ -103,7 +117,7 @@ public class clHazard : clMonoBase {
 		}
 	}
 
-	protected void mFireParticle(string aParticle, Vector3 aPosition, bool aLocal, bool aCheckQuality) {
+	protected void mFireParticle(string aParticle, Vector3 aPosition, bool aLocal = false, bool aCheckQuality = false) {
 		if(aParticle.Length > 0) {
 			string _path = "Particles/PAR_" + aParticle;
 			GameObject _instance = Instantiate(Resources.Load(_path)) as GameObject;

@@ -879,4 +879,31 @@ public class clHazardDefs
         new clGameElementDefs.stGameElementAssetDef( cHAZARD_059, "HAZ_059", "059" ),
     };
 
+    // ================================================================
+    // Enemy Cargo (names read by clEnemy_K and clEnemy_M)
+    // ================================================================
+
+    /// <summary>
+    /// Behaviour option handed to mSetAssetDefaults, which is an index into the hazard's
+    /// cBEHAVIOUR_DEF row: the row read by HAZ_007 holds Null, Move and Cargo, so 2 is Cargo.
+    /// </summary>
+    public class enBEH
+    {
+        public const int BREAKABLE                                          = 2;
+    }
+
+    /// <summary>
+    /// Hazards the building saucer (clEnemy_M) forms, one picked per build: the plain wood obstacles.
+    /// </summary>
+    public class enID
+    {
+        public const int BARREL5                                            = cHAZARD_047;
+        public const int BARREL6                                            = cHAZARD_048;
+        public const int BARREL8                                            = cHAZARD_049;
+        public const int GLCART4                                            = cHAZARD_050;
+        public const int GLCART5                                            = cHAZARD_051;
+        public const int PILLAR                                             = cHAZARD_052;
+        public const int SUPPBEAM                                           = cHAZARD_053;
+    }
+
 }

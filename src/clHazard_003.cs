@@ -122,7 +122,7 @@ public class clHazard_003 : clHazard
 	{
 		Vector3 lPosition = pTransform.position + cPROJECTILE_OFFSET_POSITION;
 		GameObject lProjectile = Instantiate(Resources.Load("Projectiles/Projectile_C"), lPosition, Quaternion.identity) as GameObject;
-		lProjectile.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clPlayfield.enPARENT_FOLDER_DATA.Projectile);
+		lProjectile.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PROJECTILE);
 	}
 
 	void mIdle()

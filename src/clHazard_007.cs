@@ -132,7 +132,7 @@ public class clHazard_007 : clHazard
 		// Only a rolling hazard reports hitting the runner to missions.
 		if(pPrgCtrl == enPrgCtrl.Move)
 		{
-			clMissionSystem.NotifyMissionEvent(clGameMission.enEVENT_ACTION.MissionHazardImpactHazard, pID, null);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_ROLLING_HAZARD, pID, null);
 		}
 	}
 
@@ -275,7 +275,7 @@ public class clHazard_007 : clHazard
 			{
 				pNearMiss = false;
 
-				int lResult = clMissionSystem.NotifyMissionEvent(clGameMission.enEVENT_ACTION.MissionNearMiss, pID, null);
+				int lResult = clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_NEAR_MISS_HAZARD, pID, null);
 
 				// Feedback plays only when the mission system returns zero.
 				if(lResult == 0)

@@ -150,7 +150,7 @@ public class clHazard_056 : clHazard
 				pNearMiss = false;
 
 				// Mission check
-				int lMissionStatus = clMissionSystem.NotifyMissionEvent(clMission.enDefinition.AvoidALotBonusFire, pID, null);
+				int lMissionStatus = clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_NEAR_MISS_HAZARD, pID, null);
 				// The sound and particle play only when the mission system returns 0.
 				if (lMissionStatus == 0)
 				{

@@ -24,7 +24,7 @@ public class clHazard_057 : clHazard
 			clGameRefs.pSoundManager.mPlaySound(86);
 			mFireParticle("BeesAttack", pTransform.position);
 
-			clMissionSystem.NotifyMissionEvent(clMissionData.enTaskTypes.Bees1, 1);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BEE_STUNG, 1);
 		}
 
 		// The hive is deactivated after any hit, so the burst plays once.
@@ -71,7 +71,7 @@ public class clHazard_057 : clHazard
 						clGameRefs.pSoundManager.mPlaySound(86);
 						mFireParticle("BeesAttack", pTransform.position);
 
-						clMissionSystem.NotifyMissionEvent(clMissionData.enTaskTypes.Bees2, 1);
+						clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HIVE_REPPEL, 1);
 					}
 					else
 					{

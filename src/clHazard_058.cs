@@ -57,7 +57,7 @@ public class clHazard_058 : clHazard
 			aWorldPos, 
 			Quaternion.identity) as GameObject;
 		// Each projectile is parented under the playfield folder for ProjectileB.
-		lProjectile.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.enElementAssets.ProjectileB);
+		lProjectile.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PROJECTILE);
 	}
 
 	private void mEyes()

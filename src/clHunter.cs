@@ -392,7 +392,7 @@ public class clHunter : clCharacter
     {
         if (pSound.pEnabled)
         {
-            clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.RunningLand);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_LANDS);
         }
     }
     
@@ -400,7 +400,7 @@ public class clHunter : clCharacter
     {
         if (pSound.pEnabled)
         {
-            clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.RunningLaunch);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_JUMP);
         }
     }
     
@@ -425,10 +425,10 @@ public class clHunter : clCharacter
                         int Index = cSOUND_HUNTER_FOOTSTEPS_SEQUENCER_BOX[pFootStepIndex];
                         switch (Index)
                         {
-                            case 1: clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.Cout_0_1, 0.0f, pSound.pVolume); break;
-                            case 2: clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.Cout_0_3, 0.0f, pSound.pVolume); break;
-                            case 3: clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.Cout_0_2, 0.0f, pSound.pVolume); break;
-                            case 4: clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.Cout_0_4, 0.0f, pSound.pVolume); break;
+                            case 1: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_LFOOT1, 0.0f, pSound.pVolume); break;
+                            case 2: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_RFOOT1, 0.0f, pSound.pVolume); break;
+                            case 3: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_LFOOT2, 0.0f, pSound.pVolume); break;
+                            case 4: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_RFOOT2, 0.0f, pSound.pVolume); break;
                         }
                         // Wraps the index back to 0 at the end of the 24-entry sequence.
                         pFootStepIndex = (pFootStepIndex + 1 < cSOUND_HUNTER_FOOTSTEPS_SEQUENCER_BOX.Length ? pFootStepIndex + 1 : 0);
@@ -530,7 +530,7 @@ public class clHunter : clCharacter
         if (_instance != null)
         {
             _instance.name = aParticle;
-            _instance.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)PlayFieldManager.enPlayFieldStack.Hunter);
+            _instance.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_CHARACTER);
             _instance.transform.position = new Vector3(aPosition.x, aPosition.y, pTransform.position.z - 1.0f);
             _instance.transform.rotation = pTransform.rotation;
         }
@@ -725,7 +725,7 @@ public class clHunter : clCharacter
             {
                 switch (_info.pType)
                 {
-                    case (int)clMapInfo.enType.Hazard:
+                    case clGameElementDefs.cGAME_ELEMENT_HAZARD:
                         
                         int _action = clHazardDefs.cINFO_DEF[_info.pID].pAction;
                         
@@ -737,8 +737,8 @@ public class clHunter : clCharacter
                                 int _size = clHazardDefs.cINFO_DEF[_info.pID].pTrackSize;
                                 switch (_size)
                                 {
-                                    case (int)PlayFieldManager.enTrackSize.S1: mChangeToAnotherTrack(); break;
-                                    case (int)PlayFieldManager.enTrackSize.S2: mCharJump(); break;
+                                    case clGameElementDefs.cTRACKSIZE_SINGLE: mChangeToAnotherTrack(); break;
+                                    case clGameElementDefs.cTRACKSIZE_DOUBLE: mCharJump(); break;
                                 }
                                 
                                 break;
@@ -748,13 +748,13 @@ public class clHunter : clCharacter
                         
                         break;
                     
-                    case (int)clMapInfo.enType.Enemy:
+                    case clGameElementDefs.cGAME_ELEMENT_ENEMY:
                         
                         int _trackSize = clEnemyDefs.cINFO_DEF[_info.pID].pTrackSize;
                         switch (_trackSize)
                         {
-                            case (int)PlayFieldManager.enTrackSize.S1: mChangeToAnotherTrack(); break;
-                            case (int)PlayFieldManager.enTrackSize.S2: mCharJump(); break;
+                            case clGameElementDefs.cTRACKSIZE_SINGLE: mChangeToAnotherTrack(); break;
+                            case clGameElementDefs.cTRACKSIZE_DOUBLE: mCharJump(); break;
                         }
                         
                         break;
@@ -788,24 +788,24 @@ public class clHunter : clCharacter
                 {
                     switch (_info.pType)
                     {
-                        case (int)clMapInfo.enType.Hazard:
+                        case clGameElementDefs.cGAME_ELEMENT_HAZARD:
                             
                             int _size = clHazardDefs.cINFO_DEF[_info.pID].pTrackSize;
                             switch (_size)
                             {
-                                case (int)PlayFieldManager.enTrackSize.S1: mChangeToAnotherTrack(); break;
-                                case (int)PlayFieldManager.enTrackSize.S2: mCharJump(); break;
+                                case clGameElementDefs.cTRACKSIZE_SINGLE: mChangeToAnotherTrack(); break;
+                                case clGameElementDefs.cTRACKSIZE_DOUBLE: mCharJump(); break;
                             }
                             
                             break;
                             
-                        case (int)clMapInfo.enType.Enemy:
+                        case clGameElementDefs.cGAME_ELEMENT_ENEMY:
 
                             int _trackSize = clEnemyDefs.cINFO_DEF[_info.pID].pTrackSize;
                             switch (_trackSize)
                             {
-                                case (int)PlayFieldManager.enTrackSize.S1: mChangeToAnotherTrack(); break;
-                                case (int)PlayFieldManager.enTrackSize.S2: mCharJump(); break;
+                                case clGameElementDefs.cTRACKSIZE_SINGLE: mChangeToAnotherTrack(); break;
+                                case clGameElementDefs.cTRACKSIZE_DOUBLE: mCharJump(); break;
                             }
 
                             break;
@@ -1051,11 +1051,11 @@ public class clHunter : clCharacter
     
     private void mFireProjectile(Vector3 aLocalPos)
     {
-        clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterShoot);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_OFFENSIVE);
         
         Vector3 projectilePos = transform.TransformPoint(aLocalPos);
         GameObject _go = Instantiate(pProjectile, projectilePos, pTransform.rotation) as GameObject;
-        _go.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)PlayFieldManager.enPlayFieldStack.Projectile);
+        _go.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PROJECTILE);
         clHunterProjectile _script = _go.GetComponent<clHunterProjectile>();
         _script.mAdjustOffsetY(pCharacter.pTransform.localPosition.y);
     }
@@ -1422,7 +1422,7 @@ public class clHunter : clCharacter
 		// normal after 0.1 s.
 		if (pAttackCtrl.pMode == enAttackMode.Expose && aMaxHit)
 		{
-            clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterEggCritical);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_MAX_HIT);
             _dmg = pDef.pImpactHit.pMax[_firePower];
 			mApplyMaterial(ref pMaterials.pMaxHit);
 			StartCoroutine(mDelay(0.1f));
@@ -1431,7 +1431,7 @@ public class clHunter : clCharacter
 		{
             mFireParticleHit("BlueEggSlam", aPosition);
             mFireParticleHit("MiniBird", aPosition);
-            clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterCollidedWithProjectile);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_MIN_HIT);
             _dmg = pDef.pImpactHit.pMin[_firePower];
 			mApplyMaterial(ref pMaterials.pMinHit);
 			StartCoroutine(mDelay(0.1f));
@@ -1728,7 +1728,7 @@ public class clHunter : clCharacter
 
                 if (!pDeathCtrl.pAnimDeadPlaying && pCharacter.pAnimation.IsPlaying("Dead"))
                 {
-                    clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterDead);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_DEFEATED);
                     clGameRefs.pGameManager.mEventHunterDead(1);
                     pDeathCtrl.pAnimDeadPlaying = true;
                 }
@@ -1920,7 +1920,7 @@ public class clHunter : clCharacter
     public void mFight()
     {
         mFireParticle("HunterFight", cPARTICLE_OFFSET_HUNTER_FIGHT, true, false);
-        clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterFight);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_RUN_BITE);
         mPursuitStepImmediatelyFarther();
     }
     
@@ -2087,7 +2087,7 @@ public class clHunter : clCharacter
     
     public void mCharAttack()
     {
-        clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterGrowl);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_GROWL);
 		
         // The growl uses the Expose clip while the state stays Run, so movement and lane logic
         // keep treating the hunter as running.
@@ -2145,7 +2145,7 @@ public class clHunter : clCharacter
     
     private void mCharExpose()
     {
-        clGameRefs.pSoundManager.mPlaySound((int)SoundFxManager.enSoundFx.HunterStrike);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_EXPOSE);
         mSetCharState(enCharState.Expose, enGravityMode.Forced);
         mSetCharAnim("Expose", string.Empty, true);
         

@@ -45,10 +45,10 @@ public class clHunterHit: MonoBehaviour
 				string lItemName = "ITM_" + aOther.name.Substring(4);
 				
 				// This gets the item event number
-				int lItemEvent = clItemDefs.cINFO_DEF[clGameAux.mGetObjectIndexByName(lItemName, (int)clItemDefs.enInfo.Event)].pEvent;
+				int lItemEvent = clItemDefs.cINFO_DEF[clGameAux.mGetObjectIndexByName(lItemName, clGameElementDefs.cGAME_ELEMENT_ITEM)].pEvent;
 			
 				// Powerup
-				if (lItemEvent == (int)clGameEvent.enType.HunterPowerUp)
+				if (lItemEvent == clGameElementDefs.cEVENT_POWER_UP)
 				{
 					GameObject lFire = Instantiate(Resources.Load("Particles/PAR_HunterSpitFire")) as GameObject;
 					lFire.transform.position = transform.position;

@@ -134,38 +134,38 @@ public class clIAPManager : MonoBehaviour
     {
         switch (aCategory)
         {
-            case (int)clShop.enCategory.Gcons:
+            case (int)clShopDefs.cSHOP_CATEGORY_COINS:
                 switch (aProduct)
                 {
-                    case (int)clShop.enProducts_Gcons.Coins_X50:
+                    case (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_A:
                         return this.SKU_COINS_A;
-                    case (int)clShop.enProducts_Gcons.Coins_X125:
+                    case (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_B:
                         return this.SKU_COINS_B;
-                    case (int)clShop.enProducts_Gcons.Coins_X250:
+                    case (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_C:
                         return this.SKU_COINS_C;
-                    case (int)clShop.enProducts_Gcons.Coins_X750:
+                    case (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_D:
                         return this.SKU_COINS_D;
                 }
                 break;
-            case (int)clShop.enCategory.Pcons:
+            case (int)clShopDefs.cSHOP_CATEGORY_TOKENS:
                 switch (aProduct)
                 {
-                    case (int)clShop.enProducts_Pcons.Token_X3:
+                    case (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_A:
                         return this.SKU_TOKENS_A;
-                    case (int)clShop.enProducts_Pcons.Token_X6:
+                    case (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_B:
                         return this.SKU_TOKENS_B;
-                    case (int)clShop.enProducts_Pcons.Token_X12:
+                    case (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_C:
                         return this.SKU_TOKENS_C;
-                    case (int)clShop.enProducts_Pcons.Token_X24:
+                    case (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_D:
                         return this.SKU_TOKENS_D;
                 }
                 break;
-            case (int)clShop.enCategory.Pwups:
+            case (int)clShopDefs.cSHOP_CATEGORY_LIFETIME:
                 switch (aProduct)
                 {
-                    case (int)clShop.enProducts_Pwups.Mega_Sale:
+                    case (int)clCategoryLifeTimeDefs.cSHOP_PRODUCT_MEGA_SALE:
                         return this.SKU_MEGASALE;
-                    case (int)clShop.enProducts_Pwups.Coins_X2:
+                    case (int)clCategoryLifeTimeDefs.cSHOP_PRODUCT_COINS_X2:
                         return this.SKU_COINS_X2;
                 }
                 break;
@@ -210,63 +210,63 @@ public class clIAPManager : MonoBehaviour
         // Coins
         if (string.CompareOrdinal(aSKU, this.SKU_COINS_A) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Gcons, (int)clShop.enProducts_Gcons.Coins_X50);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_COINS, (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_A);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_COINS_B) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Gcons, (int)clShop.enProducts_Gcons.Coins_X125);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_COINS, (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_B);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_COINS_C) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Gcons, (int)clShop.enProducts_Gcons.Coins_X250);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_COINS, (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_C);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_COINS_D) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Gcons, (int)clShop.enProducts_Gcons.Coins_X750);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_COINS, (int)clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_D);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         // Premium currency
         else if (string.CompareOrdinal(aSKU, this.SKU_TOKENS_A) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pcons, (int)clShop.enProducts_Pcons.Token_X3);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_TOKENS, (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_A);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_TOKENS_B) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pcons, (int)clShop.enProducts_Pcons.Token_X6);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_TOKENS, (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_B);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_TOKENS_C) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pcons, (int)clShop.enProducts_Pcons.Token_X12);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_TOKENS, (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_C);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_TOKENS_D) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pcons, (int)clShop.enProducts_Pcons.Token_X24);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_TOKENS, (int)clCategoryTokensDefs.cSHOP_PRODUCT_TOKENS_D);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         // Power Ups
         else if (string.CompareOrdinal(aSKU, this.SKU_MEGASALE) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pwups, (int)clShop.enProducts_Pwups.Mega_Sale);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_LIFETIME, (int)clCategoryLifeTimeDefs.cSHOP_PRODUCT_MEGA_SALE);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }
         else if (string.CompareOrdinal(aSKU, this.SKU_COINS_X2) == 0)
         {
-            clGameRefs.pShop.mBuyProduct((int)clShop.enCategory.Pwups, (int)clShop.enProducts_Pwups.Coins_X2);
+            clGameRefs.pShop.mBuyProduct((int)clShopDefs.cSHOP_CATEGORY_LIFETIME, (int)clCategoryLifeTimeDefs.cSHOP_PRODUCT_COINS_X2);
             clGameRefs.pProfileManager.mSetNoAds(true);
             clGameRefs.pProfileManager.mSaveData();
         }

@@ -267,7 +267,7 @@ public class clMenuManager : MonoBehaviour{
                     pSubMenu = null;
 
                     string prefabPath = cPREFAB_SUB_MENUS_PATH + pSubMenus[ requestedMenuIndexBuffer ];
-                    GameObject go = Instantiate( Resources.Load( prefabPath ) ) as GameObject;
+                    go = Instantiate( Resources.Load( prefabPath ) ) as GameObject;
 
                     if( go != null ){
 
@@ -333,7 +333,7 @@ public class clMenuManager : MonoBehaviour{
                             //no menu active
                             //instantiate new menu from template
                             string prefabPath = cPREFAB_SUB_MENUS_PATH + pSubMenus[ requestedMenuIndexBuffer ];
-                            GameObject go = Instantiate( Resources.Load( prefabPath ) ) as GameObject;
+                            go = Instantiate( Resources.Load( prefabPath ) ) as GameObject;
 
                             if( go != null ){
                                 objectShredder.DoRescueTextures( go.transform );

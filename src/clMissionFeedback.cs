@@ -44,7 +44,7 @@ public class clMissionFeedback : MonoBehaviour {
 		elapsedTime = 0.0f;
 		currentState = 0;
 
-		clGameRefs.pSoundManager.mPlaySound((int)clSoundDefs.enSounds.ScreenTransition);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_INGAME_MISSION_ACOMPLISHED);
 	}
 	
 	void UpdatePosition()

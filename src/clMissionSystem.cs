@@ -88,7 +88,7 @@ public class clMissionSystem : MonoBehaviour
 							
 							String missionDescString = "";
 							
-							if(clMissionDefs.missionDefinitions[missionID].missionClass != (int) clMissionDefs.enMissionClass.Daily)
+							if(clMissionDefs.missionDefinitions[missionID].missionClass != clMissionDefs.MISSION_CLASS_D)
 							{
 								missionDescString = clMissionDefs.missionDefinitions[missionID].missionDesc;
 							}
@@ -132,6 +132,8 @@ public class clMissionSystem : MonoBehaviour
 	public static bool ignoreMissionNotifications;
 	
 	public static int[] statusSlotMode;
+	public const int READ_MODE = 1;
+	public const int COMPLETED_MODE = 2;
 	
 	public static clMissionDefs.stMissionProfileData pProfilesMissionData;
 	
@@ -163,7 +165,7 @@ public class clMissionSystem : MonoBehaviour
 		dailyRewardMissionIdsPool = new List<int>();
 		for(int i = 0; i < clMissionDefs.MISSION_COUNT; i++)
 		{
-			if(clMissionDefs.missionDefinitions[i].missionClass == (int) clMissionDefs.enMissionClass.Daily)
+			if(clMissionDefs.missionDefinitions[i].missionClass == clMissionDefs.MISSION_CLASS_D)
 			{
 				dailyRewardMissionIdsPool.Add(i);
 			}
@@ -566,7 +568,7 @@ public class clMissionSystem : MonoBehaviour
 		{
 			if((int) clMissionDefs.missionDefinitions[i].missionClass != classID) continue;
 			
-			if((int) pProfilesMissionData.pStatus[i].pCompleted == (int) clMissionDefs.enMissionCompletion.COMPLETE) continue;
+			if((int) pProfilesMissionData.pStatus[i].pCompleted == clMissionDefs.MISSION_RESULT_COMPLETED) continue;
 
 			return i;
 		}
@@ -574,7 +576,7 @@ public class clMissionSystem : MonoBehaviour
 		return -1;
 	}
 
-	public static int NotifyMissionEvent(int eventName, int paramCount, UnityEngine.Object paramData) 
+	public static int NotifyMissionEvent(int eventName, int paramCount = 1, UnityEngine.Object paramData = null) 
 	{
 		int evaluationResult = -1;
 		

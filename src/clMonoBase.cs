@@ -12,6 +12,7 @@ public class clMonoBase : MonoBehaviour
     {
         public int pGround;
         public int pTrack;
+        public int pItem;
     }
 
     #endregion
@@ -56,6 +57,7 @@ public class clMonoBase : MonoBehaviour
         // not give a valid single-layer mask.
         pLayerMask.pGround = 1 << LayerMask.NameToLayer("Ground");
         pLayerMask.pTrack = 1 << LayerMask.NameToLayer("Track");
+        pLayerMask.pItem = 1 << LayerMask.NameToLayer(clGameDefs.cLAYERMASK_ITEM);
         pTransform = transform;
     }
     #endregion

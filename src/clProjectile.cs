@@ -61,7 +61,7 @@ public class clProjectile : MonoBehaviour
             if (aLocal == false)
             {
                vParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(
-                  ePlayfieldType.Objects);
+                  clGameElementDefs.cGAME_ELEMENT_PARTICLE);
                vParticle.transform.position = aPosition;
                vParticle.transform.rotation = aRotation;
             }
@@ -98,7 +98,7 @@ public class clProjectile : MonoBehaviour
             if (aLocal == false)
             {
                vParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(
-                  ePlayfieldType.Objects);
+                  clGameElementDefs.cGAME_ELEMENT_PARTICLE);
                vParticle.transform.position = aPosition;
             }
             else if (aLocal == true)

@@ -34,7 +34,7 @@ public class clProjectile_B : clProjectile
    {
       mKillAllParticles(true);
 
-      clMissionSystem.NotifyMissionEvent(eMission.PROJECTILE_B_IMPACT);
+      clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DART_SHOT);
 
       pColliders.SetActive(false);
 
@@ -54,7 +54,7 @@ public class clProjectile_B : clProjectile
                if (pTrigger == false)
                {
                   pTrigger = true;
-                  clMissionSystem.NotifyMissionEvent(eMission.PROJECTILE_B_PASSED);
+                  clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DART_NEAR_MISS);
                }
 
                break;

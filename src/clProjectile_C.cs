@@ -49,7 +49,7 @@ public class clProjectile_C : clProjectile
 
       pEnabled = true;
 
-      clGameRefs.pSoundManager.mPlaySound(eSound.V50_3_DART_SPD);
+      clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SHOOT_DART);
 
       mFireParticle("Projectile_C", Vector3.zero, true);
    }

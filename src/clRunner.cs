@@ -332,7 +332,7 @@ public class clRunner : clCharacter
                                             mFootStepSound(aCharState);
                                             break;
 
-            case clGameData.enCharacterId.Runner_Mikah	:	mFireParticleHover(aCharState);			// Hover Board
+            case clRunnerDefs.cRUNNER_D	:	mFireParticleHover(aCharState);			// Hover Board
                                             mHoverBoardSound(aCharState);			// Hoverboard - Sound Loop
                                             break;
         }
@@ -348,24 +348,24 @@ public class clRunner : clCharacter
             {
                 if(pCharacter.pAnimation.IsPlaying("AirSkate"))
                 {
-                    if(!clGameRefs.pSoundManager.mIsSoundPlaying((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop))
+                    if(!clGameRefs.pSoundManager.mIsSoundPlaying(clGameDefs.cSOUND_HOVER_BOARD))
                     {
-                        clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop, true);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HOVER_BOARD, true);
                     }
                 }
                 else
                 {
-                    clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop);
+                    clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_HOVER_BOARD);
                 }
             }
             else
             {
-                clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop);
+                clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_HOVER_BOARD);
             }
         }
         else
         {
-            clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop);
+            clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_HOVER_BOARD);
         }
     }
     
@@ -382,22 +382,22 @@ public class clRunner : clCharacter
                     int lStep = cSOUND_RUNNER_FOOTSTEPS_SEQUENCER_BOX[pFootStepIndex];
                     switch(lStep)
                     {
-                        case 1 	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_1);
+                        case 1 	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP1);
                                     break;
 
-                        case 2	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_2);
+                        case 2	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP2);
                                     break;
                                         
-                        case 3 	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_3);
+                        case 3 	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP3);
                                     break;
 
-                        case 4	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_4);
+                        case 4	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP4);
                                     break;
                                             
-                        case 5 	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_5);
+                        case 5 	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP5);
                                     break;
 
-                        case 6	: clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Footsteps_6);
+                        case 6	: clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_STEP6);
                                     break;
                     }
                     // The index wraps to 0 at the end of the sequence.
@@ -497,7 +497,7 @@ public class clRunner : clCharacter
     {
         if(pParticleCtrl.pGrass.pEnabled && pParticleCtrl.pGrass.pCanFire)
         {
-            if(pID == clGameData.enCharacterId.Runner_Tom)
+            if(pID == clRunnerDefs.cRUNNER_L)
             {
                 mFireParticle("SamuraiChangeLane", Vector3.zero, true, true);				// Samurai Lane Change
             }
@@ -574,7 +574,7 @@ public class clRunner : clCharacter
     //</summary>
     public void mFireParticleDJ()
     {
-        if(pID == clGameData.enCharacterId.Runner_DJ)
+        if(pID == clRunnerDefs.cRUNNER_H)
         {
             mFireParticle("DiscoJayTrail", Vector3.zero, true, true);			// Character 7 - Disco Jay
         }
@@ -585,7 +585,7 @@ public class clRunner : clCharacter
     //</summary>
     public void mKillParticleDJ()
     {
-        if(pID == clGameData.enCharacterId.Runner_DJ)
+        if(pID == clRunnerDefs.cRUNNER_H)
         {
             mKillParticle("DiscoJayTrail", false);								// Character 7 - Disco Jay
         }
@@ -611,7 +611,7 @@ public class clRunner : clCharacter
                     // trail stays behind in the level.
                     if(string.CompareOrdinal(aParticle, "RunnerSlide") == 0)
                     {
-                        lParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clAssetManager.enParallax.Item);
+                        lParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_ITEM);
                     }
                     // Looping effects are asked to stop looping so they can fade out. Anything
                     // without that component is destroyed at once.
@@ -636,7 +636,7 @@ public class clRunner : clCharacter
     {
         switch(pID)
         {
-            case clGameData.enCharacterId.Runner_Mikah	:	if(pParticleCtrl.pHover.pFired)
+            case clRunnerDefs.cRUNNER_D	:	if(pParticleCtrl.pHover.pFired)
                                             {
                                                 pParHover.pParticle.pTransform.gameObject.SetActive(false);
                                                 pParticleCtrl.pHover.pFired = false;
@@ -896,9 +896,9 @@ public class clRunner : clCharacter
                         {
                             // The thrust loop starts only after the one-shot burst has finished
                             // and no loop is playing.
-                            if(pID == cRUNNER_ID_JETPACK && (!clGameRefs.pSoundManager.mIsSoundPlaying((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust) && !clGameRefs.pSoundManager.mIsSoundPlaying((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust_Looping)))
+                            if(pID == cRUNNER_ID_JETPACK && (!clGameRefs.pSoundManager.mIsSoundPlaying(clGameDefs.cSOUND_JETPACK_ACTIVATED) && !clGameRefs.pSoundManager.mIsSoundPlaying(clGameDefs.cSOUND_JETPACK_LOOP)))
                             {
-                                clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust_Looping, true);
+                                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_JETPACK_LOOP, true);
                             }
                         }
                         
@@ -971,8 +971,8 @@ public class clRunner : clCharacter
     {
         if(pID == cRUNNER_ID_JETPACK)
         {
-            clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust);
-            clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust_Looping);
+            clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_JETPACK_ACTIVATED);
+            clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_JETPACK_LOOP);
         }
     }
     
@@ -985,7 +985,7 @@ public class clRunner : clCharacter
         mStopGlideSound();
         if(pID == cRUNNER_ID_JETPACK)
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_JETPACK_ACTIVATED);
         }
     }
 
@@ -1014,8 +1014,8 @@ public class clRunner : clCharacter
                 
                 switch(pID)
                 {
-                    case clGameData.enCharacterId.Runner_Luke 	: 	mFireParticle("RobotDiveBomb", cPARTICLE_OFFSET_RUNNER_JETPACK, true, false);	// Character 9 - Robot Luke
-                                                                    clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Dive_Bomb);
+                    case clRunnerDefs.cRUNNER_J 	: 	mFireParticle("RobotDiveBomb", cPARTICLE_OFFSET_RUNNER_JETPACK, true, false);	// Character 9 - Robot Luke
+                                                                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_DIVE);
                                                                     break;
                 }
             }
@@ -1027,10 +1027,10 @@ public class clRunner : clCharacter
     //-----------------------------------------------------------------------
     private void mStopLoopSounds()
     {
-        clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_5_JetPack_Thrust_Looping);
-        clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_7_Hoverboard_Loop);
+        clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_JETPACK_LOOP);
+        clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_HOVER_BOARD);
         // Looping sounds do not stop on their own, so they are stopped on death.
-        clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_Sprint);
+        clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_RUNNER_SLIDE_LOOP);
     }
     
     //-----------------------------------------------------------------------
@@ -1140,7 +1140,7 @@ public class clRunner : clCharacter
             mMoveDirection();
             if(pCharState == enCharState.Jump || pCharState == enCharState.JumpBoost)
             {
-                clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_1_Landing);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_LANDS);
                 mCharRun();
             }
             
@@ -1150,7 +1150,7 @@ public class clRunner : clCharacter
                 // units ahead on this track. Otherwise the tap falls through to the jump check
                 // below.
                 int lAssetAction = clGameRefs.pAssetManager.pScript.mGetAssetAction(pTransform.position.x, 6.0f, pTrack.pCurrent);
-                if(lAssetAction == (int)clAssetManager.enAction.Slide)
+                if(lAssetAction == clGameElementDefs.cACTION_SLIDE)
                 {
                     pInput.ConsumeAction();
                     mCharSlide();
@@ -1570,7 +1570,7 @@ public class clRunner : clCharacter
             case enVehicleCtrl.Enter 			:	if(pCharCtrl.isGrounded && pCharState == enCharState.Jump)
                                                     {
                                                         pMove.pSpeed = 9.0f;
-                                                        clGameRefs.pSoundManager.mPlayMusic((int)clSoundManagerBase.enTrack.Attack, true);
+                                                        clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_HUNTER_ATTACK, true);
                                                         mCharDrivingSteady();
                                                         // The vehicle is parented to the runner and zeroed,
                                                         // so from here on it moves with the runner.
@@ -1633,7 +1633,7 @@ public class clRunner : clCharacter
                                                     {
                                                         if(pCharState == enCharState.Jump || pCharState == enCharState.JumpBoost)
                                                         {
-                                                            clGameRefs.pSoundManager.mPlayMusic((int)clSoundManagerBase.enTrack.Run, true);
+                                                            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_GAME, true);
                                                             mCharRun();
                                                             
                                                             pActionState = enActionState.Run;
@@ -1802,7 +1802,7 @@ public class clRunner : clCharacter
             }
         }
         
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Death_Asteroid, false);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH, false);
     }
     
     private void mCreateExclamation(Vector2 aOffset, float aDelay, float aDuration)
@@ -1953,7 +1953,7 @@ public class clRunner : clCharacter
                                                 if(aPosX >= -1.0f)
                                                 {
                                                     mDestroyPrefab("Runner_ZZs");
-                                                    clGameRefs.pSoundManager.mStopSound((int)clSoundManagerBase.enSoundId.Runner_Zzz);
+                                                    clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_RUNNER_SLEEP);
                                                     
                                                     mMoveDirection();
                                                     // Calling this once keeps the surprised sound from
@@ -2383,7 +2383,7 @@ public class clRunner : clCharacter
         mSetCharState(enCharState.Run, enGravityMode.Forced);
         switch(pID)
         {
-            case clGameData.enCharacterId.Runner_Mikah 	:	if(pRayGround.pHit && pRayGround.pDistance < pDef.pRaycast.pTrack.pGroundDistance)
+            case clRunnerDefs.cRUNNER_D 	:	if(pRayGround.pHit && pRayGround.pDistance < pDef.pRaycast.pTrack.pGroundDistance)
                                                             {
                                                                 mSetCharAnim("AirSkate", string.Empty, true); 							// Hoverboard Mikah
                                                             }
@@ -2472,7 +2472,7 @@ public class clRunner : clCharacter
     
     private void mCharTrowItem()
     {
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Throw_1);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_THROW_ITEM);
         
         clGameData.pRunner.pCount.pTrowItem++;
         mSetCharState(enCharState.Throw, enGravityMode.Normal);
@@ -2511,121 +2511,121 @@ public class clRunner : clCharacter
     //</summary>
     public void mCharPlaySoundTrackChange()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Switch_Track, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_TRACK, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Switch_Track);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_TRACK);
         }
     }
     
     public void mCharPlaySoundJump()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Jump, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_JUMP, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Jump);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_JUMP);
         }
     }
 
     public void mCharPlaySoundJumpBoost()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Jump_Boost, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_JUMP_BOOST, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Jump_Boost);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_JUMPBOOST);
         }
     }
     
     public void mCharPlaySoundTrip()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Trip, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_TRIP, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Trip);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_TRIP);
         }
     }
     
     public void mCharPlaySoundSlide()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Slide, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_SLIDE, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Slide);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_SLIDE);
         }
     }
     
     public void mCharPlaySoundSlam()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Slam, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_SLAMS, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Slam);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_SLAMS);
         }
     }
     
     public void mCharPlaySoundOhOh(float defaultPitch)
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Oh_Oh, false, defaultPitch + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_OHOH, false, defaultPitch + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Oh_Oh, defaultPitch);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_OHOH, defaultPitch);
         }
     }
     
     public void mCharPlaySoundSurprised()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Surprised, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_SURPRISED, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Surprised);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_SURPRISED);
         }
     }
     
     public void mCharPlaySoundFall()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Fall, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_FALL, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Fall);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_FALL);
         }
     }
 
     public void mCharPlaySoundYell()
     {
-        if(pID != clGameData.enCharacterId.Runner_Luke)			// Not a robot
+        if(pID != clRunnerDefs.cRUNNER_J)			// Not a robot
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_Voice_Yell, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_YELL, false, 1.0f + cCHARACTER_PITCH_TABLE[pID]);
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManagerBase.enSoundId.Runner_9_Robot_Yell);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_YELL);
         }
     }
 

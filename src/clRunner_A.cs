@@ -15,7 +15,7 @@ public class clRunner_A : clRunner
 
         if (pPrgCtrl == clRunner.enPrgCtrl.Dying) { return; }
 
-        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, (int) clGameData.enGameObject.Hazard);
+        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, clGameElementDefs.cGAME_ELEMENT_HAZARD);
         int lEvent = clHazardDefs.cINFO_DEF[lIndex].pEvent;
 
         clHazard lHazard = aOther.transform.parent.parent.GetComponent<clHazard>();
@@ -30,7 +30,7 @@ public class clRunner_A : clRunner
 
         switch(lEvent)
         {
-            case (int) clHazardDefs.enHazardEvent.TripBarrel:
+            case clGameElementDefs.cEVENT_TRIP:
             {
                 // Immunity comes from either the global game data or this runner's own definition;
                 // either one alone lets the runner pass with an immune impact.
@@ -43,12 +43,12 @@ public class clRunner_A : clRunner
                 else
                 {
                     lHazard.mCharacterImpact(lCharacterWorldPosition, false);
-                    clGameRefs.pGameManager.mEventRunnerTrip((int) clGameData.enTripEvents.TripCollision);
+                    clGameRefs.pGameManager.mEventRunnerTrip(clGameElementDefs.cEVENT_TRIP);
                 }
             }break;
 
 
-            case (int) clHazardDefs.enHazardEvent.Death:
+            case clGameElementDefs.cEVENT_DEATH:
             {
                 // A Death hazard only kills from Running; in Driving or AutoControl the collider
                 // is still spent but nothing happens.
@@ -60,7 +60,7 @@ public class clRunner_A : clRunner
             }break;
 
 
-            case (int) clHazardDefs.enHazardEvent.Fire:
+            case clGameElementDefs.cEVENT_FIRE:
             {
                 if(    pDef.pAbilities.pImmunity.pFire == true
                     || clGameData.pImmunity.pFire == true
@@ -77,7 +77,7 @@ public class clRunner_A : clRunner
             }break;
 
 
-            case (int) clHazardDefs.enHazardEvent.Bees:
+            case clGameElementDefs.cEVENT_BEE:
             {
                 if(    pDef.pAbilities.pImmunity.pBees == true
                     || clGameData.pImmunity.pBees == true
@@ -93,7 +93,7 @@ public class clRunner_A : clRunner
             }break;
 
 
-            case (int) clHazardDefs.enHazardEvent.Water:
+            case clGameElementDefs.cEVENT_WATER:
             {
                 if( pDef.pAbilities.pImmunity.pWater == true 
                     || clGameData.pImmunity.pWater == true
@@ -104,7 +104,7 @@ public class clRunner_A : clRunner
                 else
                 {
                     lHazard.mCharacterImpact(lCharacterWorldPosition, false);
-                    clGameRefs.pGameManager.mEventRunnerTrip((int) clGameData.enTripEvents.TripWater);
+                    clGameRefs.pGameManager.mEventRunnerTrip(clGameElementDefs.cEVENT_WATER);
                 }
             }break;
 
@@ -115,7 +115,7 @@ public class clRunner_A : clRunner
     {
         // Unlike hazards, the collider is not disabled here for every item, so Throw and Torch
         // items rely on deactivating their root object instead.
-        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, (int) clGameData.enGameObject.Item);
+        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, clGameElementDefs.cGAME_ELEMENT_ITEM);
         int lEvent = clItemDefs.cINFO_DEF[lIndex].pEvent;
 
         clItem lItem = aOther.transform.parent.parent.GetComponent<clItem>();
@@ -123,7 +123,7 @@ public class clRunner_A : clRunner
 
         switch(lEvent)
         {
-            case (int) clItemDefs.enItemEvent.Coin:
+            case clGameElementDefs.cEVENT_COIN:
             {
                 aOther.enabled = false;
                 lItem.mCharacterImpact();
@@ -131,7 +131,7 @@ public class clRunner_A : clRunner
             }break;
 
 
-            case (int) clItemDefs.enItemEvent.Throw:
+            case clGameElementDefs.cEVENT_POWER_UP:
             {
                 // Returning here leaves the item active and its collider enabled, so it can be
                 // touched again.
@@ -144,7 +144,7 @@ public class clRunner_A : clRunner
             }break;
 
 
-            case (int) clItemDefs.enItemEvent.Torch:
+            case clGameElementDefs.cEVENT_POWER_DN:
             {
                 if (pPrgCtrl == clRunner.enPrgCtrl.Dying) { return; }
 
@@ -199,29 +199,29 @@ public class clRunner_A : clRunner
         if (pPrgCtrl == clRunner.enPrgCtrl.Dying) { return; }
 
 
-        int lEvent = clGameAux.mGetObjectEventByName(aOther.name, (int) clGameData.enGameObject.Trigger);
+        int lEvent = clGameAux.mGetObjectEventByName(aOther.name, clGameElementDefs.cGAME_ELEMENT_TRIGGER);
 
         switch(lEvent)
         {
-            case (int) clDefines.enEvent.TutorialStart:
+            case clGameElementDefs.cEVENT_TUTORIAL_START:
             {
                 aOther.transform.gameObject.SetActive(false);
                 clGameRefs.pGameManager.mEventRunnerTutorialStart();
             }break;
 
-            case (int) clDefines.enEvent.TutorialRun:
+            case clGameElementDefs.cEVENT_TUTORIAL_RUN:
             {
                 aOther.transform.gameObject.SetActive(false);
                 clGameRefs.pGameManager.mEventRunnerTutorialRun();
             }break;
 
-            case (int)clDefines.enEvent.TutorialEnd:
+            case clGameElementDefs.cEVENT_TUTORIAL_END:
             {
                 aOther.transform.gameObject.SetActive(false);
                 clGameRefs.pGameManager.mEventRunnerTutorialEnd();
             }break;
 
-            case (int) clDefines.enEvent.ModeHunter:
+            case clGameElementDefs.cEVENT_HUNTER:
             {
                 aOther.transform.gameObject.SetActive(false);
                 // Hunter and Attack modes turn off the control box and clear pending actions
@@ -232,21 +232,21 @@ public class clRunner_A : clRunner
                 clGameData.pGame.pMode = clGameData.enGameMode.Hunter;
             }break;
 
-            case (int) clDefines.enEvent.ModeNull:
+            case clGameElementDefs.cEVENT_ACTION_MODE_NULL:
             {
                 aOther.transform.gameObject.SetActive(false);
                 pActionState = clRunner.enActionState.Null;
                 clGameData.pGame.pMode = clGameData.enGameMode.Null;
             }break;
 
-            case (int) clDefines.enEvent.ModeRun:
+            case clGameElementDefs.cEVENT_ACTION_MODE_RUN:
             {
                 aOther.transform.gameObject.SetActive(false);
                 pActionState = clRunner.enActionState.Run;
                 clGameData.pGame.pMode = clGameData.enGameMode.Run;
             }break;
 
-            case (int) clDefines.enEvent.ModeAttack:
+            case clGameElementDefs.cEVENT_ACTION_MODE_ATTACK:
             {
                 aOther.transform.gameObject.SetActive(false);
                 mControlBox(false);
@@ -273,8 +273,8 @@ public class clRunner_A : clRunner
 
             // The sound starts only from the second overlapping zone, e.g. count 1 stays silent,
             // count 2 plays it looping if it is not already playing.
-            if(pEventCount.pSlide > 1 && clGameRefs.pSoundManager.mIsSoundPlaying((int) clSoundManager.enSounds.SlideSand) == false)
-            {    clGameRefs.pSoundManager.mPlaySound((int) clSoundManager.enSounds.SlideSand, true);     }
+            if(pEventCount.pSlide > 1 && clGameRefs.pSoundManager.mIsSoundPlaying(clGameDefs.cSOUND_RUNNER_SLIDE_LOOP) == false)
+            {    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_SLIDE_LOOP, true);     }
         } 
     }
 
@@ -282,20 +282,20 @@ public class clRunner_A : clRunner
     {
         if (pPrgCtrl == clRunner.enPrgCtrl.Dying) { return; }
 
-        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, (int)clGameData.enGameObject.Enemy);
+        int lIndex = clGameAux.mGetObjectIndexByName(aOther.name, clGameElementDefs.cGAME_ELEMENT_ENEMY);
         int lEvent = clEnemyDefs.cINFO_DEF[lIndex].pEvent;
 
         clEnemy lEnemy = aOther.transform.parent.parent.GetComponent<clEnemy>();
 
         switch (lEvent)
         {
-            case (int) clEnemyDefs.enEnemyEvent.Dummy:
+            case clGameElementDefs.cEVENT_NULL:
             {
                 aOther.enabled = false;
             }break;
 
 
-            case (int) clEnemyDefs.enEnemyEvent.Kill:
+            case clGameElementDefs.cEVENT_DEATH:
             {
 
                 aOther.enabled = false;
@@ -331,7 +331,7 @@ public class clRunner_A : clRunner
         // hidden before the fall sound and death event.
         aOther.enabled = false;
         pTransform.gameObject.SetActive(false);
-        clGameRefs.pSoundManager.mPlaySound((int) clSoundManager.enSounds.RunnerFall);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUNNER_FALL);
         clGameRefs.pGameManager.mEventRunnerDeathByFall();
     }
 
@@ -343,7 +343,7 @@ public class clRunner_A : clRunner
         pID = 0;
         pDef = clRunnerDefs.cRUNNER_A_DEF;
 
-        pCharID = (int) clMain.enRunners.A;
+        pCharID = clRunnerDefs.cRUNNER_A;
 
         // Type, ID and definition must be set before base.Awake, which may read them.
         base.Awake();
@@ -363,7 +363,7 @@ public class clRunner_A : clRunner
         mSetCharacterMaterial();
         pInput = pTransform.GetComponent<clInputManagerBase>();
 
-        pTrack = new stTrack((int) clDefines.enTracks.Front, (int) clDefines.enTracks.Front, false); 
+        pTrack = new stTrack(clGameDefs.cTRACK_BOTTOM, clGameDefs.cTRACK_BOTTOM, false); 
         pMove.pSpeed = 8f;
         pJump.pNormal    = pDef.pCharacter.pSpeed.pJump;
         pJump.pBoost     = pDef.pCharacter.pSpeed.pJumpBoost;
@@ -534,8 +534,8 @@ public class clRunner_A : clRunner
 
                         // The sound is faded rather than stopped; the last argument is passed to
                         // the fader as 0.2.
-                        if(clGameRefs.pSoundManager.mIsSoundPlaying((int) clSoundManager.enSounds.SlideSand) == true)
-                        {   clGameRefs.pSoundManager.mSoundFader((int) clSoundManager.enSounds.SlideSand, cTIME_DURATION_STOP, 0.2f);   }
+                        if(clGameRefs.pSoundManager.mIsSoundPlaying(clGameDefs.cSOUND_RUNNER_SLIDE_LOOP) == true)
+                        {   clGameRefs.pSoundManager.mSoundFader(clGameDefs.cSOUND_RUNNER_SLIDE_LOOP, cTIME_DURATION_STOP, 0.2f);   }
                     }
 
 

@@ -15,6 +15,27 @@ public class clSoundManager : MonoBehaviour
 	/// </summary>
 	public const int cLOAD_AUDIO_STEP_COUNT = 3;
 	#endregion
+	#region SOUND_IDS
+	/// <summary>
+	/// Voice lines of the runner selection screen, one per store character (= runner of clRunnerDefs):
+	/// the cSOUND_CHAR_SELECT_ line of that character; runners the sound list has no line for stay silent.
+	/// </summary>
+	public class SFX_IDS {
+		public const int SFX_RUNNER_INSTALLATION_WORLD_EXPLORER = clGameDefs.cSOUND_CHAR_SELECT_AGENT;	// A, the default runner
+		public const int SFX_RUNNER_FUSION_AXE_INFORMANT = clGameDefs.cSOUND_CHAR_SELECT_ASTRO;	// B, jetpack
+		public const int SFX_RUNNER_NANOSUIT_INFILTRATOR = clGameDefs.cSOUND_CHAR_SELECT_BEAST_GIRL;	// C, hunter immunity
+		public const int SFX_RUNNER_HOVERBOARD_SCOUT = clGameDefs.cSOUND_NULL;	// D, hover board
+		public const int SFX_RUNNER_MATRIX_COERENT_ANOMALY = clGameDefs.cSOUND_NULL;	// E, projectile immunity
+		public const int SFX_RUNNER_AZHANTI_GUARD_BLADE_HOLDER = clGameDefs.cSOUND_CHAR_SELECT_FIREMAN;	// F, fire immunity
+		public const int SFX_RUNNER_ARC_REINFORCED_TITAN_SLICER = clGameDefs.cSOUND_CHAR_SELECT_LIANA;	// G, plant immunity
+		public const int SFX_RUNNER_CYBORG_ASSASSIN_ORGANIC_STEALTH_UNIT = clGameDefs.cSOUND_CHAR_SELECT_DISCO_JAY;	// H, Disco Jay
+		public const int SFX_RUNNER_MECH_ASSASSIN_QUANTUM_STEALTH_UNIT = clGameDefs.cSOUND_CHAR_SELECT_SUPERHERO;	// I, glider
+		public const int SFX_RUNNER_C5_AGENT_TRANSVERSE_MATERIALIZATION_PROTOTYPE = clGameDefs.cSOUND_CHAR_SELECT_ROBOT;	// J, Robot Luke
+		public const int SFX_RUNNER_BUG_HUNTER_MARK_ONE_THREAT_ELIMINATOR = clGameDefs.cSOUND_NULL;	// K
+		public const int SFX_RUNNER_POST_DEATH_WARRIOR_ARCHETYPE_PROTOTYPE_NINJA_IMMOLATOR = clGameDefs.cSOUND_CHAR_SELECT_SAMURAI;	// L, the samurai
+		public const int SFX_RUNNER_DOOM_PATROL_AGENT_MASTER_THRESHOLD_TECHNICIAN = clGameDefs.cSOUND_CHAR_SELECT_ALIEN;	// M
+	}
+	#endregion
 	#region CUSTOM_DATA_TYPES
 	public struct stVolume2D {
 		public bool			pEnabled;
@@ -129,7 +150,7 @@ public class clSoundManager : MonoBehaviour
 		}
 	}
 	// Music
-	public void mPlayMusic(int aIdx, bool aLoop, int aTimeSamples) {
+	public void mPlayMusic(int aIdx, bool aLoop, int aTimeSamples = 0) {
 		// While globally paused, new music is ignored, not queued.
 		if (pPause) {
 			return;			

@@ -322,7 +322,7 @@ public class clSubGameOver : clSubMenu {
 					if(incrementElapsedTime > INCREMENT_DELAY_PER_STEP)
 					{
 						if(soundCounterFlipState)
-							clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_SCORECOUNTER);
+							clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_STATS_COUNTER);
 						soundCounterFlipState = !soundCounterFlipState;
 
 						incrementElapsedTime = 0.0f;
@@ -367,7 +367,7 @@ public class clSubGameOver : clSubMenu {
 						// Give the reward money to the player.
 						GivePlayerTheRewardMoney();
 
-						clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_SCORECONFIRM);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_BANG);
 						
 						currentState = STATE_IDLE;	
 					}
@@ -401,7 +401,7 @@ public class clSubGameOver : clSubMenu {
 			clGameRefs.pMenuManager.pScript.pWallet.ShowPlusButton();
 			clGameRefs.pMenuManager.pScript.pWallet.Show(0f);
 
-			clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_POP);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BUBBLE_IN);
 
 		}
 		
@@ -416,7 +416,7 @@ public class clSubGameOver : clSubMenu {
 			#endif
 
 			clGameRefs.pMenuManager.pScript.pWallet.Hide();
-			clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_PUSH);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BUBBLE_OUT);
 		}
 
 		public override void RegisterObservers()

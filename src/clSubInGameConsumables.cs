@@ -133,7 +133,7 @@ public class clSubInGameConsumables : clSubMenu
 	{
 
 		pMainPivot.SpringToShowingPosition(0);
-		clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_POP);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BUBBLE_IN);
 	}
 	
 	public override void SpringOutComponents()
@@ -290,7 +290,7 @@ public class clSubInGameConsumables : clSubMenu
 			Debug.Log("ERROR: Failed to retrieve sender from notification.");
 
 		// sound
-		clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSoundFile.SND_FEEDBACK_STARTGO);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_QUICK_BANG);
 	}
 
 

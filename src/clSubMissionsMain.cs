@@ -289,14 +289,14 @@ public class clSubMissionsMain : clSubMenu
 				// state not listed here leaves the daily fields unchanged.
 				switch (clMissionSystem.pProfilesMissionData.drState)
 				{
-					case clProfileDef.MISSION_DR_NOT_AVALIABLE: // not avaliable
+					case clMissionDefs.DR_MISSION_NOT_LOADED: // not avaliable
 						slotPivotDaily.gameObject.SetActive(false);
 						
 						noMoreSlotDailyTimeOut.gameObject.SetActive(false);
 						noMoreSlotDaily.gameObject.SetActive(true);
 						noMoreSlotDaily.text = "daily challenge not available!";
 						break;
-					case clProfileDef.MISSION_DR_WAITING_COMPLETION: // state today, not completed
+					case clMissionDefs.DR_MISSION_ACTIVE: // state today, not completed
 						dailyDesc.text = clMissionDefs.missionDefinitions[missionID].missionDesc + overTimeSign;
 						dailyRewarVal.text = clMissionDefs.missionDefinitions[missionID].rewardAmount.ToString();
 						dailyExpire.text = string.Empty;
@@ -304,7 +304,7 @@ public class clSubMissionsMain : clSubMenu
 						noMoreSlotDailyTimeOut.gameObject.SetActive(false);
 						noMoreSlotDaily.gameObject.SetActive(false);
 						break;
-					case clProfileDef.MISSION_DR_WAITING_REWARD: // completed today, still not rewarded
+					case clMissionDefs.DR_MISSION_COMPLETED: // completed today, still not rewarded
 						// A completed but unrewarded daily is scaled out at once and replaced by
 						// the "completed" text. Its countdown is filled every frame by
 						// UpdateDailyChallengeTimeLeft.
@@ -420,7 +420,7 @@ public class clSubMissionsMain : clSubMenu
     {
         TimeSpan time = clAuxFunctions.mAvaliateTime24h(clMissionSystem.pMissionClock.pDate, clMissionSystem.pMissionClock.pOffset);
 
-        if (clMissionSystem.pProfilesMissionData.drState == clProfileDef.MISSION_DR_WAITING_COMPLETION)
+        if (clMissionSystem.pProfilesMissionData.drState == clMissionDefs.DR_MISSION_ACTIVE)
         {
             if (time.Ticks > 0)
             {
@@ -432,7 +432,7 @@ public class clSubMissionsMain : clSubMenu
             }
 
         }
-        if (clMissionSystem.pProfilesMissionData.drState == clProfileDef.MISSION_DR_WAITING_REWARD)
+        if (clMissionSystem.pProfilesMissionData.drState == clMissionDefs.DR_MISSION_COMPLETED)
         {
             if (time.Ticks > 0)
             {
@@ -453,7 +453,7 @@ public class clSubMissionsMain : clSubMenu
     {
         // The countdown is refreshed every frame, whatever the menu state, but only for the two
         // daily states that show a timer.
-        if (clMissionSystem.pProfilesMissionData.drState == clProfileDef.MISSION_DR_WAITING_COMPLETION || clMissionSystem.pProfilesMissionData.drState == clProfileDef.MISSION_DR_WAITING_REWARD)
+        if (clMissionSystem.pProfilesMissionData.drState == clMissionDefs.DR_MISSION_ACTIVE || clMissionSystem.pProfilesMissionData.drState == clMissionDefs.DR_MISSION_COMPLETED)
         {
             UpdateDailyChallengeTimeLeft();
         }
@@ -520,27 +520,27 @@ public class clSubMissionsMain : clSubMenu
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotA.transform.position, Quaternion.identity);
         		                // The effect is parented under the playfield's consumable layer
         		                // folder, not under this menu.
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerA.ScaleIn(false);
 							    break;
 							}
                             case SLOT_B:
 							{
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotB.transform.position, Quaternion.identity);
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerB.ScaleIn(false);
 								break;
 							}
                             case SLOT_C:
 							{
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotC.transform.position, Quaternion.identity);
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerC.ScaleIn(false);
 							    break;
 							}
                         }
                         currentState = STATE_WAIT_NEW_MISSION_SCALE_IN;
-                        clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MISSION_SKIP_BANG);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_BANG);
                     }
                     else
                     {
@@ -601,7 +601,7 @@ public class clSubMissionsMain : clSubMenu
 					       btnOk.touchEventsEnabled = true;
                            SetSkipButtonsInputState(true);
 						   currentState = STATE_IDLE;
-					       clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MISSION_SKIP_BANG);  
+					       clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_BANG);  
                     }
                     else
                     {
@@ -610,27 +610,27 @@ public class clSubMissionsMain : clSubMenu
 							case SLOT_A:
 							{
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotA.transform.position, Quaternion.identity);
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerA.ScaleIn(false);
 							    break;
 							}
 							case SLOT_B:
 							{
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotB.transform.position, Quaternion.identity);
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerB.ScaleIn(false);
 								break;
 							}
 							case SLOT_C:
 							{
         		                GameObject arrow = (GameObject)MonoBehaviour.Instantiate(parSlotBang, slotPivotC.transform.position, Quaternion.identity);
-        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clLayerList.LYR_PFIELD_CONSUMABLE).transform;
+        		                arrow.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 							    slotScalerC.ScaleIn(false);
 							    break;
 							}
 						}
 						
-						clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MISSION_SKIP_BANG);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_BANG);
 						currentState = STATE_REWARD_MODE_LOAD_NEW_MISSION;
 					}
 				}
@@ -680,7 +680,7 @@ public class clSubMissionsMain : clSubMenu
         // With stock left, the player is asked to confirm spending one skip. With none, they are
         // offered a pack bought with coins. The popup answer arrives through the named
         // notification.
-        int skipsLeft = clGameRefs.pShop.mGetProductStock(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS);
+        int skipsLeft = clGameRefs.pShop.mGetProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS);
 		
 		if (skipsLeft > 0)
 		{
@@ -693,7 +693,7 @@ public class clSubMissionsMain : clSubMenu
 			txt = txt + "\nskip this mission?";
 			
 		    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(
-                clPopupManagerDefs.POPUP_YESNO,
+                clPopupManager.POPUP_ID_YES_NO_A,
                 "skip mission",
                 txt,
                 "yes",
@@ -704,9 +704,9 @@ public class clSubMissionsMain : clSubMenu
 		else
 		{
 			
-			int missionSkipsQuantity = clGameRefs.pShop.mGetProductQuantity(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS);
+			int missionSkipsQuantity = clGameRefs.pShop.mGetProductQuantity(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS);
 			
-			string missionSkipsPrice = clAuxFunctions.mFormatValue((uint)(clGameRefs.pShop.mGetProductPrice(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS)));
+			string missionSkipsPrice = clAuxFunctions.mFormatValue((clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS)));
 
 	        string txt = "you are out of mission skips!";
 			
@@ -715,7 +715,7 @@ public class clSubMissionsMain : clSubMenu
 			txt = txt + "\n" + missionSkipsQuantity + " skips for " + missionSkipsPrice + " coins?";
 			
 		    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(
-                clPopupManagerDefs.POPUP_YESNO,
+                clPopupManager.POPUP_ID_YES_NO_A,
                 "not enough mission skips!",
                 txt,
                 "yes",
@@ -728,7 +728,7 @@ public class clSubMissionsMain : clSubMenu
     public void DoSkipMission()
     {  
 		// Removing a mission skip from the wallet
-        clGameRefs.pShop.mDecProductStock(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS);
+        clGameRefs.pShop.mDecProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS);
 		
         if (clMissionSystem.GetInstance().SkipMission(clMissionSystem.missionSlots[missionSkipSlotIdBuffer].missionID))
         {
@@ -738,7 +738,7 @@ public class clSubMissionsMain : clSubMenu
             HideSlot(missionSkipSlotIdBuffer, false);
             slotBeingSkipped = missionSkipSlotIdBuffer;
             currentState = STATE_WAIT_SKIP_SCALE_OUT;	
-            clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MISSION_SKIP);            
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_OUT);            
         }
         else
         {
@@ -750,7 +750,7 @@ public class clSubMissionsMain : clSubMenu
     {
         int coins = clGameRefs.pPlayer.mGetCoins();
 
-        int missionSkipsPrice = clGameRefs.pShop.mGetProductPrice(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS);
+        int missionSkipsPrice = clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS);
         
         // The price is charged once. The stock is then set to the pack's default quantity, not
         // added to the current stock. The data is saved right after, so the coin change and the
@@ -758,7 +758,7 @@ public class clSubMissionsMain : clSubMenu
         if (coins >= missionSkipsPrice)
         {
 		    clGameRefs.pPlayer.mDecCoins(missionSkipsPrice);
-            clGameRefs.pShop.mSetProductStock(clShopDef.CURRENCY_HOME_B, clShopDef.SHOP_PRODUCT_MISSION_SKIPS, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS_DEF.pQuantity);
+            clGameRefs.pShop.mSetProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS, clCategoryConsumablesDefs.cSHOP_PRODUCT_MISSION_SKIPS_DEF.pQuantity);
 		    clGameRefs.pProfileManager.mSaveData();
 			
 			clNotificationCenter.PostNotification(this, "NTF_UPDATE_PLAYER_WALLET_BANG");
@@ -768,7 +768,7 @@ public class clSubMissionsMain : clSubMenu
             string txt = "you do not have enough coins!";
 			txt = txt + "\nget some now?";		
 		    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(
-                clPopupManagerDefs.POPUP_YESNO,
+                clPopupManager.POPUP_ID_YES_NO_A,
                 "not enough coins!",
                 txt,
                 "yes",
@@ -790,20 +790,20 @@ public class clSubMissionsMain : clSubMenu
 			    pMainPivot.SpringToShowingPosition(clConstsHandlerDef.FAST_SPRING);
 		        clGameRefs.pMenuManager.pScript.pWallet.ShowPlusButton();
 		       	clGameRefs.pMenuManager.pScript.pWallet.Show(clConstsHandlerDef.FAST_SPRING);
-                clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_TOP_MENU_SLIDE_IN);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN);
     			break;
 		    case MODE_PAUSE:
    	            pMainPivot.ChangeHiddenPosition(new Vector3(-20.0f, 0.5f, 0f));
 	            pMainPivot.ChangeShowingPosition(new Vector3(0f, 0.5f, 0f));
                 pMainPivot.SnapToHiddenPosition();
 			    pMainPivot.SpringToShowingPosition(clConstsHandlerDef.FAST_SPRING);
-                clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MENU_SLIDE_IN);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN);
 			    break;
 		    case MODE_REWARD:
 	            pMainPivot.ChangeShowingPosition(new Vector3(0f, 0f, 0f));
 	            pMainPivot.ChangeHiddenPosition(new Vector3(-20.0f, 0f, 0f));
 			    pMainPivot.SpringToShowingPosition(clConstsHandlerDef.FAST_SPRING);
-			    clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_MENU_SLIDE_IN);
+			    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN);
 		        break;
 		}
         AttachShadow();	
@@ -822,12 +822,12 @@ public class clSubMissionsMain : clSubMenu
    	            // where they entered. Main mode goes back to its -20 hidden position.
    	            pMainPivot.ChangeHiddenPosition(new Vector3(OFFSCREEN_X_POS, 0.5f, 0f));
 			    pMainPivot.SpringToHiddenPosition(clConstsHandlerDef.FAST_SPRING);
-			    clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_TOP_MENU_SLIDE_IN);
+			    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN);
 			    break;
 		    case MODE_REWARD:
    	            pMainPivot.ChangeHiddenPosition(new Vector3(OFFSCREEN_X_POS, 0f, 0f));
 			    pMainPivot.SpringToHiddenPosition(clConstsHandlerDef.FAST_SPRING);
-			    clGameRefs.pSoundManager.mPlaySound(clSoundLibDef.SND_LIB_DEF_UI_TOP_MENU_SLIDE_IN);
+			    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN);
 		       	break;
 		}
         RemoveShadow();	
@@ -936,10 +936,10 @@ public class clSubMissionsMain : clSubMenu
 
         switch (result)
         {
-            case clPopupManagerDefs.POPUP_RESULT_YES:
+            case clPopupManager.RESULT_BTN_A:
                 DoGetSkips();
                 break;
-            case clPopupManagerDefs.POPUP_RESULT_NO:
+            case clPopupManager.RESULT_BTN_B:
                 break;
         }
     }
@@ -950,10 +950,10 @@ public class clSubMissionsMain : clSubMenu
 
         switch (result)
         {
-            case clPopupManagerDefs.POPUP_RESULT_YES:
+            case clPopupManager.RESULT_BTN_A:
                 DoSkipMission();
                 break;
-            case clPopupManagerDefs.POPUP_RESULT_NO:
+            case clPopupManager.RESULT_BTN_B:
                 break;
         }    
     }
@@ -964,10 +964,10 @@ public class clSubMissionsMain : clSubMenu
 
         switch (result)
         {
-            case clPopupManagerDefs.POPUP_RESULT_YES:
+            case clPopupManager.RESULT_BTN_A:
 					clNotificationCenter.PostNotification(this, "NTF_REQUEST_COINPACKS_POPUP");
                 break;
-            case clPopupManagerDefs.POPUP_RESULT_NO:
+            case clPopupManager.RESULT_BTN_B:
                 break;
         }
     }

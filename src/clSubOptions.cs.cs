@@ -34,9 +34,9 @@ public class clSubOptions : clSubMenu
         switch (aResult)
         {
             case 1:
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopUpManager.POPUP_IDS.POP_GENERAL, "ALERT", "Transactions have been restored!", "OK", string.Empty); break;
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ALERT", "Transactions have been restored!", "OK", string.Empty); break;
             case 2:
-                 clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopUpManager.POPUP_IDS.POP_GENERAL, "ERROR", "Transaction failed!", "OK", string.Empty); break;
+                 clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ERROR", "Transaction failed!", "OK", string.Empty); break;
         }
     }
 
@@ -56,7 +56,7 @@ public class clSubOptions : clSubMenu
         clGameRefs.pProfileManager.mSetTutorial(true);
         clGameRefs.pProfileManager.mSaveData();
 
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopUpManager.POPUP_IDS.POP_GENERAL, "ALERT", "Tutorial has been reset", "OK", string.Empty);
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ALERT", "Tutorial has been reset", "OK", string.Empty);
     }
 
     private void mChangeSoundSetting()
@@ -71,7 +71,7 @@ public class clSubOptions : clSubMenu
         // stopped.
         if (clGameRefs.pSoundManager.mGetSoundCapabilities())
         {
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.SFX_IDS.SFX_MENU_SELECT);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
         }
         else
         {
@@ -89,7 +89,7 @@ public class clSubOptions : clSubMenu
 
         if (clGameRefs.pSoundManager.mGetMusicCapabilities())
         {
-            clGameRefs.pSoundManager.mPlayMusic((int)clMusicDefs.SONG_ID.SONG_MENU, true, 0);
+            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
         }
         else
         {
@@ -187,7 +187,7 @@ public class clSubOptions : clSubMenu
 
     public void NTF_BACK_BTN_PRESSED()
     {                    
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clMenuManager.MENU_ID.MBASE);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MAIN_MENU);
     }
 
     public void NTF_RESTORE_PURCHASES_BTN()

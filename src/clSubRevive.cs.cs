@@ -60,13 +60,13 @@ public class clSubRevive : clSubMenu
     public void UpdateReviveStockText(bool doParticles)
     {
         int amount = clGameRefs.pShop.mGetProductStock((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                                       (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                                       (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
         txtReviveCount.text = amount.ToString();
 
     	if(doParticles)
     	{
     		GameObject partifacts = Instantiate(revivePurchaseParticles) as GameObject;
-        	partifacts.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clPlayfield.SURFACE_IDS.PFSURFACE_TOP);
+        	partifacts.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE);
     	}
 
     }
@@ -74,13 +74,13 @@ public class clSubRevive : clSubMenu
     public void NTF_WGT_REV_REVIVE()
     {
         int amount = clGameRefs.pShop.mGetProductStock((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                                       (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                                       (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
         // Stock is taken off and saved before the revive runs, so a revive is never granted
         // without being paid for.
         if (amount > 0)
         {
             clGameRefs.pShop.mDecProductStock((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                              (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                              (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
             clGameRefs.pProfileManager.mSaveData();
             clGameRefs.pGameManager.mProcessRevive();
 
@@ -89,9 +89,9 @@ public class clSubRevive : clSubMenu
         else
         {
             int quantity = clGameRefs.pShop.mGetProductQuantity((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                                     (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                                     (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
 			int price = clGameRefs.pShop.mGetProductPrice((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-														  (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+														  (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
             
 			// Example: quantity 3 and price 500 give "get 3 revives for 500 coins?", with the
 			// price passed through mFormatValue.
@@ -99,7 +99,7 @@ public class clSubRevive : clSubMenu
 
             // The popup answer returns through NTF_SUB_REVIVE_GET_REVIVE_PACK, with the choice in
             // pData["result"].
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo((int)clPopUpManager.POPUP_IDS.POP_YES_NO, "no revives left", text, "yes", "no", "NTF_SUB_REVIVE_GET_REVIVE_PACK");
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(clPopupManager.POPUP_ID_YES_NO_A, "no revives left", text, "yes", "no", "NTF_SUB_REVIVE_GET_REVIVE_PACK");
         }
     }
 
@@ -120,27 +120,27 @@ public class clSubRevive : clSubMenu
 
                 int coins = clGameRefs.pPlayer.mGetCoins();
                 int productPrice = clGameRefs.pShop.mGetProductPrice((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                                                     (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                                                     (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
                 int productQuantity = clGameRefs.pShop.mGetProductQuantity((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE,
-                                                                           (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE);
+                                                                           (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE);
 
 				if (coins >= productPrice)
 				{
 					clGameRefs.pPlayer.mDecCoins(productPrice);
 					// The stock is set to the pack quantity rather than added to it; this path is
 					// reached only when stock is 0, so nothing is lost.
-					clGameRefs.pShop.mSetProductStock((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE, (int)clShopDefs.SHOP_PRODUCTS_REVIVE.CHARACTER_REVIVE, productQuantity);
+					clGameRefs.pShop.mSetProductStock((int)clCategoryCharactersDefs.SHOP_CATEGORY_IDS.CHARACTER_REVIVE, (int)clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE, productQuantity);
 					clGameRefs.pProfileManager.mSaveData();
 
 					UpdateReviveStockText(true);
-					clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.SFX_IDS.SFX_KAH_CHING_1);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GOT_COIN);
 
 				}
                 else
                 {
                     // After OK, the popup posts NTF_REQUEST_COINPACKS_POPUP so the player can buy
                     // more coins.
-                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopUpManager.POPUP_IDS.POP_GENERAL, "not enough coins", "you do not have enough coins!", "OK", "NTF_REQUEST_COINPACKS_POPUP");
+                    clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "not enough coins", "you do not have enough coins!", "OK", "NTF_REQUEST_COINPACKS_POPUP");
                 }
                 break;
 

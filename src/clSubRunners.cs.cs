@@ -161,7 +161,7 @@ public class clSubRunners : clSubMenu
 
                         pRunner.pParticle = Instantiate(Resources.Load(_mName), spawnPos, Quaternion.identity) as GameObject;
                         pRunner.pParticle.transform.localScale = new Vector3(1.6f, 1.5f, 1.0f);
-                        pRunner.pParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clPlayfield.SURFACE_IDS.PFSURFACE_TOP);
+                        pRunner.pParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE);
                         clAuxFunctions.mSetLayerRecursively(ref pRunner.pParticle, "MainMenu");
                     }
                 	break;
@@ -176,7 +176,7 @@ public class clSubRunners : clSubMenu
 
                         pRunner.pParticle = Instantiate(Resources.Load(_mName), spawnPos, Quaternion.identity) as GameObject;
                         pRunner.pParticle.transform.localScale = new Vector3(1.6f, 1.5f, 1.0f);
-                        pRunner.pParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clPlayfield.SURFACE_IDS.PFSURFACE_TOP);
+                        pRunner.pParticle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE);
                         clAuxFunctions.mSetLayerRecursively(ref pRunner.pParticle, "MainMenu");
                     }
                 	break;
@@ -271,7 +271,7 @@ public class clSubRunners : clSubMenu
         clGameRefs.pMenuManager.pScript.pWallet.ShowPlusButton();
         clGameRefs.pMenuManager.pScript.pWallet.Show(0.0f);
         AttachShadow();
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.SFX_IDS.SFX_MENU_SWOOSH_2);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_OUT);
     }
 
     public override void SpringOutComponents()
@@ -452,13 +452,13 @@ public class clSubRunners : clSubMenu
                                                        pShowcaseCharacter.gameObject.transform.position.y + 1.5f,
                                                        pShowcaseCharacter.gameObject.transform.position.z);
                 GameObject par = Instantiate(pParCharUnlock, spawnPos, Quaternion.identity) as GameObject;
-                par.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clPlayfield.SURFACE_IDS.PFSURFACE_TOP);
+                par.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE);
 
-                clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.SFX_IDS.SFX_BRIBE);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_QUICK_BANG);
             }
             else
             {
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK((int)clPopUpManager.POPUP_IDS.POP_GENERAL, "not enough coins", "you do not have enough coins\nto purchase this character!", "OK", string.Empty);
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "not enough coins", "you do not have enough coins\nto purchase this character!", "OK", string.Empty);
             }
 
         	// Resetting to -1 makes the next Update re-read ownership, so the button switches to
@@ -470,7 +470,7 @@ public class clSubRunners : clSubMenu
     public void NTF_RUNNNER_BACK_BTN()
     {
         Destroy(pRunner.pParticle);
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex((int)clConstDefs.MENU_IDS.MENU_BASE);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MAIN_MENU);
     }
 
 }

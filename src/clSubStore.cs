@@ -72,7 +72,7 @@ public class clSubStore : clSubMenu {
 				}
 				else
 				{
-					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.PopupID.PopupID_None, "not enough coins", "you do not have enough coins!", "OK", "");
+					clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "not enough coins", "you do not have enough coins!", "OK", "");
 				}
 				break;
 		}
@@ -92,7 +92,7 @@ public class clSubStore : clSubMenu {
 				// The purchase effect spawns at the bought block's world position and is
 				// reparented to the top image folder so it draws above the menu.
 				var obj = UnityEngine.Object.Instantiate(parProductPurchase, block.gameObject.transform.position, Quaternion.identity) as GameObject;
-				obj.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clPlayfield.ParentFolderID.xCimgsTop).transform;
+				obj.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE).transform;
 				
 				block.UpdateAllProductData();
 				
@@ -122,7 +122,7 @@ public class clSubStore : clSubMenu {
 				break;
 				
 			case 2:
-				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.PopupID.PopupID_None, "ERROR", "Transaction failed!", "OK", "");
+				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ERROR", "Transaction failed!", "OK", "");
 				break;
 		}
 	}
@@ -401,7 +401,7 @@ public class clSubStore : clSubMenu {
 		clGameRefs.pMenuManager.pScript.pWallet.ShowPlusButton();
 		clGameRefs.pMenuManager.pScript.pWallet.Show(-3f);
 		clGameRefs.pMenuManager.pScript.pTokens.Show(-3f);
-		clGameRefs.pSoundManager.mPlaySound(clConstants.xSound_ButtonClick);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
 	}
 
 	public override void SpringOutComponents()
@@ -494,7 +494,7 @@ public class clSubStore : clSubMenu {
 		{
 			pProductsPivot.SpringToHiddenPosition();
 			pCategoriesPivot.SpringToShowingPosition();
-			clGameRefs.pSoundManager.mPlaySound(clConstants.xSound_ButtonBack);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
 		}
 		else
 		{
@@ -515,7 +515,7 @@ public class clSubStore : clSubMenu {
 		{
 			pCategoriesPivot.SpringToHiddenPosition();
 			pProductsPivot.SpringToShowingPosition();
-			clGameRefs.pSoundManager.mPlaySound(clConstants.xSound_ButtonClick);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
 		}
 		else
 		{
@@ -590,7 +590,7 @@ public class clSubStore : clSubMenu {
 		// Back from the category list leaves the store for the home menu. From the products it
 		// returns to the categories.
 		if(pStoreActiveZone == ZONE_CATEGORIES)
-			clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.MenuID.MENU_HOME);
+			clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_MAIN_MENU);
 		else
 			ShowCategories();
 	}

@@ -110,7 +110,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetAnchor(clTexturePackerRender2D.ANCHOR.BottomLeft);
 			text.SetText("TAP TO CHANGE TRACK");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:
@@ -118,7 +118,7 @@ public class clTutorialDisplay : MonoBehaviour
 			{
 				hand.HandSetPosition(new Vector2(HAND_POS_X_LEFT, HAND_POS_Y));
 				hand.HandFadeIn();
-				clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_ARROW_ANIMATION);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				if(useGradients)
 				{
 					// Alpha starts at 0 here; only the 0.3 passed as maxAlpha is reached by
@@ -187,7 +187,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetAnchor(clTexturePackerRender2D.ANCHOR.BottomRight);
 			text.SetText("TAP TO JUMP");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:
@@ -195,7 +195,7 @@ public class clTutorialDisplay : MonoBehaviour
 			{
 				hand.HandSetPosition(new Vector2(HAND_POS_X_RIGHT, HAND_POS_Y));
 				hand.HandFadeIn();
-				clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_ARROW_ANIMATION);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				if(useGradients)
 				{
 					zoneRect.SetColor(new Color(1f, 0f, 0f, 0f), 0.3f);
@@ -254,7 +254,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetPosition(new Vector2(-0.5f, HAND_POS_Y));
 			text.SetText("TAP 2X TO DOUBLE JUMP");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:
@@ -262,7 +262,7 @@ public class clTutorialDisplay : MonoBehaviour
 			{
 				hand.HandSetPosition(new Vector2(HAND_POS_X_RIGHT, HAND_POS_Y));
 				hand.HandFadeIn();
-				clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_ARROW_ANIMATION);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				if(useGradients)
 				{
 					zoneRect.SetColor(new Color(1f, 0f, 0f, 0f), 0.3f);
@@ -319,7 +319,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetPosition(new Vector2(-0.5f, HAND_POS_Y));
 			text.SetText("TAP TO SLIDE");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:
@@ -327,7 +327,7 @@ public class clTutorialDisplay : MonoBehaviour
 			{
 				hand.HandSetPosition(new Vector2(HAND_POS_X_RIGHT, HAND_POS_Y));
 				hand.HandFadeIn();
-				clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_ARROW_ANIMATION);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				if(useGradients)
 				{
 					zoneRect.SetColor(new Color(0f, 1f, 0f, 0f), 0.3f);
@@ -391,7 +391,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetPosition(new Vector2(-0.5f, 0.5f));
 			text.SetText("SWIPE DOWN TO SLIDE");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:
@@ -399,7 +399,7 @@ public class clTutorialDisplay : MonoBehaviour
 			{
 				hand.HandSetPosition(new Vector2(0.925f, 0.45f));
 				hand.HandFadeIn();
-				clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_ARROW_ANIMATION);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				subState++;
 			}
 			break;
@@ -474,7 +474,7 @@ public class clTutorialDisplay : MonoBehaviour
 			hand.HandSetPosition(new Vector2(-0.5f, HAND_POS_Y));
 			text.SetText("WELL DONE!");
 			text.SpringIn();
-			clGameRefs.pSoundManager.mPlaySound(ClGameSoundData.SOUNDID.SFX_TUTORIAL_TEXT_ANIMATION);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			subState++;
 			break;
 		case 1:

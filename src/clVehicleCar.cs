@@ -78,7 +78,7 @@ public class clVehicleCar : clVehicle {
             Vector3 aPosition = pTransform.position;
             aPosition += aOffset;
 
-            particle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder((int)clPlayfield.enParentFolders.Misc);
+            particle.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PARTICLE);
             particle.transform.position = aPosition;
         }
     }
@@ -87,7 +87,7 @@ public class clVehicleCar : clVehicle {
     public override void mStartEngine() {
 
         // Sound
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.CarA_High, true);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A, true);
 
         // Change to A_High
         pVehicle.pWeapon.mSetState(1);
@@ -134,13 +134,13 @@ public class clVehicleCar : clVehicle {
 
         switch(pCondition) {
             case enCondition.High:
-                clGameRefs.pSoundManager.mSoundFader((int)clSoundManager.enSounds.CarA_High, 0.2f, 0.2f);
+                clGameRefs.pSoundManager.mSoundFader(clGameDefs.cSOUND_VEHICLE_A, 0.2f, 0.2f);
                 break;
             case enCondition.Medium:
-                clGameRefs.pSoundManager.mSoundFader((int)clSoundManager.enSounds.CarA_Medium, 0.2f, 0.2f);
+                clGameRefs.pSoundManager.mSoundFader(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV1, 0.2f, 0.2f);
                 break;
             case enCondition.Low:
-                clGameRefs.pSoundManager.mSoundFader((int)clSoundManager.enSounds.CarA_Low, 0.2f, 0.2f);
+                clGameRefs.pSoundManager.mSoundFader(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV2, 0.2f, 0.2f);
                 break;
         }
 
@@ -235,8 +235,8 @@ public class clVehicleCar : clVehicle {
         // Sound fx
         if(!pSoundCliffDive && pRayGround.pAngle > -45.0f) {
             pSoundCliffDive = true;
-            clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.CarA_CliffDive);
-            clGameRefs.pSoundManager.mSoundFader((int)clSoundManager.enSounds.CarA_CliffDive, cRAYCAST_OFFSET_X_DROP_VEHICLE, 0.1f);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A_CLIFF_DIVE);
+            clGameRefs.pSoundManager.mSoundFader(clGameDefs.cSOUND_VEHICLE_A_CLIFF_DIVE, cRAYCAST_OFFSET_X_DROP_VEHICLE, 0.1f);
         }
     }
 
@@ -258,7 +258,7 @@ public class clVehicleCar : clVehicle {
         int aDamage;
 
         // SoundFX
-        clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.Hit1);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A_HIT);
 
         // Damage per hit is the definition's hit damage minus the upgraded strength, e.g. 25 - 10
         // = 15, so 100 energy drops to 85.
@@ -282,8 +282,8 @@ public class clVehicleCar : clVehicle {
                 // Dropping to 75 or below sheds the rear right wheel and swaps the engine loop to
                 // the medium sound.
                 if(pHealth.pEnergy <= 75) {
-                    clGameRefs.pSoundManager.mStopSound((int)clSoundManager.enSounds.CarA_High);
-                    clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.CarA_Medium, true);
+                    clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_VEHICLE_A);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV1, true);
                     mReleaseWheel(enWheel.RearRight);
                     pCondition = enCondition.Medium;
                 }
@@ -291,8 +291,8 @@ public class clVehicleCar : clVehicle {
 
             case enCondition.Medium:
                 if(pHealth.pEnergy <= 50) {
-                    clGameRefs.pSoundManager.mStopSound((int)clSoundManager.enSounds.CarA_Medium);
-                    clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.CarA_Low, true);
+                    clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV1);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV2, true);
 
                     mReleaseWheel(enWheel.RearLeft);
                     pVehicle.pWeapon.mSetState(2);
@@ -307,8 +307,8 @@ public class clVehicleCar : clVehicle {
 
             case enCondition.Low:
                 if(pHealth.pEnergy <= 25) {
-                    clGameRefs.pSoundManager.mStopSound((int)clSoundManager.enSounds.CarA_Low);
-                    clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.enSounds.Catapult);
+                    clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_VEHICLE_A_DAMAGE_LV2);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_VEHICLE_A_BREAKS);
 
                     mReleaseWheel(enWheel.FrontLeft);
                     mReleaseWheel(enWheel.FrontRight);

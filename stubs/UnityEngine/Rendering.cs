@@ -36,7 +36,9 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		internal readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
 		public Color color { get; set; } = Color.white;
+		public void SetFloat(string name, float value) { mFloats[name] = value; }
 	}
 
 	public sealed class MaterialPropertyBlock
