@@ -19,7 +19,7 @@ namespace GooglePlayGames
 
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get { return false; } }
-		public void Authenticate(Action<bool> callback) { Debug.Log("PlayGames: sign-in unavailable, not signed in"); callback?.Invoke(false); }
+		public void Authenticate(Action<bool> callback) { Debug.Log("PlayGames: sign-in unavailable, not signed in"); Engine.NextFrame(() => callback?.Invoke(false)); }
 		public void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("PlayGames: not signed in, score " + score + " not reported"); callback?.Invoke(false); }
 		public void ShowLeaderboardUI(string leaderboardId) { Debug.Log("PlayGames: ShowLeaderboardUI(" + leaderboardId + ")"); }
 	}

@@ -22,6 +22,10 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts, logged as Unity logs them.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
+		static readonly List<Action> sNextFrame = new List<Action>();
+		/// <summary>Runs an answer of the phone's side (a service callback) at the start of the next frame, as it arrives later on a phone.</summary>
+		public static void NextFrame(Action answer) { sNextFrame.Add(answer); }
+
 		internal class Invocation { public MonoBehaviour pOwner; public string pName; public float pTime, pRepeat; }
 
 		#region Frame
@@ -29,6 +33,7 @@ namespace UnityEngine
 		{
 			Time.Advance(deltaTime);
 			Input.BeginFrame();
+			foreach (Action answer in sNextFrame.ToArray()) { sNextFrame.Remove(answer); answer(); }
 			foreach (MonoBehaviour mb in Live())
 				if (!mb.mStarted && mb.mAwoken) { mb.mStarted = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in Live()) if (mb.mStarted) Call(mb, "FixedUpdate");
@@ -61,7 +66,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in sScene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			sScene.Clear(); sInvokes.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); Exceptions.Clear();
+			sScene.Clear(); sInvokes.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); sNextFrame.Clear(); Exceptions.Clear();
 			Time.Reset(); Input.touches = new Touch[0]; Input.buttons.Clear(); Resources.Clear();
 		}
 		#endregion

@@ -21,7 +21,7 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get { return false; } }
-		public void Authenticate(Action<bool> callback) { Debug.Log("Social: no game service, not signed in"); callback?.Invoke(false); }
+		public void Authenticate(Action<bool> callback) { Debug.Log("Social: no game service, not signed in"); Engine.NextFrame(() => callback?.Invoke(false)); }
 		public void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("Social: score " + score + " for " + board + " not reported"); callback?.Invoke(false); }
 	}
 }
