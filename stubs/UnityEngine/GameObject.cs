@@ -73,7 +73,8 @@ namespace UnityEngine
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(string type)
 		{
-			foreach (Component c in mComponents) if (c.GetType().Name == type && !c.mDestroyed) return c;
+			foreach (Component c in mComponents)
+				for (Type t = c.GetType(); t != null && !c.mDestroyed; t = t.BaseType) if (t.Name == type) return c;
 			return null;
 		}
 		public T[] GetComponents<T>()
@@ -82,7 +83,6 @@ namespace UnityEngine
 			foreach (Component c in mComponents) if (c is T t && !c.mDestroyed) found.Add(t);
 			return found.ToArray();
 		}
-		public Component[] GetComponents(Type type) { return Array.ConvertAll(GetComponentsInChildren(type, true, false), c => c); }
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			Component[] all = GetComponentsInChildren(typeof(T), includeInactive, true);

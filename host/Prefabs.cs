@@ -1,0 +1,227 @@
+// The prefabs that the scripts load by path, as Unity would hold them: each a plain GameObject with the game
+// script(s) the code takes from it. Fields that Unity serializes (public or [SerializeField]) are given what an
+// edited prefab gives them: a blank child carrying the referenced component (arrays of them, [Serializable]
+// nested data, "" for strings, empty lists); no values beyond that. Level assets get the collider, tag and layer
+// the code tests, under "Colliders/Box", two levels below the script, as the scripts look them up.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Prefabs
+{
+	/// <summary>Submenu prefab names in clMenuManager.SUB_IDX_* order (MenuSystem/SubMenus/NAME).</summary>
+	public static readonly string[] cSUB_MENUS = { "MainMenu", "MissionsMain", "FacebookLogin", "Friends", "Runners", "GameOver",
+		"GameStore", "DailyReward", "MissionSequencer", "Challenges", "ChallengeWinner", "PauseChallenge", "InGameConsumables",
+		"InGameRevive", "Options" };
+	static readonly Type[] cSUB_MENU_SCRIPTS = { typeof(clSubMain), typeof(clSubMissionsMain), typeof(clSubMenu), typeof(clSubMenu),
+		typeof(clSubRunners), typeof(clSubGameOver), typeof(clSubStore), typeof(clSubDailyReward), typeof(clSubMissionSequencer),
+		typeof(clSubMenu), typeof(clSubMenu), typeof(clSubMenu), typeof(clSubInGameConsumables), typeof(clSubRevive), typeof(clSubOptions) };
+
+	/// <summary>Popup prefab names in clPopupManager.POPUP_ID_* order (MenuSystem/Popups/NAME).</summary>
+	public static readonly string[] cPOPUPS = { "PopupOK_A", "PopupYesNo_A", "PopupYesNoCancel_A", "PopupNoButtons", "PopupOK_B",
+		"PopupCoinPack_A", "PopupCoinPack_B", "PopupCoinPack_C", "PopupOK_C", "PopupNoButtonsSpinner", "PopupJustSpinner", "PopupEarnedStars" };
+	static readonly Type[] cPOPUP_SCRIPTS = { typeof(clPopupOk), typeof(clPopupYesNo), typeof(clPopupYesNoCancel), typeof(clPopupNoButtons),
+		typeof(clPopupOk), typeof(clPopupCoinPacks), typeof(clPopupCoinPacks), typeof(clPopupTokenPacks), typeof(clPopupOk),
+		typeof(clPopupNoButtons), typeof(clPopupNoButtons), typeof(clPopupEarnedStars) };
+
+	/// <summary>Prefabs loaded by a fixed path: path, then the components of the root.</summary>
+	static readonly (string, Type[])[] cPREFABS =
+	{
+		("Managers/SoundManager", new[] { typeof(clSoundManager) }.Concat(Enumerable.Repeat(typeof(AudioSource), 8)).ToArray()),
+		("Managers/ProfileManager", new[] { typeof(clProfileManager) }),
+		("Managers/IAPManager", new[] { typeof(clIAPManager) }),
+		("Managers/GameManager", new[] { typeof(clGameManager) }),
+		("Managers/AssetManager", new[] { typeof(clAssetManager) }),
+		("Managers/AdManager", new[] { typeof(clAdManager) }),
+		("Managers/BackgroundManager", new[] { typeof(clBckgrdManager) }),
+		("Managers/PatternManager", new[] { typeof(clPatternManager) }),
+		("Managers/SceneManager", new[] { typeof(clSceneManager) }),
+		("Managers/DailyManager", new[] { typeof(clDailyManager) }),
+		("Managers/MissionManager", new[] { typeof(clMissionSystem) }),
+		("Playfield/Playfield", new[] { typeof(clPlayfield) }),
+		("Runners/Runner_A", new[] { typeof(CharacterController), typeof(clInputManager), typeof(clRunner_A) }),
+		("Hunters/Hunter_A", new[] { typeof(CharacterController), typeof(clHunter_A) }),
+		("Runners/Runner_Stars", new[] { typeof(MeshRenderer) }),
+		("Runners/Runner_ZZs", new[] { typeof(MeshRenderer) }),
+		("Runners/Runner_Drops", new[] { typeof(MeshRenderer) }),
+		("Runners/Exclamation", new[] { typeof(clExclamation) }),
+		("Hud3d/Hud3d", new[] { typeof(clHud3D) }),
+		("Hud3d/Tutorial3D", new[] { typeof(clTutorial3D) }),
+	};
+
+	/// <summary>Families of level assets: path prefix, script ("*" = the rest of the name), tag and layer of the collider.</summary>
+	static readonly (string, string, string, string)[] cLEVEL =
+	{
+		("Platforms/Platform_", null, "Untagged", "Ground"),
+		("Hazards/Hazard_", "clHazard_*", "Hazard", "Track"),
+		("Enemies/Enemy_", "clEnemy_*", "Enemy", "Track"),
+		("Items/Item_", "clItem_*", "Item", "Runner Item Trigger"),
+		("Triggers/Trigger_", "clTrigger", "Trigger", "Default"),
+		("Palmtrees/Palmtree_", "clPalmtree", "Untagged", "Default"),
+		("Vegetation/", null, "Untagged", "Default"),
+		("Vehicles/Vehicle_", "clVehicleCar", "Untagged", "Track"),
+		("Projectiles/Projectile_", "clProjectile_*", "CProjectile", "Default"),
+		("Throwables/Throwable_", "clThrowableItem", "Throwable", "Default"),
+		("Effects/Effect_", "clEffect_*", "Untagged", "Default"),
+	};
+
+	/// <summary>Fields that hold a prefab to instantiate rather than a child: the template the code takes a script from.</summary>
+	static readonly Dictionary<string, Type> cFIELD_PREFABS = new Dictionary<string, Type>
+	{
+		{ "pProjectile", typeof(clHunterProjectile) }, { "feedbackPrefab", typeof(clMissionFeedback) },
+		{ "consumablePrefab", typeof(clWgtInGameConsumable) }, { "productPrefab", typeof(clSWBStoreProduct) },
+		{ "pRunnerBlockPrefab", typeof(clSWBRunner) },
+	};
+
+	/// <summary>Referenced objects the scripts take a further component from.</summary>
+	static readonly Dictionary<string, Type[]> cFIELD_NEEDS = new Dictionary<string, Type[]>
+	{
+		{ "pShowcaseCharacter", new[] { typeof(Animation) } }, { "btnGo", new[] { typeof(clMenuScaler), typeof(clMenuTouchComponent) } },
+		{ "prizeSprite", new[] { typeof(clMenuScaler), typeof(clMenuColorFader) } },
+		{ "iconSprite", new[] { typeof(clMenuColorFader), typeof(clMenuTouchComponent) } },
+	};
+	static readonly string[] cSCALED = { "btnCollect", "btnOk", "pCheckMark", "pNextButton", "prizeDescriptor", "tokenCostPivot",
+		"slotPivotA", "slotPivotB", "slotPivotC", "slotPivotDaily" };
+
+	/// <summary>Serialized fields left empty on the prefab: the scripts fill them at run time, or fall back on their own object.</summary>
+	static readonly HashSet<string> cEMPTY = new HashSet<string> { "pShadowInstance", "shadowInstance", "managerRef", "pWallet", "pTokens", "pSubMenu", "target" };
+
+	/// <summary>Components a script reads from its own object without a RequireComponent.</summary>
+	static readonly Dictionary<Type, Type> cNEEDS = new Dictionary<Type, Type> { { typeof(clMenuGauge), typeof(SpriteRenderer) } };
+
+	const int cARRAY_SIZE = 16;
+	const int cMAX_DEPTH = 3;
+
+	public static void Register()
+	{
+		foreach (var (path, scripts) in cPREFABS) Resources.Register(path, Template(path.Substring(path.LastIndexOf('/') + 1), scripts));
+		for (int i = 0; i < cSUB_MENUS.Length; i++) Resources.Register("MenuSystem/SubMenus/" + cSUB_MENUS[i], Template(cSUB_MENUS[i], cSUB_MENU_SCRIPTS[i]));
+		for (int i = 0; i < cPOPUPS.Length; i++) Resources.Register("MenuSystem/Popups/" + cPOPUPS[i], Template(cPOPUPS[i], cPOPUP_SCRIPTS[i]));
+		foreach (var (prefix, script, tag, layer) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer));
+		Resources.RegisterFamily("Particles/", path => Template(path.Substring(10), typeof(ParticleSystem), typeof(clAutoDestructParticleSystem)));
+		Resources.RegisterFamily("Materials/", path => new Material());
+		Resources.RegisterFamily("TitleScreen/", path => new Texture2D());
+		Resources.RegisterFamily("SplashScreen/", path => new Texture2D());
+		for (int i = 0; i <= MaxId("cMUSIC_"); i++) Resources.Register("Musics/" + i.ToString("000"), new AudioClip());
+		for (int i = 0; i <= MaxId("cSOUND_"); i++) Resources.Register("Sounds/" + i.ToString("000"), new AudioClip());
+	}
+
+	static int MaxId(string prefix)
+	{
+		return typeof(clGameDefs).GetFields(BindingFlags.Public | BindingFlags.Static)
+			.Where(f => f.IsLiteral && f.FieldType == typeof(int) && f.Name.StartsWith(prefix)).Max(f => (int)f.GetRawConstantValue());
+	}
+
+	/// <summary>A prefab template (outside the scene) with these components, its serialized fields filled.</summary>
+	public static GameObject Template(string name, params Type[] components)
+	{
+		bool was = Engine.AssetMode;
+		Engine.AssetMode = true;
+		var go = new GameObject(name);
+		if (components.Contains(typeof(CharacterController)))
+		{
+			Child(go, "Character/Dummy001/BONE_RUNNER_BODY_001");
+			Child(go, "Particles");
+			foreach (string part in new[] { "Character", "Shadow" }) { Child(go, part).AddComponent<Animation>(); Child(go, part).AddComponent<MeshRenderer>(); }
+		}
+		foreach (Type t in components) Add(go, t, 0);
+		Engine.AssetMode = was;
+		return go;
+	}
+
+	static GameObject Level(string path, string prefix, string script, string tag, string layer)
+	{
+		string rest = path.Substring(prefix.Length);
+		Type type = script == null ? null : GameType(script.Replace("*", rest)) ?? GameType(script.Replace("_*", ""));
+		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : new[] { type });
+		Child(go, "Meshes/Body").AddComponent<MeshRenderer>();
+		GameObject box = Child(go, "Colliders/Box");
+		box.tag = tag;
+		box.layer = LayerMask.NameToLayer(layer);
+		var collider = box.AddComponent<BoxCollider>();
+		collider.isTrigger = layer != "Ground";
+		int platform = Array.FindIndex(clPlatformDefs.cTYPES_DEF, d => prefix == clPlatformDefs.cASSET_PATH && d.pAssetPath == rest);
+		if (platform >= 0) collider.size = new Vector3(clPlatformDefs.cWIDTH_SIZE[platform], 1f, 40f);
+		return go;
+	}
+
+	static Type GameType(string name) { return typeof(clLoader).Assembly.GetType(name); }
+
+	/// <summary>The child at this path under go, made when missing.</summary>
+	static GameObject Child(GameObject go, string path)
+	{
+		Transform t = go.transform;
+		foreach (string part in path.Split('/'))
+		{
+			Transform next = t.Find(part);
+			if (next == null) { next = new GameObject(part).transform; next.SetParent(t, false); }
+			t = next;
+		}
+		return t.gameObject;
+	}
+
+	static Component Add(GameObject go, Type type, int depth)
+	{
+		Component c = go.GetComponent(type) != null && type != typeof(AudioSource) ? go.GetComponent(type) : go.AddComponent(type);
+		if (cNEEDS.TryGetValue(type, out Type need) && go.GetComponent(need) == null) go.AddComponent(need);
+		Fill(c, go, depth);
+		return c;
+	}
+
+	/// <summary>Gives the serialized fields of a script (or [Serializable] data) what an edited prefab gives them.</summary>
+	public static void Fill(object target, GameObject owner, int depth)
+	{
+		for (Type t = target.GetType(); t != null && t.Assembly == typeof(clLoader).Assembly; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || cEMPTY.Contains(f.Name)) continue;
+				Type ft = f.FieldType;
+				object v = f.GetValue(target);
+				if (ft == typeof(string)) { if (v == null) f.SetValue(target, ""); }
+				else if (typeof(Object).IsAssignableFrom(ft)) { if (v == null) f.SetValue(target, Blank(ft, f.Name, owner, depth)); }
+				else if (ft.IsArray && v == null)
+				{
+					Type e = ft.GetElementType();
+					int n = typeof(Object).IsAssignableFrom(e) ? cARRAY_SIZE : Serialized(e) ? 1 : 0;
+					Array a = Array.CreateInstance(e, n);
+					for (int i = 0; i < n; i++) a.SetValue(typeof(Object).IsAssignableFrom(e) ? Blank(e, f.Name + i, owner, depth) : Data(e, owner, depth), i);
+					f.SetValue(target, a);
+				}
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (v == null) f.SetValue(target, Activator.CreateInstance(ft)); }
+				else if (Serialized(ft)) f.SetValue(target, Data(ft, owner, depth, v));
+			}
+	}
+
+	static bool Serialized(Type t)
+	{
+		return t.Assembly == typeof(clLoader).Assembly && !t.IsEnum && t.IsSerializable && !t.IsGenericType
+			&& (t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null);
+	}
+
+	static object Data(Type t, GameObject owner, int depth, object v = null)
+	{
+		object d = v ?? Activator.CreateInstance(t, true);
+		if (depth < cMAX_DEPTH) Fill(d, owner, depth + 1);
+		return d;
+	}
+
+	/// <summary>What a serialized reference points at: the owner's own component, a prefab, a blank child or a blank asset.</summary>
+	static Object Blank(Type type, string name, GameObject owner, int depth)
+	{
+		if (cFIELD_PREFABS.TryGetValue(name, out Type script)) return Template(name, script);
+		if (!(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
+			return type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null ? null : (Object)Activator.CreateInstance(type);
+		if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform) && owner.GetComponent(type) != null) return owner.GetComponent(type);
+		if (depth >= cMAX_DEPTH) return null;
+		GameObject child = Child(owner, name);
+		if (type == typeof(Renderer)) type = typeof(MeshRenderer);
+		Component made = type == typeof(GameObject) || type == typeof(Transform) ? child.transform : Add(child, type, depth + 1);
+		if (Array.IndexOf(cSCALED, name) >= 0) Add(child, typeof(clMenuScaler), depth + 1);
+		if (cFIELD_NEEDS.TryGetValue(name, out Type[] needs)) foreach (Type t in needs) Add(child, t, depth + 1);
+		return type == typeof(GameObject) ? child : (Object)made;
+	}
+}
