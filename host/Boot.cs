@@ -31,6 +31,11 @@ public static class Boot
 		GameObject camera = Inactive("Main Camera", typeof(Camera), typeof(clCamera));
 		camera.tag = "MainCamera";
 		camera.GetComponent<Camera>().orthographic = true;
+		// The runner dies by falling when it touches the MainCamera's trigger, below the view.
+		var fall = camera.AddComponent<BoxCollider>();
+		fall.isTrigger = true;
+		fall.center = new Vector3(0f, -12f, 2f);
+		fall.size = new Vector3(60f, 4f, 12f);
 		GameObject menuCamera = Inactive("MenuCamera", typeof(Camera), typeof(clMenuCamera));
 		menuCamera.GetComponent<Camera>().orthographic = true;
 

@@ -53,20 +53,21 @@ public static class Prefabs
 		("Hud3d/Tutorial3D", new[] { typeof(clTutorial3D) }),
 	};
 
-	/// <summary>Families of level assets: path prefix, script ("*" = the rest of the name), tag and layer of the collider.</summary>
-	static readonly (string, string, string, string)[] cLEVEL =
+	/// <summary>Families of level assets: path prefix, script ("*" = the rest of the name), tag and layer of the collider,
+	/// and its size as the code's tests need it (platform widths come from clPlatformDefs).</summary>
+	static readonly (string, string, string, string, Vector3)[] cLEVEL =
 	{
-		("Platforms/Platform_", null, "Untagged", "Ground"),
-		("Hazards/Hazard_", "clHazard_*", "Hazard", "Track"),
-		("Enemies/Enemy_", "clEnemy_*", "Enemy", "Track"),
-		("Items/Item_", "clItem_*", "Item", "Runner Item Trigger"),
-		("Triggers/Trigger_", "clTrigger", "Trigger", "Default"),
-		("Palmtrees/Palmtree_", "clPalmtree", "Untagged", "Default"),
-		("Vegetation/", null, "Untagged", "Default"),
-		("Vehicles/Vehicle_", "clVehicleCar", "Untagged", "Track"),
-		("Projectiles/Projectile_", "clProjectile_*", "CProjectile", "Default"),
-		("Throwables/Throwable_", "clThrowableItem", "Throwable", "Default"),
-		("Effects/Effect_", "clEffect_*", "Untagged", "Default"),
+		("Platforms/Platform_", null, "Untagged", "Ground", new Vector3(0f, 1f, 40f)),
+		("Hazards/Hazard_", "clHazard_*", "Hazard", "Track", new Vector3(1f, 2f, 2f)),
+		("Enemies/Enemy_", "clEnemy_*", "Enemy", "Track", new Vector3(1f, 2f, 2f)),
+		("Items/Item_", "clItem_*", "Item", "Runner Item Trigger", new Vector3(1f, 1f, 2f)),
+		("Triggers/Trigger_", "clTrigger", "Trigger", "Default", new Vector3(1f, 43f, 6f)),
+		("Palmtrees/Palmtree_", "clPalmtree", "Untagged", "Default", Vector3.one),
+		("Vegetation/", null, "Untagged", "Default", Vector3.one),
+		("Vehicles/Vehicle_", "clVehicleCar", "Untagged", "Track", new Vector3(2f, 2f, 2f)),
+		("Projectiles/Projectile_", "clProjectile_*", "CProjectile", "Default", new Vector3(1f, 1f, 2f)),
+		("Throwables/Throwable_", "clThrowableItem", "Throwable", "Default", Vector3.one),
+		("Effects/Effect_", "clEffect_*", "Untagged", "Default", Vector3.one),
 	};
 
 	/// <summary>Fields that hold a prefab to instantiate rather than a child: the template the code takes a script from.</summary>
@@ -91,18 +92,26 @@ public static class Prefabs
 	static readonly HashSet<string> cEMPTY = new HashSet<string> { "pShadowInstance", "shadowInstance", "managerRef", "pWallet", "pTokens", "pSubMenu", "target" };
 
 	/// <summary>Components a script reads from its own object without a RequireComponent.</summary>
-	static readonly Dictionary<Type, Type> cNEEDS = new Dictionary<Type, Type> { { typeof(clMenuGauge), typeof(SpriteRenderer) } };
+	static readonly Dictionary<Type, Type> cNEEDS = new Dictionary<Type, Type> { { typeof(clMenuGauge), typeof(SpriteRenderer) },
+		{ typeof(clItem_A), typeof(clDriveProjectile2D) }, { typeof(clItem_B), typeof(clDriveProjectile2D) }, { typeof(clItem_D), typeof(clDriveProjectile2D) } };
 
 	const int cARRAY_SIZE = 16;
-	const int cMAX_DEPTH = 3;
+	const int cMAX_DEPTH = 4;
 
 	public static void Register()
 	{
 		foreach (var (path, scripts) in cPREFABS) Resources.Register(path, Template(path.Substring(path.LastIndexOf('/') + 1), scripts));
 		for (int i = 0; i < cSUB_MENUS.Length; i++) Resources.Register("MenuSystem/SubMenus/" + cSUB_MENUS[i], Template(cSUB_MENUS[i], cSUB_MENU_SCRIPTS[i]));
 		for (int i = 0; i < cPOPUPS.Length; i++) Resources.Register("MenuSystem/Popups/" + cPOPUPS[i], Template(cPOPUPS[i], cPOPUP_SCRIPTS[i]));
-		foreach (var (prefix, script, tag, layer) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer));
-		Resources.RegisterFamily("Particles/", path => Template(path.Substring(10), typeof(ParticleSystem), typeof(clAutoDestructParticleSystem)));
+		Engine.AssetMode = true;
+		((GameObject)Resources.Load("Runners/Runner_A")).tag = clGameDefs.cTAG_RUNNER;
+		GameObject hunter = (GameObject)Resources.Load("Hunters/Hunter_A"), hit = Child(hunter, "Hit");
+		hit.AddComponent<BoxCollider>().isTrigger = true;
+		hit.GetComponent<BoxCollider>().size = new Vector3(1f, 2f, 6f);
+		hit.AddComponent<clHunterHit>().pParent = hunter.GetComponent<clHunter>();
+		Engine.AssetMode = false;
+		foreach (var (prefix, script, tag, layer, size) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer, size));
+		Resources.RegisterFamily("Particles/", path => Particle(Template(path.Substring(10), typeof(ParticleSystem), typeof(clAutoDestructParticleSystem))));
 		Resources.RegisterFamily("Materials/", path => new Material());
 		Resources.RegisterFamily("TitleScreen/", path => new Texture2D());
 		Resources.RegisterFamily("SplashScreen/", path => new Texture2D());
@@ -133,19 +142,53 @@ public static class Prefabs
 		return go;
 	}
 
-	static GameObject Level(string path, string prefix, string script, string tag, string layer)
+	/// <summary>A level asset: its collider under "Colliders/" named after the element's def (the runner tells what it
+	/// touched by that name); one on the Track layer also has a track box 20 deeper, where the runner's lane rays look.</summary>
+	static GameObject Level(string path, string prefix, string script, string tag, string layer, Vector3 size)
 	{
 		string rest = path.Substring(prefix.Length);
 		Type type = script == null ? null : GameType(script.Replace("*", rest)) ?? GameType(script.Replace("_*", ""));
 		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : new[] { type });
-		Child(go, "Meshes/Body").AddComponent<MeshRenderer>();
-		GameObject box = Child(go, "Colliders/Box");
-		box.tag = tag;
-		box.layer = LayerMask.NameToLayer(layer);
-		var collider = box.AddComponent<BoxCollider>();
-		collider.isTrigger = layer != "Ground";
+		Child(go, prefix == "Vehicles/Vehicle_" ? "Meshes/Body/Body" : "Meshes/Body").AddComponent<MeshRenderer>();
 		int platform = Array.FindIndex(clPlatformDefs.cTYPES_DEF, d => prefix == clPlatformDefs.cASSET_PATH && d.pAssetPath == rest);
-		if (platform >= 0) collider.size = new Vector3(clPlatformDefs.cWIDTH_SIZE[platform], 1f, 40f);
+		// A platform is laid out every cWIDTH_SIZE; its ground reaches a unit past each end, so the
+		// 12-unit gaps of the patterns take a double jump, as in the tutorial.
+		if (platform >= 0) size.x = clPlatformDefs.cWIDTH_SIZE[platform] + 2f;
+		string name = DefName(path) ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
+		foreach (float z in layer == "Track" ? new[] { 0f, 20f } : new[] { 0f })
+		{
+			var box = new GameObject(name);
+			box.transform.SetParent(Child(go, "Colliders").transform, false);
+			box.transform.localPosition = new Vector3(0f, 0f, z);
+			box.tag = z == 0f ? tag : "Untagged";
+			box.layer = LayerMask.NameToLayer(layer);
+			var collider = box.AddComponent<BoxCollider>();
+			collider.isTrigger = layer != "Ground";
+			collider.size = size;
+			// A hazard slid under stands clear of the sliding runner's box.
+			if (prefix == clHazardDefs.cASSET_PATH && clGameAux.mGetHazardActionTypeByName(name) == clGameElementDefs.cACTION_SLIDE) collider.center = new Vector3(0f, size.y, 0f);
+		}
+		return go;
+	}
+
+	/// <summary>The def name of the element at this path, from the defs class whose *ASSET_PATH starts it.</summary>
+	static string DefName(string path)
+	{
+		foreach (Type t in typeof(clLoader).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Static))
+				if (f.Name.EndsWith("ASSET_PATH") && f.GetValue(null) is string p && path.StartsWith(p))
+					foreach (FieldInfo d in t.GetFields(BindingFlags.Public | BindingFlags.Static))
+						if (d.GetValue(null) is clGameElementDefs.stGameElementAssetDef[] defs)
+							foreach (var def in defs) if (def.pAssetPath == path.Substring(p.Length)) return def.pName;
+		return null;
+	}
+
+	/// <summary>A particle prefab plays once, briefly, so pooled puffs come free again.</summary>
+	static GameObject Particle(GameObject go)
+	{
+		ParticleSystem ps = go.GetComponent<ParticleSystem>();
+		ps.loop = false;
+		ps.duration = ps.startLifetime = 0.5f;
 		return go;
 	}
 
