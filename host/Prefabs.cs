@@ -2,7 +2,7 @@
 // script(s) the code takes from it. Fields that Unity serializes (public or [SerializeField]) are given what an
 // edited prefab gives them: a blank child carrying the referenced component (arrays of them, [Serializable]
 // nested data, "" for strings, empty lists); no values beyond that. Level assets get the collider, tag and layer
-// the code tests, under "Colliders/Box", two levels below the script, as the scripts look them up.
+// the code tests, under "Colliders/", named after the element's def, as the scripts look them up.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -168,6 +168,8 @@ public static class Prefabs
 			// A hazard slid under stands clear of the sliding runner's box.
 			if (prefix == clHazardDefs.cASSET_PATH && clGameAux.mGetHazardActionTypeByName(name) == clGameElementDefs.cACTION_SLIDE) collider.center = new Vector3(0f, size.y, 0f);
 		}
+		// The cargo hazard also holds the box its script disables when the runner touches it.
+		if (name == "HAZ_007") Child(go, "Colliders/Box").AddComponent<BoxCollider>();
 		return go;
 	}
 
