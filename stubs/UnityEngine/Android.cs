@@ -8,6 +8,8 @@ namespace UnityEngine
 		protected readonly string mClassName;
 
 		public AndroidJavaObject(string className, params object[] args) { mClassName = className; Log("new", args); }
+		/// <summary>A reference to a Java object the game did not make (a static field such as currentActivity).</summary>
+		AndroidJavaObject(string className) { mClassName = className; }
 
 		protected void Log(string member, object[] args)
 		{
@@ -18,7 +20,7 @@ namespace UnityEngine
 		public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
 		public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
-		public T GetStatic<T>(string fieldName) { Log(fieldName, null); return default(T); }
+		public T GetStatic<T>(string fieldName) { Log(fieldName, null); return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(mClassName + "." + fieldName) : default(T); }
 		public void Dispose() { }
 	}
 
