@@ -60,7 +60,7 @@ public static class Prefabs
 		("Platforms/Platform_", null, "Untagged", "Ground", new Vector3(0f, 1f, 40f)),
 		("Hazards/Hazard_", "clHazard_*", "Hazard", "Track", new Vector3(1f, 2f, 2f)),
 		("Enemies/Enemy_", "clEnemy_*", "Enemy", "Track", new Vector3(1f, 2f, 2f)),
-		("Items/Item_", "clItem_*", "Item", "Runner Item Trigger", new Vector3(1f, 1f, 2f)),
+		("Items/Item_", "clItem_*", "Item", "Runner Item Trigger", new Vector3(1f, 3f, 2f)),
 		("Triggers/Trigger_", "clTrigger", "Trigger", "Default", new Vector3(1f, 43f, 6f)),
 		("Palmtrees/Palmtree_", "clPalmtree", "Untagged", "Default", Vector3.one),
 		("Vegetation/", null, "Untagged", "Default", Vector3.one),
@@ -108,6 +108,8 @@ public static class Prefabs
 		GameObject hunter = (GameObject)Resources.Load("Hunters/Hunter_A"), hit = Child(hunter, "Hit");
 		hit.AddComponent<BoxCollider>().isTrigger = true;
 		hit.GetComponent<BoxCollider>().size = new Vector3(1f, 2f, 6f);
+		// The jaws reach a runner at the closest pursuit step (5 behind), where the hunter bites, not at the next (5.9).
+		hit.GetComponent<BoxCollider>().center = new Vector3(4.75f, 0f, 0f);
 		hit.AddComponent<clHunterHit>().pParent = hunter.GetComponent<clHunter>();
 		Engine.AssetMode = false;
 		foreach (var (prefix, script, tag, layer, size) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer, size));
@@ -157,8 +159,9 @@ public static class Prefabs
 		string name = DefName(path) ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
 		foreach (float z in layer == "Track" ? new[] { 0f, 20f } : new[] { 0f })
 		{
-			var box = new GameObject(name);
-			box.transform.SetParent(Child(go, "Colliders").transform, false);
+			// A trigger's collider is its root: the runner turns off the object it touched, which sends the trigger back to the pool.
+			var box = prefix == "Triggers/Trigger_" ? go : new GameObject(name);
+			if (box != go) box.transform.SetParent(Child(go, "Colliders").transform, false);
 			box.transform.localPosition = new Vector3(0f, 0f, z);
 			box.tag = z == 0f ? tag : "Untagged";
 			box.layer = LayerMask.NameToLayer(layer);
@@ -170,6 +173,9 @@ public static class Prefabs
 		}
 		// The cargo hazard also holds the box its script disables when the runner touches it.
 		if (name == "HAZ_007") Child(go, "Colliders/Box").AddComponent<BoxCollider>();
+		// The car's own trigger box takes the hunter's shots; the runner's shot (Projectile_A) is the one the hunter's hit box takes.
+		if (prefix == "Vehicles/Vehicle_") { go.AddComponent<BoxCollider>().isTrigger = true; go.GetComponent<BoxCollider>().size = size; }
+		if (name == "PRO_A") { Child(go, "Colliders/PRO_A").tag = "RProjectile"; go.AddComponent<Rigidbody>(); }
 		return go;
 	}
 
@@ -264,6 +270,8 @@ public static class Prefabs
 		if (depth >= cMAX_DEPTH) return null;
 		GameObject child = Child(owner, name);
 		if (type == typeof(Renderer)) type = typeof(MeshRenderer);
+		// The car holds its gun (clVehicleCar.pWeapon) as the car's own kind of weapon.
+		if (name == "pWeapon" && type == typeof(clVehicleWeapon)) type = typeof(clVehicleWeaponCar);
 		Component made = type == typeof(GameObject) || type == typeof(Transform) ? child.transform : Add(child, type, depth + 1);
 		if (Array.IndexOf(cSCALED, name) >= 0) Add(child, typeof(clMenuScaler), depth + 1);
 		if (cFIELD_NEEDS.TryGetValue(name, out Type[] needs)) foreach (Type t in needs) Add(child, t, depth + 1);

@@ -294,6 +294,8 @@ public class clCamera : clMonoBase
 		pShake = new stShake();
 		pPosition = pStartPosition;
 		pTransform.position = pPosition;
+		// The runner's fall turns the camera's trigger off (clRunner_A.mTriggerCamera); a new run needs it on.
+		foreach (Collider lCollider in GetComponents<Collider>()) lCollider.enabled = true;
 	}
 
 	/// <summary>

@@ -117,6 +117,7 @@ public class PatternTests
 	{
 		Setup();
 		Prefabs.Register();
+		clGameRefs.pShop = new clShop();
 		clGameRefs.pSoundManager = Create<clSoundManager>("Managers/SoundManager").pScript;
 		clGameRefs.pPlayfield = Create<clPlayfield>("Playfield/Playfield");
 		clGameRefs.pAssetManager = Create<clAssetManager>("Managers/AssetManager");

@@ -1,0 +1,171 @@
+// Jobs J4-J7, J9, J24 played through the host in normal runs: each test boots a fresh profile and sets its tutorial
+// flag off through the game's own clProfileManager.mSetTutorial(false) (the options' reset, in reverse), then taps Play.
+// J8 has no test: no layout in Resources/Data/PatternDefs.bytes places a throw item (items are all ITM_A coins, and no
+// type-99 throwable), so nothing in a run reaches clRunner.mThrowItem.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class PlayJobTests
+{
+	static object F(object o, string name)
+	{
+		for (Type t = o.GetType(); t != null; t = t.BaseType)
+			if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo f) return f.GetValue(o);
+		return null;
+	}
+	static string Char() { return F(clGameRefs.pRunner.pScript, "pCharState").ToString(); }
+	static Vector3 R() { return clGameRefs.pRunner.pTransform.position; }
+	static string Errors() { return string.Join("\n", Engine.Exceptions.ConvertAll(e => e.ToString())); }
+	static bool Ground(float x) { return Physics.Raycast(new Ray(new Vector3(x, 10f, R().z), -Vector3.up), out RaycastHit h, 30f, 1 << LayerMask.NameToLayer("Ground")); }
+
+	/// <summary>A normal run: new profile, tutorial off, Play, then frames until the runner runs.</summary>
+	static void StartRun(Action beforePlay = null)
+	{
+		Scene.Boot();
+		UnityEngine.Random.seed = 7;	// the layout mixer's order, so each run is the same
+		Boot.Do("wait 240");
+		clGameRefs.pProfileManager.mSetTutorial(false);
+		beforePlay?.Invoke();
+		Boot.Do("tap NTF_PLAY_GAME");
+		if (beforePlay == null) Boot.Do("wait 200");
+	}
+
+	/// <summary>Plays as a player would, looking ahead: a double jump at each gap and, when avoiding, the action the
+	/// game itself expects for the hazard ahead (jump with boost, slide, or lane change). A lane-0 slide bar is passed by lane change: its collider (host/Prefabs.cs,
+	/// raised for lane 1's bar, 1 higher) still meets the sliding runner there.</summary>
+	static void Pilot(int frames, bool avoid, Func<bool> until)
+	{
+		for (int i = 0; i < frames && !until(); i += 2)
+		{
+			int a = avoid && Char() == "Run" ? clGameRefs.pAssetManager.pScript.mGetAssetAction(R().x, 4.5f, clGameData.pRunner.pTrackNum) : 0;
+			if (Char() == "Run" && !Ground(R().x + 1f) && Ground(R().x)) { Boot.Do("right"); Boot.Do("wait 20"); Boot.Do("right"); }
+			else if (a == 1 || a == 2) { Boot.Do("right"); Boot.Do("wait 12"); Boot.Do("right"); }
+			else if (a == 4 || (a == 3 && clGameData.pRunner.pTrackNum == 0)) { Boot.Do("left"); Boot.Do("wait 30"); }
+			else if (a == 3) Boot.Do("right");
+			Boot.Do("wait 2");
+		}
+	}
+
+	[Fact]
+	public void J4_LeftChangesLaneRightJumpsAndASecondRightBoosts()
+	{
+		StartRun();
+		Assert.Equal("Run", Char());
+		Boot.Do("left");
+		Boot.Do("wait 40");
+		Assert.Equal(1, clGameData.pRunner.pTrackNum);
+		Assert.Equal(clGameDefs.cTRACK_TOP_ZORDER, R().z);
+		float ground = R().y;
+		Boot.Do("right");
+		Assert.Equal("Jump", Char());
+		Boot.Do("wait 10");
+		Assert.True(R().y > ground + 0.5f, "no jump: y " + R().y);
+		Boot.Do("right");
+		Assert.Equal("JumpBoost", Char());
+		float boosted = R().y;
+		Boot.Do("wait 10");
+		Assert.True(R().y > boosted + 0.5f, "no boost: y " + boosted + " then " + R().y);
+		Boot.Do("wait 120");
+		Assert.Equal("Run", Char());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	static string Game() { return F(clGameRefs.pGameManager, "pPrgCtrl").ToString(); }
+	static string Reason() { return F(clGameRefs.pGameManager, "pDeathReason").ToString(); }
+
+	[Fact]
+	public void J5_CoinsPassedAreCountedAndTheCoinsX2ConsumableDoublesThem()
+	{
+		// The first layout (Monkey Start) always lays 4 coins on lane 0 before 60 m.
+		StartRun();
+		Pilot(900, true, () => clGameData.pDistance.pCurrent >= 60);
+		Assert.Equal(4, clGameData.pCoins.pAmount);
+
+		// A coins x2 bottle in stock, as a purchase leaves it: the in-game consumables menu opens and its button applies it.
+		StartRun(() => clGameRefs.pShop.mSetProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, 5, 1));
+		Boot.Do("wait 60");
+		Assert.Contains("menu=" + clMenuManager.SUB_IDX_INGAME_CONSUMABLES + " ", Boot.Status());
+		Boot.Do("tap NTF_IGC_ACTIVATE_CONSUMABLE 5 0");
+		Boot.Do("tap NTF_IGC_GO");
+		Boot.Do("wait 200");
+		Assert.True(clGameData.pCoins.pDouble);
+		Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShopDefs.cSHOP_CATEGORY_CONSUMABLES, 5));
+		Pilot(900, true, () => clGameData.pDistance.pCurrent >= 60);
+		Assert.Equal(8, clGameData.pCoins.pAmount);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void J6_TripBarTripsTheRunnerAndBringsTheHunterCloserADeadlyHazardEndsTheRun()
+	{
+		// Only gaps are jumped: the second layout (Monkey Jump) has the trip bar HAZ_014 on lane 0, and every Easy
+		// layout a deadly one on lane 0 (HAZ_021 or HAZ_009).
+		StartRun();
+		float gap = R().x - clGameRefs.pHunter.pTransform.position.x;
+		Pilot(1500, false, () => clGameData.pRunner.pCount.pTrip > 0);
+		Assert.Equal("Trip", Char());
+		Assert.Equal(1, clGameData.pHunter.pStepNum);
+		Boot.Do("wait 120");
+		Assert.True(R().x - clGameRefs.pHunter.pTransform.position.x < gap - 1f, "hunter not closer than " + gap);
+		Pilot(1500, false, () => Game() == "GameOver");
+		Assert.Equal("Collision", Reason());
+		Assert.Equal(1, clGameData.pRunner.pCount.pTrip);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void J7_ASecondTripLetsTheHunterGrabAndEatTheRunner()
+	{
+		// Trip on Monkey Jump's lane-0 bar, then change to lane 1 where its second bar stands.
+		StartRun();
+		Pilot(1500, false, () => clGameData.pRunner.pCount.pTrip > 0);
+		Pilot(200, false, () => Char() == "Run");
+		Boot.Do("left");
+		Pilot(1500, false, () => Game() == "GameOver");
+		Assert.Equal(2, clGameData.pRunner.pCount.pTrip);
+		Assert.Equal("Eaten", Reason());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void J9_AttackRoadPutsTheRunnerInTheCarWhoseShotsHitTheHunter()
+	{
+		// The distance is taken to 500 m through the game's own head-start field (as the head-start consumable sets it).
+		StartRun();
+		clGameData.pDistance.mSetHeadStart(500);
+		Pilot(2000, true, () => Char() == "Drive");
+		Assert.Equal(clGameData.enGameMode.Attack, clGameData.pGame.pMode);
+		for (int i = 0; i < 10; i++) { Boot.Do("right"); Boot.Do("wait 28"); }
+		Assert.True(clGameData.pHunter.pEnergy < 100, "hunter energy " + clGameData.pHunter.pEnergy);
+		Assert.True(clGameRefs.pGameGUI.pScript.hunterGauge.value < 1f);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void J24_PlatformsKeepComingAheadAndDifficultyRisesWithDistance()
+	{
+		StartRun();
+		int ground = LayerMask.NameToLayer("Ground");
+		var seen = new System.Collections.Generic.List<int>();
+		var at = new System.Collections.Generic.List<int>();
+		string ahead = "";
+		Pilot(2600, true, () =>
+		{
+			float x = R().x;
+			float far = UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.enabled && c.gameObject.layer == ground).Max(c => c.transform.position.x);
+			if (far < x + 10f && ahead == "") ahead = "at " + x + " furthest platform " + far;
+			int d = (int)clGameRefs.pPatternManager.pScript.pDifficulty;
+			if (seen.Count == 0 || seen[seen.Count - 1] != d) { seen.Add(d); at.Add(clGameData.pDistance.pCurrent); }
+			return d == 3 || clGameData.pDistance.pCurrent >= 400 || Game() != "Game";
+		});
+		Assert.True(ahead == "", ahead);
+		Assert.Equal("Game", Game());
+		// Monkey, Easy, Medium, Hard in turn, each past its 60 m step.
+		Assert.Equal(new[] { 0, 1, 2, 3 }, seen);
+		for (int d = 1; d < 4; d++) Assert.True(at[d] > 60 * d, "difficulty " + d + " at " + at[d]);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+}
