@@ -168,8 +168,8 @@ public static class Prefabs
 			var collider = box.AddComponent<BoxCollider>();
 			collider.isTrigger = layer != "Ground";
 			collider.size = size;
-			// A hazard slid under stands clear of the sliding runner's box.
-			if (prefix == clHazardDefs.cASSET_PATH && clGameAux.mGetHazardActionTypeByName(name) == clGameElementDefs.cACTION_SLIDE) collider.center = new Vector3(0f, size.y, 0f);
+			// A hazard slid under has its bar above a sliding runner's box (1.7 high) and across a running one's (2.2).
+			if (prefix == clHazardDefs.cASSET_PATH && clGameAux.mGetHazardActionTypeByName(name) == clGameElementDefs.cACTION_SLIDE) collider.center = new Vector3(0f, 2.1f + size.y / 2f, 0f);
 		}
 		// The cargo hazard also holds the box its script disables when the runner touches it.
 		if (name == "HAZ_007") Child(go, "Colliders/Box").AddComponent<BoxCollider>();

@@ -192,6 +192,15 @@ public class clAssetManager : clMonoBase
 		pCurrent.transform.position = aPosition;
 		pCurrent.transform.localScale = aScale;
 		pCurrent.transform.rotation = aRotation;
+
+		// A hazard on the far lane stands higher, but its colliders stay at the near lane's height
+		// (clHazardDefs.cTRACK_COLLISION_POSITION_Y), where the runner's box is on both lanes.
+		Transform lColliders = pCurrent.transform.Find("Colliders");
+		if (aType == clGameElementDefs.cGAME_ELEMENT_HAZARD && lColliders != null)
+		{
+			int lTrack = (aPosition.z < (clGameDefs.cTRACK_BOTTOM_ZORDER + clGameDefs.cTRACK_TOP_ZORDER) / 2.0f) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
+			lColliders.localPosition = new Vector3(lColliders.localPosition.x, clHazardDefs.cTRACK_COLLISION_POSITION_Y[lTrack][aID], lColliders.localPosition.z);
+		}
 	}
 
 	public void mSetAssetDefaults(int aType, int aID, int aBehavior, int aHUE)
