@@ -56,13 +56,15 @@ namespace OnePF
 		public static event Action restoreSucceededEvent;
 		public static event Action<string> restoreFailedEvent;
 
-		internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
-		internal static void QueryInventorySucceeded(Inventory i) { queryInventorySucceededEvent?.Invoke(i); }
-		internal static void PurchaseSucceeded(Purchase p) { purchaseSucceededEvent?.Invoke(p); }
-		internal static void PurchaseFailed(int code, string message) { purchaseFailedEvent?.Invoke(code, message); }
-		internal static void ConsumeSucceeded(Purchase p) { consumePurchaseSucceededEvent?.Invoke(p); }
-		internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
-		internal static void RestoreFailed(string error) { restoreFailedEvent?.Invoke(error); }
+		// The store answers from its own side, after the game has run a frame, as the plugin's messages arrive.
+		static void Later(Action answer) { UnityEngine.Engine.NextFrame(() => UnityEngine.Engine.NextFrame(answer)); }
+		internal static void BillingSupported() { Later(() => billingSupportedEvent?.Invoke()); }
+		internal static void QueryInventorySucceeded(Inventory i) { Later(() => queryInventorySucceededEvent?.Invoke(i)); }
+		internal static void PurchaseSucceeded(Purchase p) { Later(() => purchaseSucceededEvent?.Invoke(p)); }
+		internal static void PurchaseFailed(int code, string message) { Later(() => purchaseFailedEvent?.Invoke(code, message)); }
+		internal static void ConsumeSucceeded(Purchase p) { Later(() => consumePurchaseSucceededEvent?.Invoke(p)); }
+		internal static void ConsumeFailed(string error) { Later(() => consumePurchaseFailedEvent?.Invoke(error)); }
+		internal static void RestoreFailed(string error) { Later(() => restoreFailedEvent?.Invoke(error)); }
 	}
 
 	public static class OpenIAB
