@@ -111,6 +111,8 @@ public static class Prefabs
 		// The jaws reach a runner at the closest pursuit step (5 behind), where the hunter bites, not at the next (5.9).
 		hit.GetComponent<BoxCollider>().center = new Vector3(4.75f, 0f, 0f);
 		hit.AddComponent<clHunterHit>().pParent = hunter.GetComponent<clHunter>();
+		// The runner list spaces its blocks, so that a swipe ends on one runner.
+		((GameObject)Resources.Load("MenuSystem/SubMenus/Runners")).GetComponent<clSubRunners>().pSwipeControl.blockSize = new Vector2(4f, 0f);
 		Engine.AssetMode = false;
 		foreach (var (prefix, script, tag, layer, size) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer, size));
 		Resources.RegisterFamily("Particles/", path => Particle(Template(path.Substring(10), typeof(ParticleSystem), typeof(clAutoDestructParticleSystem))));

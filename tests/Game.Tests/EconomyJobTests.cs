@@ -117,9 +117,6 @@ public class EconomyJobTests
 	public void J20RunnerIsBoughtWithCoinsOrRefusedThenSelectedAndPlayed()
 	{
 		string save = Start();
-		// The host's prefab gives every swipe list a zero block size (all runners on one spot); the
-		// edited runners prefab spaces its blocks, so the test sets a width on its swipe control.
-		((GameObject)Resources.Load("MenuSystem/SubMenus/Runners")).GetComponent<clSubRunners>().pSwipeControl.blockSize = new Vector2(4f, 0f);
 		Boot.Do("tap NTF_GO_RUNNERS");
 		Boot.Do("wait 60");
 		Assert.Contains("menu=4", Boot.Status());
