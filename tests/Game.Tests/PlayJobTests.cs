@@ -1,7 +1,5 @@
-// Jobs J4-J7, J9, J24 played through the host in normal runs: each test boots a fresh profile and sets its tutorial
+// Jobs J4-J9, J24 played through the host in normal runs: each test boots a fresh profile and sets its tutorial
 // flag off through the game's own clProfileManager.mSetTutorial(false) (the options' reset, in reverse), then taps Play.
-// J8 has no test: no layout in Resources/Data/PatternDefs.bytes places a throw item (items are all ITM_A coins, and no
-// type-99 throwable), so nothing in a run reaches clRunner.mThrowItem.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -127,6 +125,36 @@ public class PlayJobTests
 		Pilot(1500, false, () => Game() == "GameOver");
 		Assert.Equal(2, clGameData.pRunner.pCount.pTrip);
 		Assert.Equal("Eaten", Reason());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void J8_ThrowItemsFlyToTheHunterWhoEatsThem()
+	{
+		// The robot (ITM_E) is laid only while the hunter is close: trip first on Monkey Jump's lane-0 bar (as J6). Each
+		// Easy layout lays the robot, then the mine (ITM_F), on lane 0 past its deadly lane-0 hazard: lane 0 is taken back there.
+		StartRun();
+		Pilot(1500, false, () => clGameData.pRunner.pCount.pTrip > 0);
+		clItem robot = null;
+		Pilot(1500, true, () => (robot = UnityEngine.Object.FindObjectOfType<clItem_E>()) != null && R().x > robot.transform.position.x - 14f);
+		if (clGameData.pRunner.pTrackNum == 1) Boot.Do("left");
+		Assert.Equal("Med", F(clGameRefs.pCamera.pScript, "pZoom").ToString());
+		clThrowableItem thrown = null;
+		Pilot(300, true, () => (thrown = UnityEngine.Object.FindObjectOfType<clThrowableItem>()) != null);
+		Assert.Same(clGameRefs.pRunner.pTransform, thrown.transform.parent);
+		// Past half a second it leaves the runner for the playfield, flies on and stops in the hunter's way; the hunter eats
+		// it and is pushed back to its farthest step.
+		Boot.Do("wait 40");
+		Assert.Same(clGameRefs.pPlayfield.pScript.mGetParentFolder(2), thrown.transform.parent);
+		Pilot(300, true, () => clGameData.pBonus.pItems > 0);
+		Assert.Equal(1, clGameData.pBonus.pItems);
+		Assert.Equal(0, clGameData.pHunter.pStepNum);
+		Assert.Equal("Min", F(clGameRefs.pCamera.pScript, "pZoom").ToString());
+		// The mine: the hunter eats it in a rage and jumps to its closest step; the camera zooms out.
+		Pilot(600, true, () => clGameData.pBonus.pItems > 1);
+		Assert.Equal(2, clGameData.pBonus.pItems);
+		Assert.Equal(2, clGameData.pHunter.pStepNum);
+		Assert.Equal("Max", F(clGameRefs.pCamera.pScript, "pZoom").ToString());
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
