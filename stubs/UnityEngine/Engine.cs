@@ -186,9 +186,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -196,18 +194,16 @@ namespace UnityEngine
 
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt; deltaTime = dt * timeScale; fixedDeltaTime = deltaTime;
-			time += deltaTime; unscaledTime += dt; realtimeSinceStartup += dt; frameCount++;
+			deltaTime = dt * timeScale; fixedDeltaTime = deltaTime;
+			time += deltaTime; realtimeSinceStartup += dt; frameCount++;
 		}
-		internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { deltaTime = time = realtimeSinceStartup = 0f; timeScale = 1f; frameCount = 0; }
 	}
 
 	public static class Screen
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
-		public static float dpi { get; set; } = 320f;
-		public static int sleepTimeout { get; set; }
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
@@ -219,12 +215,10 @@ namespace UnityEngine
 		public static string persistentDataPath { get; set; } = ".";
 		public static int targetFrameRate { get; set; } = 60;
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		/// <summary>Where the log goes; standard output unless the host points it elsewhere.</summary>
 		public static System.IO.TextWriter Out = Console.Out;
 		public static void Log(object message) { Out.WriteLine(message); }
@@ -234,12 +228,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Out.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Out.WriteLine("Exception: " + e); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	#region Input
@@ -249,7 +238,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
@@ -260,20 +248,14 @@ namespace UnityEngine
 	{
 		public static Touch[] touches { get; set; } = new Touch[0];
 		public static readonly HashSet<string> buttons = new HashSet<string>();
-		static HashSet<string> sLastButtons = new HashSet<string>(), sPrevButtons = new HashSet<string>();
+		static HashSet<string> sLastButtons = new HashSet<string>();
 
-		internal static void BeginFrame() { sPrevButtons = sLastButtons; sLastButtons = new HashSet<string>(buttons); }
+		internal static void BeginFrame() { sLastButtons = new HashSet<string>(buttons); }
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static Vector3 mousePosition { get { return touches.Length > 0 ? (Vector3)touches[0].position : Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return button == 0 && touches.Length > 0 && touches[0].phase != TouchPhase.Ended && touches[0].phase != TouchPhase.Canceled; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Ended; }
 		public static bool GetButton(string name) { return sLastButtons.Contains(name); }
-		public static bool GetButtonDown(string name) { return sLastButtons.Contains(name) && !sPrevButtons.Contains(name); }
-		public static bool GetButtonUp(string name) { return !sLastButtons.Contains(name) && sPrevButtons.Contains(name); }
-		public static float GetAxis(string name) { return sLastButtons.Contains(name) ? 1f : 0f; }
 	}
 	#endregion
 
@@ -333,6 +315,6 @@ namespace UnityEngine
 		public static void UnloadAsset(Object asset) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
-	public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
+	public class AsyncOperation : YieldInstruction { }
 	#endregion
 }

@@ -40,7 +40,6 @@ namespace UnityEngine
 		{
 			get { return mActiveSelf && !mDestroyed && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string aTag) { return tag == aTag; }
 
 		public void SetActive(bool value)
 		{
@@ -49,7 +48,6 @@ namespace UnityEngine
 			mActiveSelf = value;
 			if (!mIsAsset && was != activeInHierarchy) Engine.Propagate(this, !was);
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		#region Components
 		public Component AddComponent(Type type)
@@ -107,9 +105,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Messages
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -118,11 +113,6 @@ namespace UnityEngine
 					if (c is MonoBehaviour && !c.mDestroyed) received |= Engine.CallMessage(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in mTransform.mChildren.ToArray()) child.gameObject.BroadcastMessage(methodName, value, options);
 		}
 		#endregion
 
@@ -138,16 +128,6 @@ namespace UnityEngine
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
 			return null;
-		}
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.sScene.FindAll(go => !go.mDestroyed && go.activeInHierarchy && go.tag == tag).ToArray();
 		}
 		#endregion
 	}

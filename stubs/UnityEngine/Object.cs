@@ -15,7 +15,6 @@ namespace UnityEngine
 		readonly int mId = sNextId++;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
-		public int GetInstanceID() { return mId; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.mDestroyed; }
@@ -139,7 +138,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t) { if (obj) Engine.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { }
 
 		public static Object FindObjectOfType(Type type)

@@ -21,21 +21,6 @@ namespace UnityEngine
 		}
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float m12 = 2f * (y * z - w * x), m02 = 2f * (x * z + w * y), m22 = 1f - 2f * (x * x + y * y);
-				float m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z);
-				float m20 = 2f * (x * z - w * y), m00 = 1f - 2f * (y * y + z * z);
-				float ax = (float)Math.Asin(Mathf.Clamp(-m12, -1f, 1f)), ay, az;
-				if (Math.Abs(m12) < 0.99999f) { ay = (float)Math.Atan2(m02, m22); az = (float)Math.Atan2(m10, m11); }
-				else { ay = (float)Math.Atan2(-m20, m00); az = 0f; }
-				return new Vector3(Wrap(ax * Mathf.Rad2Deg), Wrap(ay * Mathf.Rad2Deg), Wrap(az * Mathf.Rad2Deg));
-			}
-			set { this = Euler(value); }
-		}
-		static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a + 0f; }
 
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static float Angle(Quaternion a, Quaternion b)
