@@ -238,31 +238,12 @@ public class clCharacter : clMonoBase {
 	protected void mRaycastGround(Vector2 aOffset, float aDistance, bool aDrawRay) {
 		Vector3 _position = new Vector3(pTransform.position.x + aOffset.x, pTransform.position.y + aOffset.y, pTransform.position.z);
 		Ray _ray = new Ray(_position, -Vector3.up);
-		RaycastHit _hit = new RaycastHit();
 
 		if(aDrawRay) {
 			Debug.DrawRay(_ray.origin, (_ray.direction * aDistance), Color.blue);
 		}
 
-		if(Physics.Raycast(_ray, out _hit, aDistance, pLayerMask.pGround)) {
-			// Same slope as clHazard: flat ground gives 0, the sign follows the normal's x.
-			if(pRayGround.pNormal != _hit.normal) {
-				float _deg = 180 - Vector3.Angle(_ray.direction, _hit.normal);
-
-				pRayGround.pAngle.pDeg = (_hit.normal.x > 0) ? -_deg : _deg;
-				pRayGround.pAngle.pRad = pRayGround.pAngle.pDeg * Mathf.PI / 180;
-			}
-
-			pRayGround.pHit = true;
-			pRayGround.pDistance = _hit.distance;
-			pRayGround.pPoint = _hit.point;
-			pRayGround.pTransform = _hit.transform;
-			pRayGround.pNormal = _hit.normal;
-		}
-		else {
-			pRayGround.pHit = false;
-			pRayGround.pTransform = null;
-		}
+		pRayGround.mCast(_ray, aDistance, pLayerMask.pGround);
 	}
 
 	/// <summary>

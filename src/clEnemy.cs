@@ -92,32 +92,11 @@ public class clEnemy : clMonoBase {
 	/// </summary>
 	protected bool mCheckGround(Vector3 aOffset, float aDistanceDirection, bool aDrawRay) {
 		Ray _ray = new Ray(pTransform.position + aOffset, -Vector3.up);
-		RaycastHit _hit;
 
 		if(aDrawRay)
 			Debug.DrawRay(_ray.origin, (_ray.direction * aDistanceDirection), Color.blue);
 
-		if(Physics.Raycast(_ray, out _hit, aDistanceDirection, pLayerMask.pGround)) {
-			// Same slope rule as clHazard: flat ground is 0 degrees, the sign follows the normal's x.
-			if(pRayGround.pNormal != _hit.normal) {
-				float _deg = 180 - Vector3.Angle(_ray.direction, _hit.normal);
-
-				pRayGround.pAngle.pDeg = (_hit.normal.x > 0) ? -_deg : _deg;
-				pRayGround.pAngle.pRad = pRayGround.pAngle.pDeg * Mathf.PI / 180;
-			}
-
-			pRayGround.pHit = true;
-			pRayGround.pDistance = _hit.distance;
-			pRayGround.pPoint = _hit.point;
-			pRayGround.pTransform = _hit.transform;
-			pRayGround.pNormal = _hit.normal;
-		}
-		else {
-			pRayGround.pHit = false;
-			pRayGround.pTransform = null;
-		}
-
-		return pRayGround.pHit;
+		return pRayGround.mCast(_ray, aDistanceDirection, pLayerMask.pGround);
 	}
 	#endregion
 }

@@ -15,6 +15,43 @@ public class clHazard : clMonoBase {
 		public Transform pTransform;
 		public clHazard.stAngle pAngle;
 		public Vector3 pNormal;
+
+		/// <summary>
+		/// Casts aRay on aLayerMask and keeps what it hit; a miss clears pHit and pTransform and keeps
+		/// the last distance, point, normal and angle.
+		/// </summary>
+		public bool mCast(Ray aRay, float aDistance, int aLayerMask) {
+			RaycastHit _hit;
+
+			if(Physics.Raycast(aRay, out _hit, aDistance, aLayerMask)) {
+				// The slope is recomputed only when the normal changes; an unchanged normal keeps the
+				// previous pAngle.
+				if(pNormal != _hit.normal) {
+					// Vector3.Angle against a downward ray gives 180 minus the slope, so flat ground
+					// (normal straight up) yields 180, stored as 0 degrees; a 30 degree incline yields
+					// 150, stored as 30.
+					float _angle = Vector3.Angle(aRay.direction, _hit.normal);
+					float _deg = 180 - _angle;
+
+					// Sign follows the normal's x, so surfaces whose normal leans toward +x are stored
+					// as negative angles.
+					pAngle.pDeg = (_hit.normal.x > 0) ? -_deg : _deg;
+					pAngle.pRad = pAngle.pDeg * Mathf.PI / 180;
+				}
+
+				pHit = true;
+				pDistance = _hit.distance;
+				pPoint = _hit.point;
+				pTransform = _hit.transform;
+				pNormal = _hit.normal;
+			}
+			else {
+				pHit = false;
+				pTransform = null;
+			}
+
+			return pHit;
+		}
 	}
 	#endregion
 
@@ -188,40 +225,12 @@ public class clHazard : clMonoBase {
 
 	private bool mRayCast(Vector3 aPosition, float aDistanceDirection, Vector3 aDirection, bool aDrawRay) {
 		Ray _ray = new Ray(aPosition, aDirection);
-		RaycastHit _hit = new RaycastHit();
 
 		if(aDrawRay) {
 			Debug.DrawRay(_ray.origin, (_ray.direction * aDistanceDirection), Color.blue);
 		}
 
-		if(Physics.Raycast(_ray, out _hit, aDistanceDirection, pLayerMask.pGround)) {
-			// The slope is recomputed only when the normal changes; an unchanged normal keeps the
-			// previous pAngle.
-			if(pRayGround.pNormal != _hit.normal) {
-				// Vector3.Angle against a downward ray gives 180 minus the slope, so flat ground
-				// (normal straight up) yields 180, stored as 0 degrees; a 30 degree incline yields
-				// 150, stored as 30.
-				float _angle = Vector3.Angle(_ray.direction, _hit.normal);
-				float _deg = 180 - _angle;
-
-				// Sign follows the normal's x, so surfaces whose normal leans toward +x are stored
-				// as negative angles.
-				pRayGround.pAngle.pDeg = (_hit.normal.x > 0) ? -_deg : _deg;
-				pRayGround.pAngle.pRad = pRayGround.pAngle.pDeg * Mathf.PI / 180;
-			}
-
-			pRayGround.pHit = true;
-			pRayGround.pDistance = _hit.distance;
-			pRayGround.pPoint = _hit.point;
-			pRayGround.pTransform = _hit.transform;
-			pRayGround.pNormal = _hit.normal;
-		}
-		else {
-			pRayGround.pHit = false;
-			pRayGround.pTransform = null;
-		}
-
-		return pRayGround.pHit;
+		return pRayGround.mCast(_ray, aDistanceDirection, pLayerMask.pGround);
 	}
 
 	protected bool mCheckGround(float aDistanceX, float aDistanceY, float aDistanceDirection, bool aDrawRay) {
