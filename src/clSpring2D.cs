@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Damped spring in 2D: the current point p1 is pulled toward the target p0 with the force
 /// stiffness * (p0 - p1) and slowed by damping * velocity. Stiffness, damping and velocity are per
-/// frame at 60 fps; Process scales them by Time.deltaTime. The spring comes to rest (p1 set on p0)
+/// frame at 60 fps; Process scales them by Time.deltaTime (a fixed 60 fps step while timeScale is 0). The spring comes to rest (p1 set on p0)
 /// once p1 is inside the near radius and moves less than the near radius per frame.
 /// </summary>
 public class clSpring2D : MonoBehaviour
@@ -51,7 +51,8 @@ public class clSpring2D : MonoBehaviour
 	{
 		if (pIdle) return;
 
-		float nFrames = Time.deltaTime * 60f;
+		// A fixed step keeps it moving while timeScale is 0, as clInterpolator does.
+		float nFrames = (Time.timeScale == 0f ? 0.016f : Time.deltaTime) * 60f;
 
 		// The damping is taken implicitly, so a strong damping slows the point without overshooting.
 		pVelocity = (pVelocity + (p0 - p1) * (pStiffness * nFrames)) * (1f / (1f + pDamping * nFrames));

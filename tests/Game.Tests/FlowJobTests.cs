@@ -46,6 +46,11 @@ public class FlowJobTests
 		Assert.Equal(x, RunnerX());
 		Assert.Contains("menu=1", Boot.Status());
 		Assert.Equal(clSubMissionsMain.MODE_PAUSE, clSubMissionsMain.pMenuMode);
+		// While time stands, the pause panel has sprung onto the screen, to its pause-mode place.
+		clMenuPositionComponent panel = Object.FindObjectOfType<clSubMissionsMain>().pMainPivot;
+		Assert.True(panel.IsIdle());
+		Assert.Equal(0f, panel.transform.localPosition.x, 3);
+		Assert.Equal(0.5f, panel.transform.localPosition.y, 3);
 
 		Boot.Do("tap NTF_MISSION_CONTINUE_BUTTON");
 		Boot.Do("wait 60");
