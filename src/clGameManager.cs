@@ -933,7 +933,11 @@ public class clGameManager : MonoBehaviour
         clGameData.pGame.pRunning = false;
 
         if (clGameData.pGame.pStartWith == clGameData.enGameStart.Normal)
+        {
             clGameRefs.pAdManager.mAvaliate(); //decide if it should show interstitial or nor
+            // The revive is offered at once; the game-over flow replaces it if the player does nothing.
+            clNotificationCenter.PostNotification(this, "NTF_REQUEST_IN_GAME_REVIVE");
+        }
 
         pPopUpInterID = -1;
         pDelayCounter = 0.0f;

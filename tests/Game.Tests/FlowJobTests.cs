@@ -113,31 +113,32 @@ public class FlowJobTests
 	}
 
 	[Fact]
-	public void J12_ReviveWithStockRevivesTheRunWithoutStockOffersThePack()
+	public void J12_ADeathOffersTheReviveWhichWithStockRevivesTheRunAndWithoutOffersThePack()
 	{
+		// No stock, no coins: the death opens the revive submenu; the pack is offered, then "not enough coins".
 		AfterTutorial();
 		Boot.Do("tap NTF_PLAY_GAME");
 		Until("state=GameOver");
-		// Nothing in the code posts NTF_REQUEST_IN_GAME_REVIVE: posted here as the death's revive offer would.
-		clNotificationCenter.PostNotification(null, "NTF_REQUEST_IN_GAME_REVIVE");
-		Boot.Do("wait 20");
-		Assert.Contains("menu=13", Boot.Status());
-
-		// No stock, no coins: the pack is offered, then "not enough coins".
+		Assert.Contains("menu=13", Until("menu=13", 60));
 		Boot.Do("tap NTF_WGT_REV_REVIVE");
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Boot.Do("wait 5");
 		Assert.Equal(0, Stock(clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE));
 		Assert.Contains("not enough coins", string.Join(" ", System.Array.ConvertAll(Object.FindObjectsOfType<TextMesh>(), t => t.text)));
-		// OK leads to the coin packs, closed here.
+		// OK leads to the coin packs, closed here; left alone, the game-over flow goes on to the results.
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Boot.Do("wait 5");
 		Assert.Single(Object.FindObjectsOfType<clPopupCoinPacks>());
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_SELF_CANCEL");
-		Boot.Do("wait 5");
+		Assert.Contains("menu=5", Until("menu=5"));
 
-		// With 500 coins the pack of 3 is bought; a revive uses one and the run goes on.
-		clGameRefs.pPlayer.mAddCoins(500);
+		// With 500 coins the pack of 3 is bought at the next death; a revive uses one and the same run goes on.
+		clGameRefs.pPlayer.mAddCoins(500 - clGameRefs.pPlayer.mGetCoins() - clGameData.pCoins.pAmount);
+		Boot.Do("tap NTF_HOME_PRESSED");
+		Until("state=MainMenu");
+		Boot.Do("tap NTF_PLAY_GAME");
+		Until("state=GameOver");
+		Assert.Contains("menu=13", Until("menu=13", 60));
 		Boot.Do("tap NTF_WGT_REV_REVIVE");
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Assert.Equal(0, clGameRefs.pPlayer.mGetCoins());
@@ -151,6 +152,7 @@ public class FlowJobTests
 		Boot.Do("wait 60");
 		Assert.True(RunnerX() > x + 3f, Boot.Status());
 		Assert.True(clGameData.pDistance.pCurrent > distance, Boot.Status());
+		Assert.DoesNotContain("menu=5", Boot.Status());
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
