@@ -64,7 +64,8 @@ namespace OnePF
 		internal static void PurchaseFailed(int code, string message) { Later(() => purchaseFailedEvent?.Invoke(code, message)); }
 		internal static void ConsumeSucceeded(Purchase p) { Later(() => consumePurchaseSucceededEvent?.Invoke(p)); }
 		internal static void ConsumeFailed(string error) { Later(() => consumePurchaseFailedEvent?.Invoke(error)); }
-		internal static void RestoreFailed(string error) { Later(() => restoreFailedEvent?.Invoke(error)); }
+		internal static void TransactionRestored(string sku) { Later(() => transactionRestoredEvent?.Invoke(sku)); }
+		internal static void RestoreSucceeded() { Later(() => restoreSucceededEvent?.Invoke()); }
 	}
 
 	public static class OpenIAB
@@ -101,6 +102,11 @@ namespace OnePF
 			else OpenIABEventManager.ConsumeFailed("Consume failed: " + purchase + " was not purchased");
 		}
 
-		public static void restoreTransactions() { OpenIABEventManager.RestoreFailed("Restore failed: no store on this device"); }
+		/// <summary>As a store holding the inventory: each owned purchase again (none unless a test granted one), then success.</summary>
+		public static void restoreTransactions()
+		{
+			foreach (Purchase purchase in sGranted) OpenIABEventManager.TransactionRestored(purchase.Sku);
+			OpenIABEventManager.RestoreSucceeded();
+		}
 	}
 }

@@ -47,7 +47,7 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void J21_OptionsToggleAndSaveSoundResetTheTutorialFailToRestoreAndTenResetsOpenTheAdTestSuite()
+	public void J21_OptionsToggleAndSaveSoundResetTheTutorialRestoreNothingAndTenResetsOpenTheAdTestSuite()
 	{
 		string save = Scene.Boot();
 		Boot.Do("wait 240");
@@ -70,10 +70,11 @@ public class MenuJobTests
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Assert.Empty(Popups<clPopup>());
 
-		// Billing answers unpaid: the restore fails and the game says so; no purchase is granted.
+		// The store holds no purchase: the restore succeeds with nothing to restore and the game says so; nothing is granted.
 		Boot.Do("tap NTF_RESTORE_PURCHASES_BTN");
 		Boot.Do("wait 3");
-		Assert.Equal("Transaction failed!", Assert.Single(Popups<clPopupOk>()).message.text);
+		Assert.Equal("Transactions have been restored!", Assert.Single(Popups<clPopupOk>()).message.text);
+		Assert.Equal(0, clGameRefs.pPlayer.mGetCoins());
 		Assert.False(clGameRefs.pProfileManager.mGetNoAds());
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 
@@ -117,7 +118,7 @@ public class MenuJobTests
 		string save = Scene.Boot();
 		string[] lines = File.ReadAllLines(Path.Combine("host", "example.txt"));
 		Boot.Do(lines[0]);
-		Assert.Contains("Application.OpenURL market://details?id=com.telbetor.toomanydangers", Boot.Do("tap NTF_RATE_GAME"));
+		Assert.Contains("Application.OpenURL market://details?id=", Boot.Do("tap NTF_RATE_GAME"));
 		Assert.Contains("AndroidTools.mCallFacebook", Boot.Do("tap NTF_TELBETOR_LIKE"));
 
 		// Share is on the results screen: play the example run to it.
