@@ -44,6 +44,19 @@ public class EconomyJobTests
 		Start(save);
 		Assert.Equal(100, clGameRefs.pPlayer.mGetCoins());
 		Assert.Equal(1, clGameRefs.pShop.mGetProductStock(cPOWERUPS, clConstants.POWERUPS_TIMER));
+
+		// An upgrade sells level by level up to its cap of 4; then its block is sold out, with no button.
+		Boot.Do("tap NTF_GO_STORE");
+		Boot.Do("wait 120");
+		clSWBStoreProduct upgrade = Live<clSubStore>().swipeControl.blocks.OfType<clSWBStoreProduct>().First(b => b.isProduct && b.productCategory == clConstants.CATEGORY_UPGRADES);
+		clGameRefs.pPlayer.mAddCoins(100000);
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.True(upgrade.button.gameObject.activeSelf);
+			Boot.Do("tap NTF_STORE_PRODUCT_BUTTON_PRESSED " + upgrade.button.touchNotificationHash + " " + upgrade.button.touchNotificationHash2);
+		}
+		Assert.Equal(4, clGameRefs.pShop.mGetProductLevel(clConstants.CATEGORY_UPGRADES, upgrade.productID));
+		Assert.False(upgrade.button.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -61,7 +74,8 @@ public class EconomyJobTests
 		Assert.False(clGameRefs.pProfileManager.mGetNoAds());
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 
-		OnePF.OpenIAB.TestGrantSku = "com.cyvivel.jurassicpanic.coins_a";
+		// The store grants the first pack's SKU, as the game's IAP manager names it.
+		OnePF.OpenIAB.TestGrantSku = (string)typeof(clIAPManager).GetField("SKU_COINS_A", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(clGameRefs.pIAPManager);
 		Boot.Do("tap NTF_REQUEST_COINPACKS_POPUP");
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Boot.Do("wait 5");
@@ -139,6 +153,7 @@ public class EconomyJobTests
 		Assert.Equal(0, clGameRefs.pPlayer.mGetCoins());
 		Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShopDefs.cSHOP_CATEGORY_CHARACTERS, id));
 		Assert.Equal("select", runners.pSelectButtonText.text);
+		Assert.False(clGameRefs.pShop.mIsProductAvailable(clShopDefs.cSHOP_CATEGORY_CHARACTERS, id));
 
 		// Owned now: the same button selects it and starts the run with that character.
 		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");

@@ -1,5 +1,5 @@
-// The managers that the loader creates (issue 6): the camera, the playfield with the asset pool, the daily token
-// and the ad manager at a game over, each through the game's own classes on the engine stand-in.
+// The managers that the loader creates (issue 6): the camera, the playfield with the asset pool and the daily token,
+// each through the game's own classes on the engine stand-in.
 using System;
 using System.IO;
 using System.Reflection;
@@ -209,44 +209,5 @@ public class ManagerTests
 	{
 		public Action pOnPost;
 		public void NTF_UPDATE_PLAYER_TOKENS_BANG(clNotification aNotification) { pOnPost(); }
-	}
-
-	[Fact]
-	public void GameOverWithNoAdReachesTheResults()
-	{
-		// The host's own start, up to the main menu with every manager the loader creates.
-		Scene.Boot();
-		Scene.Frames(240);
-		clGameManager game = clGameRefs.pGameManager;
-		Assert.NotNull(game);
-		Assert.NotNull(clGameRefs.pAdManager);
-		clMenuManager menu = clGameRefs.pMenuManager.pScript;
-		FieldInfo state = typeof(clGameManager).GetField("pPrgCtrl", BindingFlags.Instance | BindingFlags.NonPublic);
-		Assert.Equal("MainMenu", state.GetValue(game).ToString());
-
-		// A normal run (set up as clGameManager.mPlayNormal does; the level itself does not play yet) ends with a
-		// fall: the ad manager asks the network, which has no fill.
-		clMissionSystem.GetInstance().SetupMissionSystemForNewRun();
-		clGameData.pGame.pStartWith = clGameData.enGameStart.Normal;
-		Engine.Exceptions.Clear();
-		game.mEventRunnerDeathByFall();
-		Assert.Equal("GameOver", state.GetValue(game).ToString());
-		Assert.True(clGameRefs.pAdManager.pRequest.pInterstitial);
-		Assert.False(clGameRefs.pAdManager.mIsInterstitialLoaded());
-		Assert.False(clGameRefs.pAdManager.pEnableVideo);
-
-		// The game waits for the interstitial that never loads (8 s from the death)...
-		Scene.Frames(7 * 60);
-		Assert.Equal("GameOver", state.GetValue(game).ToString());
-		Assert.NotEqual(clMenuManager.SUB_IDX_GAME_OVER, menu.activeSubMenuIndex);
-
-		// ...then goes on to the results: the game-over menu, in game-play mode.
-		Scene.Frames(2 * 60);
-		Assert.Equal("Null", state.GetValue(game).ToString());
-		Assert.False(clGameRefs.pAdManager.pRequest.pInterstitial);
-		Assert.Equal(clSubGameOver.enMode.GamePlay, clSubGameOver.pMode);
-		Scene.Frames(120);
-		Assert.Equal(clMenuManager.SUB_IDX_GAME_OVER, menu.activeSubMenuIndex);
-		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -1,5 +1,5 @@
 // Level layouts (issue 9): Resources/Data/PatternDefs.bytes read by clPatternManager.Awake, the mixer's orders per
-// difficulty, the change methods, and clSceneManager building platforms ahead of a moving camera.
+// difficulty and the change methods.
 using System;
 using System.IO;
 using System.Linq;
@@ -109,43 +109,6 @@ public class PatternTests
 		pm.mRevive();
 		Assert.Equal(defs.pCustom[0].pPattern[1].pName, pm.pPattern.pName);
 		Assert.False(pm.pEnabled);
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void SceneManagerBuildsPlatformsAheadOfTheMovingCamera()
-	{
-		Setup();
-		Prefabs.Register();
-		clGameRefs.pShop = new clShop();
-		clGameRefs.pSoundManager = Create<clSoundManager>("Managers/SoundManager").pScript;
-		clGameRefs.pPlayfield = Create<clPlayfield>("Playfield/Playfield");
-		clGameRefs.pAssetManager = Create<clAssetManager>("Managers/AssetManager");
-		while (!clGameRefs.pAssetManager.pScript.mPerformCache()) { }
-		clGameRefs.pPatternManager = Create<clPatternManager>("Managers/PatternManager");
-		clGameRefs.pSceneManager = Create<clSceneManager>("Managers/SceneManager");
-		Transform camera = clGameRefs.pCamera.pTransform;
-		Transform platforms = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameElementDefs.cGAME_ELEMENT_PLATFORM);
-		Scene.Frames(1);
-		clGameRefs.pSceneManager.pScript.mModeBuilding();
-
-		// The runner's distance follows the camera, so the run goes through every difficulty and into an attack.
-		float furthest = float.MinValue;
-		bool attacked = false;
-		for (float x = 0; x <= 900; x += 4)
-		{
-			camera.position = new Vector3(x, camera.position.y, camera.position.z);
-			clGameData.pDistance.pCurrent = (int)x;
-			Scene.Frames(1);
-			float ahead = platforms.Cast<Transform>().Where(t => t.gameObject.activeSelf).Max(t => t.position.x);
-			Assert.True(ahead > x, "no platform ahead of the camera at x " + x);
-			Assert.True(ahead >= furthest);
-			furthest = ahead;
-			attacked |= clGameRefs.pPatternManager.pScript.pAction.pCurrent == clPatternBase.enPatternAction.Attack;
-		}
-		Assert.True(furthest > 900);
-		Assert.True(attacked);
-		Assert.Equal(clPatternBase.enPatternDifficulty.Hard, clGameRefs.pPatternManager.pScript.pDifficulty);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -56,6 +56,8 @@ public class PlayJobTests
 		Boot.Do("wait 40");
 		Assert.Equal(1, clGameData.pRunner.pTrackNum);
 		Assert.Equal(clGameDefs.cTRACK_TOP_ZORDER, R().z);
+		Assert.Equal(0.34f, clGameRefs.pRunner.pTransform.Find("Character").localPosition.y, 3);	// the top lane's body height
+		Assert.Equal(1, clGameData.pRunner.pCount.pTrack);
 		float ground = R().y;
 		Boot.Do("right");
 		Assert.Equal("Jump", Char());

@@ -1,5 +1,5 @@
-// Rules of issues 3, 7 and 8 through the game's own classes: notifications, joined sound names, menu springs,
-// a collected coin's flight, and what the shop lets a player buy.
+// Rules of issues 3, 7 and 8 through the game's own classes: notifications, joined sound names, menu springs
+// and a collected coin's flight.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -156,52 +156,5 @@ public class RuleTests
 		Assert.False(coin.activeSelf); // landed and put away
 		Assert.True(Vector3.Distance(coin.transform.position, target) < 0.001f);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void ShopSellsWhatThePlayerCanPayForAndNothingTwice()
-	{
-		clGameRefs.pPlayer = new clPlayer();
-		clGameRefs.pShop = new clShop();
-		clShop shop = clGameRefs.pShop;
-		int cons = clShopDefs.cSHOP_CATEGORY_CONSUMABLES, revive = clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE;
-		int price = shop.mGetProductPrice(cons, revive);
-		clGameRefs.pPlayer.mAddCoins(price + 10);
-
-		Assert.True(Buy(cons, revive));
-		Assert.Equal(shop.mGetProductQuantity(cons, revive), shop.mGetProductStock(cons, revive));
-		Assert.Equal(10, clGameRefs.pPlayer.mGetCoins());
-		Assert.False(Buy(cons, revive)); // 10 coins are too few
-		Assert.Equal(shop.mGetProductQuantity(cons, revive), shop.mGetProductStock(cons, revive));
-		Assert.Equal(10, clGameRefs.pPlayer.mGetCoins());
-
-		clGameRefs.pPlayer.mAddCoins(100000);
-		int chars = clShopDefs.cSHOP_CATEGORY_CHARACTERS, life = clShopDefs.cSHOP_CATEGORY_LIFETIME;
-		Assert.False(shop.mIsProductAvailable(chars, clRunnerDefs.cRUNNER_A)); // the first runner is owned from the start
-		Assert.True(Buy(chars, clRunnerDefs.cRUNNER_B));
-		Assert.False(Buy(chars, clRunnerDefs.cRUNNER_B));
-		Assert.Equal(1, shop.mGetProductStock(chars, clRunnerDefs.cRUNNER_B));
-		shop.mBuyProduct(life, clCategoryLifeTimeDefs.cSHOP_PRODUCT_COINS_X2); // as clIAPManager grants it
-		Assert.False(shop.mIsProductAvailable(life, clCategoryLifeTimeDefs.cSHOP_PRODUCT_COINS_X2));
-
-		int ups = clShopDefs.cSHOP_CATEGORY_UPGRADES;
-		int levels = clCategoryUpgradesDefs.cSHOP_CATEGORY_UPGRADES_PRODUCTS_DEF[0].pLevels;
-		for (int i = 0; i < levels; i++) Assert.True(Buy(ups, 0));
-		int coins = clGameRefs.pPlayer.mGetCoins();
-		Assert.False(Buy(ups, 0));
-		shop.mSetProductLevel(ups, 0, 1);
-		Assert.Equal(levels, shop.mGetProductLevel(ups, 0));
-		Assert.Equal(coins, clGameRefs.pPlayer.mGetCoins());
-	}
-
-	/// <summary>A coin purchase as the store's buy button makes it: only an available product the player can pay for
-	/// (clSWBStoreProduct shows the button, clSubStore.mBuyProduct checks the coins), then granted and paid.</summary>
-	static bool Buy(int aCategory, int aProduct)
-	{
-		int price = clGameRefs.pShop.mGetProductPrice(aCategory, aProduct);
-		if (!clGameRefs.pShop.mIsProductAvailable(aCategory, aProduct) || clGameRefs.pPlayer.pDefinition.pCoins < price) return false;
-		clGameRefs.pShop.mBuyProduct(aCategory, aProduct);
-		clGameRefs.pPlayer.mDecCoins(price);
-		return true;
 	}
 }

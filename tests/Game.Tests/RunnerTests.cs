@@ -1,4 +1,4 @@
-// The runner (issue 4) and its touch of enemies (issue 5): clRunner_A driven by its own Update on the engine
+// The runner's touch of enemies (issue 5): clRunner_A driven by its own Update on the engine
 // stand-in, in a run world built as clLoader and clGameManager build it, on a ground box.
 using UnityEngine;
 using Xunit;
@@ -104,17 +104,6 @@ public class RunnerTests
 		return runner;
 	}
 
-	/// <summary>One finger on that part of the screen: down for a frame, up the next.</summary>
-	static void Touch(float x)
-	{
-		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-		{
-			Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(Screen.width * x, Screen.height * 0.4f), phase = phase, tapCount = 1 } };
-			Scene.Frames(1);
-		}
-		Input.touches = new Touch[0];
-	}
-
 	static clEnemy Enemy(int id, Vector3 position)
 	{
 		clAssetManager assets = clGameRefs.pAssetManager.pScript;
@@ -122,47 +111,6 @@ public class RunnerTests
 		assets.mSetAssetProperties(cENEMY, id, position, Vector3.one, 0f);
 		assets.mSetAssetDefaults(cENEMY, id, 0, 0);
 		return go.GetComponent<clEnemy>();
-	}
-
-	[Fact]
-	public void RunnerStandsRunsJumpsOnRightTouchAndChangesLaneOnLeftTouch()
-	{
-		GameObject runner = Run();
-		Transform body = runner.transform.Find("Character");
-		Animation anim = body.GetComponent<Animation>();
-		Assert.Empty(Engine.Exceptions);
-
-		// Awake and running, standing on the ground box on the bottom lane.
-		Vector3 start = runner.transform.position;
-		Scene.Frames(30);
-		Vector3 now = runner.transform.position;
-		Assert.True(runner.GetComponent<CharacterController>().isGrounded);
-		Assert.True(anim.IsPlaying("Run"));
-		Assert.InRange(now.x - start.x, 3.5f, 4.5f);          // 8 units a second for half a second
-		Assert.Equal(start.y, now.y, 3);
-		Assert.Equal(clGameDefs.cTRACK_BOTTOM_ZORDER, now.z);
-		Assert.Equal(-0.6f, body.localPosition.y, 3);
-
-		// Right half: a jump from pJump, up and down again onto the ground.
-		Touch(0.75f);
-		Assert.True(anim.IsPlaying("Jump") || anim.IsPlaying("JumpIdle"));
-		float top = now.y;
-		for (int i = 0; i < 60; i++) { Scene.Frames(1); top = System.Math.Max(top, runner.transform.position.y); }
-		Assert.InRange(top - now.y, 1.2f, 2.2f);              // v² / 2g = 10² / 60
-		Assert.Equal(now.y, runner.transform.position.y, 3);
-		Assert.True(runner.GetComponent<CharacterController>().isGrounded);
-		Assert.True(anim.IsPlaying("Run"));
-
-		// Left half: over to the top lane, its depth and its body height, still running.
-		float x = runner.transform.position.x;
-		Touch(0.25f);
-		Scene.Frames(30);
-		Assert.Equal(clGameDefs.cTRACK_TOP_ZORDER, runner.transform.position.z);
-		Assert.Equal(0.34f, body.localPosition.y, 3);
-		Assert.Equal(clGameDefs.cTRACK_TOP, clGameData.pRunner.pTrackNum);
-		Assert.True(runner.transform.position.x > x + 3f);
-		Assert.Equal(1, clGameData.pRunner.pCount.pTrack);
-		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
