@@ -3,7 +3,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -14,6 +16,9 @@ public static class Boot
 	static clMenuManager sMenu;
 	static string sLabel;
 	static readonly HashSet<GameObject> sRoots = new HashSet<GameObject>();
+	const BindingFlags cHIDDEN = BindingFlags.Instance | BindingFlags.NonPublic;
+	static readonly FieldInfo sPrgCtrl = typeof(clGameManager).GetField("pPrgCtrl", cHIDDEN), sDeath = typeof(clGameManager).GetField("pDeathReason", cHIDDEN);
+	static readonly FieldInfo sCharState = typeof(clRunner).GetField("pCharState", cHIDDEN);
 
 	/// <summary>Sets up the phone, registers the prefabs and builds the first scene; no frame runs yet.</summary>
 	public static void Start(string saveFolder)
@@ -79,16 +84,52 @@ public static class Boot
 		return text;
 	}
 
-	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens.</summary>
+	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens; in a run the
+	/// runner's lane, character state, what comes ahead and the game mode when not the normal one; after it, the death reason.</summary>
 	public static string Status()
 	{
 		string menu = sMenu == null || sMenu.pCurrentState <= clMenuManager.STATE.INITIALIZE ? "-" : sMenu.activeSubMenuIndex.ToString();
 		clGameManager game = clGameRefs.pGameManager;
-		object state = game == null ? "-" : typeof(clGameManager).GetField("pPrgCtrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
+		object state = game == null ? "-" : sPrgCtrl.GetValue(game);
 		clPlayer player = clGameRefs.pPlayer;
-		return "[frame " + Time.frameCount + "] menu=" + menu + " state=" + state + " distance=" + clGameData.pDistance.pCurrent
+		string text = "[frame " + Time.frameCount + "] menu=" + menu + " state=" + state + " distance=" + clGameData.pDistance.pCurrent
 			+ " runCoins=" + clGameData.pCoins.pAmount + " coins=" + (player == null ? "-" : player.mGetCoins().ToString())
 			+ " tokens=" + (player == null ? "-" : player.mGetTokens().ToString());
+		if (clGameData.pGame.pRunning)
+			return text + " lane=" + clGameData.pRunner.pTrackNum + " char=" + sCharState.GetValue(clGameRefs.pRunner.pScript) + " ahead=" + Ahead()
+				+ (clGameData.pGame.pMode > clGameData.enGameMode.Run ? " mode=" + clGameData.pGame.pMode : "");
+		object death = game == null ? null : sDeath.GetValue(game);
+		return text + (death == null || (int)death == 0 ? "" : " death=" + death);
+	}
+
+	/// <summary>What comes next on the runner's lane within the camera's view, and how far: the action the game expects for
+	/// the nearest hazard or enemy (clAssetManager.mGetAssetAction, its distance narrowed by halves), or the edge of a gap in
+	/// the ground (a ray down against the Ground layer each unit ahead); "-" for nothing.</summary>
+	static string Ahead()
+	{
+		Vector3 at = clGameRefs.pRunner.pTransform.position;
+		int lane = clGameData.pRunner.pTrackNum;
+		clAssetManager assets = clGameRefs.pAssetManager.pScript;
+		float near = 0f, far = clGameRefs.pCamera.pTransform.position.x + clGameRefs.pCamera.pScript.pViewSize.pCurrent.pWidth / 2f - at.x;
+		int action = assets.mGetAssetAction(at.x, far, lane);
+		if (action != clGameElementDefs.cACTION_NULL)
+			for (int i = 0; i < 8; i++)
+				if (assets.mGetAssetAction(at.x, (near + far) / 2f, lane) == clGameElementDefs.cACTION_NULL) near = (near + far) / 2f; else far = (near + far) / 2f;
+		bool ground = Ground(at, 0f);
+		for (int d = 1; d < far; d++)
+		{
+			bool next = Ground(at, d);
+			if (ground && !next) return "GAP@" + d;
+			ground = next;
+		}
+		if (action == clGameElementDefs.cACTION_NULL) return "-";
+		string name = typeof(clGameElementDefs).GetFields().First(f => f.Name.StartsWith("cACTION_") && (int)f.GetValue(null) == action).Name;
+		return name.Substring(8) + "@" + far.ToString("0.0", CultureInfo.InvariantCulture);
+	}
+
+	static bool Ground(Vector3 at, float ahead)
+	{
+		return Physics.Raycast(new Ray(new Vector3(at.x + ahead, 10f, at.z), -Vector3.up), out RaycastHit hit, 30f, 1 << LayerMask.NameToLayer("Ground"));
 	}
 
 	/// <summary>Runs frames; prints the loader's label when it changes and each object that appears at the scene's root.</summary>

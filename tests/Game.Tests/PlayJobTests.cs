@@ -1,8 +1,10 @@
 // Jobs J4-J9, J24 played through the host in normal runs: each test boots a fresh profile and sets its tutorial
 // flag off through the game's own clProfileManager.mSetTutorial(false) (the options' reset, in reverse), then taps Play.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +19,6 @@ public class PlayJobTests
 	static string Char() { return F(clGameRefs.pRunner.pScript, "pCharState").ToString(); }
 	static Vector3 R() { return clGameRefs.pRunner.pTransform.position; }
 	static string Errors() { return string.Join("\n", Engine.Exceptions.ConvertAll(e => e.ToString())); }
-	static bool Ground(float x) { return Physics.Raycast(new Ray(new Vector3(x, 10f, R().z), -Vector3.up), out RaycastHit h, 30f, 1 << LayerMask.NameToLayer("Ground")); }
 
 	/// <summary>A normal run: new profile, tutorial off, Play, then frames until the runner runs.</summary>
 	static void StartRun(Action beforePlay = null)
@@ -31,19 +32,23 @@ public class PlayJobTests
 		if (beforePlay == null) Boot.Do("wait 200");
 	}
 
-	/// <summary>Plays as a player would, looking ahead: a double jump at each gap and, when avoiding, the action the
-	/// game itself expects for the hazard ahead (jump with boost, slide, or lane change). A lane-0 slide bar is passed by lane change: its collider (host/Prefabs.cs,
-	/// raised for lane 1's bar, 1 higher) still meets the sliding runner there.</summary>
+	/// <summary>Plays as a player would, reading each status line: a double jump at a gap 1 ahead and, when avoiding, what
+	/// its ahead= field asks for within 4.5: jump with boost, slide, or lane change. A lane-0 slide bar is passed by lane change:
+	/// its collider (host/Prefabs.cs, raised for lane 1's bar, 1 higher) still meets the sliding runner there.</summary>
 	static void Pilot(int frames, bool avoid, Func<bool> until)
 	{
+		string status = Boot.Status();
 		for (int i = 0; i < frames && !until(); i += 2)
 		{
-			int a = avoid && Char() == "Run" ? clGameRefs.pAssetManager.pScript.mGetAssetAction(R().x, 4.5f, clGameData.pRunner.pTrackNum) : 0;
-			if (Char() == "Run" && !Ground(R().x + 1f) && Ground(R().x)) { Boot.Do("right"); Boot.Do("wait 20"); Boot.Do("right"); }
-			else if (a == 1 || a == 2) { Boot.Do("right"); Boot.Do("wait 12"); Boot.Do("right"); }
-			else if (a == 4 || (a == 3 && clGameData.pRunner.pTrackNum == 0)) { Boot.Do("left"); Boot.Do("wait 30"); }
-			else if (a == 3) Boot.Do("right");
-			Boot.Do("wait 2");
+			Match m = Regex.Match(status, @" lane=(\d) char=Run ahead=(\w+)@([\d.]+)");
+			string a = m.Groups[2].Value, lane = m.Groups[1].Value;
+			float d = m.Success ? float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture) : 99f;
+			if (a == "GAP" && d <= 1f) { Boot.Do("right"); Boot.Do("wait 20"); Boot.Do("right"); }
+			else if (!avoid || d > 4.5f) { }
+			else if (a == "JUMP" || a == "JUMPX2") { Boot.Do("right"); Boot.Do("wait 12"); Boot.Do("right"); }
+			else if (a == "TRACK" || (a == "SLIDE" && lane == "0")) { Boot.Do("left"); Boot.Do("wait 30"); }
+			else if (a == "SLIDE") Boot.Do("right");
+			status = Boot.Do("wait 2");
 		}
 	}
 
@@ -74,7 +79,6 @@ public class PlayJobTests
 	}
 
 	static string Game() { return F(clGameRefs.pGameManager, "pPrgCtrl").ToString(); }
-	static string Reason() { return F(clGameRefs.pGameManager, "pDeathReason").ToString(); }
 
 	[Fact]
 	public void J5_CoinsPassedAreCountedAndTheCoinsX2ConsumableDoublesThem()
@@ -111,7 +115,7 @@ public class PlayJobTests
 		Boot.Do("wait 120");
 		Assert.True(R().x - clGameRefs.pHunter.pTransform.position.x < gap - 1f, "hunter not closer than " + gap);
 		Pilot(1500, false, () => Game() == "GameOver");
-		Assert.Equal("Collision", Reason());
+		Assert.Contains(" death=Collision", Boot.Status());
 		Assert.Equal(1, clGameData.pRunner.pCount.pTrip);
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
@@ -126,7 +130,7 @@ public class PlayJobTests
 		Boot.Do("left");
 		Pilot(1500, false, () => Game() == "GameOver");
 		Assert.Equal(2, clGameData.pRunner.pCount.pTrip);
-		Assert.Equal("Eaten", Reason());
+		Assert.Contains(" death=Eaten", Boot.Status());
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
@@ -167,7 +171,8 @@ public class PlayJobTests
 		StartRun();
 		clGameData.pDistance.mSetHeadStart(500);
 		Pilot(2000, true, () => Char() == "Drive");
-		Assert.Equal(clGameData.enGameMode.Attack, clGameData.pGame.pMode);
+		Assert.Contains(" char=Drive ahead=", Boot.Status());
+		Assert.Contains(" mode=Attack", Boot.Status());
 		for (int i = 0; i < 10; i++) { Boot.Do("right"); Boot.Do("wait 28"); }
 		Assert.True(clGameData.pHunter.pEnergy < 100, "hunter energy " + clGameData.pHunter.pEnergy);
 		Assert.True(clGameRefs.pGameGUI.pScript.hunterGauge.value < 1f);
