@@ -1,5 +1,5 @@
 // The host's start: the phone (platform, screen, folders, 60 fps), the game's first scene, and the frame loop
-// driven by typed lines (tap NAME [HASH [HASH2]], left, right, wait N, quit).
+// driven by typed lines (tap NAME [HASH [HASH2]], left, right, swipe DX, wait N, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,6 +73,7 @@ public static class Boot
 			{
 				case "tap": Tap(w[1], w.Length > 2 ? w[2] : null, w.Length > 3 ? w[3] : null); Frames(1); break;
 				case "left": case "right": Touch(w[0] == "left" ? 0.25f : 0.75f); break;
+				case "swipe": Swipe(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
 				case "wait": Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
 				case "quit": case "": break;
 				default: Debug.Log("host: unknown command " + w[0]); break;
@@ -162,9 +163,22 @@ public static class Boot
 	static void Touch(float x)
 	{
 		var position = new Vector2(Screen.width * x, Screen.height * 0.4f);
-		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		Finger(position, position);
+	}
+
+	/// <summary>One finger pressed above the screen's middle, moved DX pixels across it over 6 frames, and lifted.</summary>
+	static void Swipe(float dx)
+	{
+		Finger(Enumerable.Range(0, 8).Select(i => new Vector2(Screen.width / 2f + dx * (Math.Min(i, 6) / 6f - 0.5f), Screen.height * 0.6f)).ToArray());
+	}
+
+	/// <summary>One finger: down at the first point, moved through the next ones, up at the last, a frame each.</summary>
+	static void Finger(params Vector2[] points)
+	{
+		for (int i = 0; i < points.Length; i++)
 		{
-			Input.touches = new[] { new UnityEngine.Touch { fingerId = 0, position = position, phase = phase, tapCount = 1 } };
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == points.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;
+			Input.touches = new[] { new UnityEngine.Touch { fingerId = 0, position = points[i], phase = phase, tapCount = 1 } };
 			Frames(1);
 		}
 		Input.touches = new UnityEngine.Touch[0];

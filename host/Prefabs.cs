@@ -111,8 +111,11 @@ public static class Prefabs
 		// The jaws reach a runner at the closest pursuit step (5 behind), where the hunter bites, not at the next (5.9).
 		hit.GetComponent<BoxCollider>().center = new Vector3(4.75f, 0f, 0f);
 		hit.AddComponent<clHunterHit>().pParent = hunter.GetComponent<clHunter>();
-		// The runner list spaces its blocks, so that a swipe ends on one runner.
-		((GameObject)Resources.Load("MenuSystem/SubMenus/Runners")).GetComponent<clSubRunners>().pSwipeControl.blockSize = new Vector2(4f, 0f);
+		// The runner list spaces its blocks, so that a swipe ends on one runner; its touch box spans the screen's width, up to
+		// 2 above the middle, where no button is.
+		clSwipeControl runners = ((GameObject)Resources.Load("MenuSystem/SubMenus/Runners")).GetComponent<clSubRunners>().pSwipeControl;
+		runners.blockSize = new Vector2(4f, 0f);
+		runners.GetComponent<BoxCollider2D>().size = new Vector2(18f, 4f);
 		Engine.AssetMode = false;
 		foreach (var (prefix, script, tag, layer, size) in cLEVEL) Resources.RegisterFamily(prefix, path => Level(path, prefix, script, tag, layer, size));
 		Resources.RegisterFamily("Particles/", path => Particle(Template(path.Substring(10), typeof(ParticleSystem), typeof(clAutoDestructParticleSystem))));

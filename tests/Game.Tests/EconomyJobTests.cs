@@ -135,8 +135,8 @@ public class EconomyJobTests
 		Boot.Do("wait 60");
 		Assert.Contains("menu=4", Boot.Status());
 		clSubRunners runners = Live<clSubRunners>();
-		// The player's swipe ends on the second runner's block.
-		runners.pSwipeControl.TravelToBlockIndex(1);
+		// The player's swipe leftwards brings another runner to the middle: on a new profile, one not owned yet.
+		Boot.Do("swipe -200");
 		Boot.Do("wait 120");
 		int id = ((clSWBRunner)runners.pSwipeControl.blocks[runners.pSwipeControl.GetActiveIndex()]).characterID;
 		Assert.NotEqual(0, id);
