@@ -1,5 +1,6 @@
-// Level layouts (issue 9): Resources/Data/PatternDefs.bytes read by clPatternManager.Awake, the mixer's orders per
-// difficulty and the change methods.
+// Level layouts (issues 9, 17): Resources/Data/PatternDefs.bytes read by clPatternManager.Awake, the mixer's orders per
+// difficulty, the change methods, and every element kind the defs list placed by some layout and created by the
+// scene manager.
 using System;
 using System.IO;
 using System.Linq;
@@ -110,5 +111,51 @@ public class PatternTests
 		Assert.Equal(defs.pCustom[0].pPattern[1].pName, pm.pPattern.pName);
 		Assert.False(pm.pEnabled);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	/// <summary>Kinds the code creates rather than a layout (README, Data).</summary>
+	static readonly string[] cCODE_CREATED = { "ENY_H", "HAZ_038", "HAZ_039" };
+
+	[Fact]
+	public void EveryKindIsPlacedAndEachLayoutIsCreatedInTheGame()
+	{
+		clPatternDefs defs = Setup();
+		var layouts = new[] { defs.pTutorial, defs.pRun, defs.pAttack, defs.pHunter, defs.pSpecial, defs.pCustom }
+			.SelectMany(kind => kind.SelectMany(d => d.pPattern)).ToList();
+		var placed = layouts.SelectMany(p => p.pElement).Select(e => e.pType + "/" + e.pID).ToHashSet();
+		foreach (var (type, kinds) in new[] { (clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cTYPES_DEF),
+			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cTYPES_DEF), (clGameElementDefs.cGAME_ELEMENT_ITEM, clItemDefs.cTYPES_DEF) })
+			foreach (var kind in kinds)
+				Assert.True(placed.Contains(type + "/" + kind.pID) != cCODE_CREATED.Contains(kind.pName), kind.pName + " placed: " + placed.Contains(type + "/" + kind.pID));
+
+		// The host's start up to the main menu; then each layout in turn is the one the pattern manager picked next,
+		// built by the scene manager as the camera moves on.
+		Scene.Boot();
+		Boot.Do("wait 240");
+		clPatternManager pm = clGameRefs.pPatternManager.pScript;
+		Transform camera = clGameRefs.pCamera.pTransform;
+		clGameRefs.pSceneManager.pScript.mModeBuilding();
+		// The robot is laid only while the hunter is close (as after a trip), the mine while it lives.
+		clGameData.pHunter.pIsCloseToRunner = clGameData.pHunter.pAlive = true;
+		var created = new System.Collections.Generic.HashSet<string>();
+		float x = camera.position.x;
+		int next = 0;
+		for (int frames = 0; frames < 5000 && (pm.pEnabled || next < layouts.Count); frames++)
+		{
+			if (!pm.pEnabled)
+			{
+				pm.mProcess();
+				pm.pPattern = layouts[next++];
+				pm.pElement = pm.pPattern.pElement[0];
+			}
+			camera.position = new Vector3(x += 2f, camera.position.y, camera.position.z);
+			Scene.Frames(1);
+			created.UnionWith(UnityEngine.Object.FindObjectsOfType<clMonoBase>().Select(m => m.gameObject.name));
+		}
+		Assert.True(next == layouts.Count && !pm.pEnabled, "layouts built: " + next);
+		Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions));
+		foreach (var element in layouts.SelectMany(p => p.pElement).Where(e => e.pType >= 1 && e.pType <= 3))
+			Assert.Contains(element.pType == 1 ? clHazardDefs.cTYPES_DEF[element.pID].pName : element.pType == 2
+				? clItemDefs.cTYPES_DEF[element.pID].pName : clEnemyDefs.cTYPES_DEF[element.pID].pName, created);
 	}
 }

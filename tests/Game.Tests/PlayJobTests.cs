@@ -187,9 +187,11 @@ public class PlayJobTests
 		var seen = new System.Collections.Generic.List<int>();
 		var at = new System.Collections.Generic.List<int>();
 		string ahead = "";
+		bool enemy = false;
 		Pilot(2600, true, () =>
 		{
 			float x = R().x;
+			enemy |= UnityEngine.Object.FindObjectsOfType<clEnemy>().Any(e => e.transform.position.x < x);
 			float far = UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.enabled && c.gameObject.layer == ground).Max(c => c.transform.position.x);
 			if (far < x + 10f && ahead == "") ahead = "at " + x + " furthest platform " + far;
 			int d = (int)clGameRefs.pPatternManager.pScript.pDifficulty;
@@ -200,6 +202,8 @@ public class PlayJobTests
 		Assert.Equal("Game", Game());
 		// Monkey, Easy, Medium, Hard in turn, each past its 60 m step.
 		Assert.Equal(new[] { 0, 1, 2, 3 }, seen);
+		// Each Easy layout holds an enemy (a plant past its deadly lane-0 hazard): the run passes one.
+		Assert.True(enemy, "no enemy passed");
 		for (int d = 1; d < 4; d++) Assert.True(at[d] > 60 * d, "difficulty " + d + " at " + at[d]);
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
