@@ -198,8 +198,7 @@ public class clAssetManager : clMonoBase
 		Transform lColliders = pCurrent.transform.Find("Colliders");
 		if (aType == clGameElementDefs.cGAME_ELEMENT_HAZARD && lColliders != null)
 		{
-			int lTrack = (aPosition.z < (clGameDefs.cTRACK_BOTTOM_ZORDER + clGameDefs.cTRACK_TOP_ZORDER) / 2.0f) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
-			lColliders.localPosition = new Vector3(lColliders.localPosition.x, clHazardDefs.cTRACK_COLLISION_POSITION_Y[lTrack][aID], lColliders.localPosition.z);
+			lColliders.localPosition = new Vector3(lColliders.localPosition.x, clHazardDefs.cTRACK_COLLISION_POSITION_Y[mGetTrack(aPosition.z)][aID], lColliders.localPosition.z);
 		}
 	}
 
@@ -235,6 +234,12 @@ public class clAssetManager : clMonoBase
 		pCurrent.transform.parent = aParent;
 	}
 
+	/// <summary>The lane (clGameDefs.cTRACK_*) whose depth aZ is nearer to.</summary>
+	private int mGetTrack(float aZ)
+	{
+		return (aZ < (clGameDefs.cTRACK_BOTTOM_ZORDER + clGameDefs.cTRACK_TOP_ZORDER) / 2.0f) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
+	}
+
 	/// <summary>
 	/// The action (clGameElementDefs.cACTION_*) of the nearest active hazard or enemy from aPosX up
 	/// to aDistance ahead on lane aTrack; cACTION_NULL when there is none. Double-lane elements are
@@ -244,7 +249,6 @@ public class clAssetManager : clMonoBase
 	{
 		int lAction = clGameElementDefs.cACTION_NULL;
 		float lNearest = aPosX + aDistance;
-		float lLaneZ = (clGameDefs.cTRACK_BOTTOM_ZORDER + clGameDefs.cTRACK_TOP_ZORDER) / 2.0f;
 
 		for (int i = 0; i < pAssets.Count; i++)
 		{
@@ -257,10 +261,8 @@ public class clAssetManager : clMonoBase
 			}
 
 			Vector3 lPosition = pAssets[i].pObject.transform.position;
-			int lTrack = (lPosition.z < lLaneZ) ? clGameDefs.cTRACK_BOTTOM : clGameDefs.cTRACK_TOP;
-
 			if (pAssets[i].pObject.activeInHierarchy && lPosition.x >= aPosX && lPosition.x <= lNearest &&
-				(lTrack == aTrack || lInfo.pTrackSize == clGameElementDefs.cTRACKSIZE_DOUBLE))
+				(mGetTrack(lPosition.z) == aTrack || lInfo.pTrackSize == clGameElementDefs.cTRACKSIZE_DOUBLE))
 			{
 				lNearest = lPosition.x;
 				lAction = lInfo.pAction;
