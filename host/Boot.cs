@@ -85,8 +85,8 @@ public static class Boot
 		return text;
 	}
 
-	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens; in a run the
-	/// runner's lane, character state, what comes ahead and the game mode when not the normal one; after it, the death reason.</summary>
+	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens; in a run (a revived
+	/// one too, until its next death) the runner's lane, character state, what comes ahead and the game mode when not the normal one; after it, the death reason.</summary>
 	public static string Status()
 	{
 		string menu = sMenu == null || sMenu.pCurrentState <= clMenuManager.STATE.INITIALIZE ? "-" : sMenu.activeSubMenuIndex.ToString();
@@ -96,11 +96,13 @@ public static class Boot
 		string text = "[frame " + Time.frameCount + "] menu=" + menu + " state=" + state + " distance=" + clGameData.pDistance.pCurrent
 			+ " runCoins=" + clGameData.pCoins.pAmount + " coins=" + (player == null ? "-" : player.mGetCoins().ToString())
 			+ " tokens=" + (player == null ? "-" : player.mGetTokens().ToString());
-		if (clGameData.pGame.pRunning)
+		// A revive leaves the game manager in Revive and pRunning false; clGameData.mRevive's new pGame has pDeathOver false till the next death.
+		bool revive = state.ToString() == "Revive";
+		if (clGameData.pGame.pRunning || (revive && !clGameData.pGame.pDeathOver && clGameRefs.pRunner != null))
 			return text + " lane=" + clGameData.pRunner.pTrackNum + " char=" + sCharState.GetValue(clGameRefs.pRunner.pScript) + " ahead=" + Ahead()
 				+ (clGameData.pGame.pMode > clGameData.enGameMode.Run ? " mode=" + clGameData.pGame.pMode : "");
 		object death = game == null ? null : sDeath.GetValue(game);
-		return text + (death == null || (int)death == 0 ? "" : " death=" + death);
+		return text + (death == null || (int)death == 0 || revive ? "" : " death=" + death);
 	}
 
 	/// <summary>What comes next on the runner's lane within the camera's view, and how far: the action the game expects for

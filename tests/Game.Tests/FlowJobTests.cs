@@ -150,9 +150,14 @@ public class FlowJobTests
 		Boot.Do("wait 120");
 		float x = RunnerX();
 		Boot.Do("wait 60");
-		Assert.True(RunnerX() > x + 3f, Boot.Status());
-		Assert.True(clGameData.pDistance.pCurrent > distance, Boot.Status());
-		Assert.DoesNotContain("menu=5", Boot.Status());
+		string status = Boot.Status();
+		Assert.True(RunnerX() > x + 3f, status);
+		Assert.True(clGameData.pDistance.pCurrent > distance, status);
+		Assert.DoesNotContain("menu=5", status);
+		// The status line steers the revived run as any other, and tells a death only at the next one.
+		Assert.Matches(@"state=Revive .* lane=\d char=\w+ ahead=", status);
+		Assert.DoesNotContain("death=", status);
+		Assert.Contains(" death=", Until("state=GameOver"));
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
