@@ -121,10 +121,11 @@ public class FlowJobTests
 		Until("state=GameOver");
 		Assert.Contains("menu=13", Until("menu=13", 60));
 		Boot.Do("tap NTF_WGT_REV_REVIVE");
+		Assert.Contains(" popup=no revives left | ", Boot.Status());
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Boot.Do("wait 5");
 		Assert.Equal(0, Stock(clCategoryConsumablesDefs.cSHOP_PRODUCT_REVIVE));
-		Assert.Contains("not enough coins", string.Join(" ", System.Array.ConvertAll(Object.FindObjectsOfType<TextMesh>(), t => t.text)));
+		Assert.Contains(" popup=not enough coins | ", Boot.Status());
 		// OK leads to the coin packs, closed here; left alone, the game-over flow goes on to the results.
 		Boot.Do("tap NTF_POPUP_BTN_PRESSED_A");
 		Boot.Do("wait 5");
