@@ -86,9 +86,9 @@ public static class Boot
 		return text;
 	}
 
-	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens; the texts of the top
-	/// popup; in a run (a revived one too, until its next death) the runner's lane, character state, what comes ahead
-	/// and the game mode when not the normal one; after it, the death reason.</summary>
+	/// <summary>The submenu shown, the game manager's state, distance, run coins, wallet coins and tokens; in the runner list
+	/// the runner in the middle; the texts of the top popup; in a run (a revived one too, until its next death) the
+	/// runner's lane, character state, what comes ahead and the game mode when not the normal one; after it, the death reason.</summary>
 	public static string Status()
 	{
 		string menu = sMenu == null || sMenu.pCurrentState <= clMenuManager.STATE.INITIALIZE ? "-" : sMenu.activeSubMenuIndex.ToString();
@@ -98,6 +98,8 @@ public static class Boot
 		string text = "[frame " + Time.frameCount + "] menu=" + menu + " state=" + state + " distance=" + clGameData.pDistance.pCurrent
 			+ " runCoins=" + clGameData.pCoins.pAmount + " coins=" + (player == null ? "-" : player.mGetCoins().ToString())
 			+ " tokens=" + (player == null ? "-" : player.mGetTokens().ToString());
+		clSwipeControl list = menu == "4" ? UnityEngine.Object.FindObjectOfType<clSubRunners>()?.pSwipeControl : null;
+		if (list != null && list.blocks.Count > 0) text += " runner=" + ((clSWBRunner)list.blocks[list.GetActiveIndex()]).characterID;
 		var popups = sMenu == null ? null : (List<clPopup>)sPopups.GetValue(sMenu.pPopupManager);
 		if (popups != null && popups.Count > 0) text += " popup=" + string.Join(" | ", popups.Last().GetComponentsInChildren<TextMesh>().Select(t => t.text.Replace("\n", " ")));
 		// A revive leaves the game manager in Revive and pRunning false; clGameData.mRevive's new pGame has pDeathOver false till the next death.

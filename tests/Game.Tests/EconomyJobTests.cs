@@ -13,6 +13,7 @@ public class EconomyJobTests
 	static string Start(string save = null) { save = Scene.Boot(save); Boot.Do("wait 240"); return save; }
 	static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 	static clPopup Popup(int type) { return UnityEngine.Object.FindObjectsOfType<clPopup>().FirstOrDefault(p => p.popupType == type); }
+	static int Runner() { return int.Parse(System.Text.RegularExpressions.Regex.Match(Boot.Status(), @" runner=(\d+)").Groups[1].Value); }
 	static string Clean() { return string.Join("\n", Engine.Exceptions.ConvertAll(e => e.ToString())); }
 
 	[Fact]
@@ -136,9 +137,10 @@ public class EconomyJobTests
 		Assert.Contains("menu=4", Boot.Status());
 		clSubRunners runners = Live<clSubRunners>();
 		// The player's swipe leftwards brings another runner to the middle: on a new profile, one not owned yet.
+		Assert.Equal(0, Runner());
 		Boot.Do("swipe -200");
 		Boot.Do("wait 120");
-		int id = ((clSWBRunner)runners.pSwipeControl.blocks[runners.pSwipeControl.GetActiveIndex()]).characterID;
+		int id = Runner();
 		Assert.NotEqual(0, id);
 		int price = clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CHARACTERS, id);
 
