@@ -247,7 +247,7 @@ public class clCharacter : clMonoBase {
 	}
 
 	/// <summary>
-	/// Puts the character at x = aGroundLevel.x on the lane at depth aZOrder, aGroundLevel.y above
+	/// Puts the character aGroundLevel.x ahead of where it stands, on the lane at depth aZOrder, aGroundLevel.y above
 	/// the ground found below (its height is kept when none is found), with the body and the
 	/// particles at the lane's local height aLocalPosY.
 	/// </summary>
@@ -255,7 +255,7 @@ public class clCharacter : clMonoBase {
 		pCharacter.pTransform.localPosition = new Vector3(pCharacter.pTransform.localPosition.x, aLocalPosY, pCharacter.pTransform.localPosition.z);
 		pParticles.localPosition = pCharacter.pTransform.localPosition;
 
-		Vector3 _position = new Vector3(aGroundLevel.x, pTransform.position.y, aZOrder);
+		Vector3 _position = new Vector3(pTransform.position.x + aGroundLevel.x, pTransform.position.y, aZOrder);
 		pTransform.position = _position;
 
 		mRaycastGround(new Vector2(0.0f, cGROUND_SEARCH_HEIGHT), cGROUND_SEARCH_HEIGHT * 2.0f, false);

@@ -644,7 +644,7 @@ public class clHunter : clCharacter
     protected void mSetDefaultPosition()
     {
         // At distance 0 (run start) the hunter is placed at the configured start offset, otherwise
-        // at X 0.
+        // at offset 0, where it was created.
         bool Checked = (clGameData.pDistance.pCurrent == 0);
 
 		// The current Z picks the nearer outer lane, since 2.5 is the midpoint between lane Z 0
