@@ -106,6 +106,8 @@ public static class Prefabs
 		Engine.AssetMode = true;
 		((GameObject)Resources.Load("Runners/Runner_A")).tag = clGameDefs.cTAG_RUNNER;
 		GameObject hunter = (GameObject)Resources.Load("Hunters/Hunter_A"), hit = Child(hunter, "Hit");
+		// The runner's look-ahead (clRunner.mFindHunterByRaycastForward) knows the hunter by its tag.
+		hunter.tag = clGameDefs.cTAG_HUNTER;
 		hit.AddComponent<BoxCollider>().isTrigger = true;
 		hit.GetComponent<BoxCollider>().size = new Vector3(1f, 2f, 6f);
 		// The jaws reach a runner at the closest pursuit step (5 behind), where the hunter bites, not at the next (5.9).
