@@ -165,7 +165,7 @@ public class PlayJobTests
 	}
 
 	[Fact]
-	public void J9_AttackRoadPutsTheRunnerInTheCarWhoseShotsHitTheHunter()
+	public void J9_AttackRoadPutsTheRunnerInTheCarWhoseShotsDefeatTheHunterWhoComesBackAndIsAvoided()
 	{
 		// The distance is taken to 500 m through the game's own head-start field (as the head-start consumable sets it).
 		StartRun();
@@ -176,6 +176,14 @@ public class PlayJobTests
 		for (int i = 0; i < 10; i++) { Boot.Do("right"); Boot.Do("wait 28"); }
 		Assert.True(clGameData.pHunter.pEnergy < 100, "hunter energy " + clGameData.pHunter.pEnergy);
 		Assert.True(clGameRefs.pGameGUI.pScript.hunterGauge.value < 1f);
+		// Shots to the road's end defeat the hunter; a hunter layout brings a new one ahead, which the runner, its controls
+		// taken (mode=Hunter), avoids by itself until it has growled; then the controls come back.
+		for (int i = 0; i < 60 && Boot.Status().Contains(" char=Drive "); i++) { Boot.Do("right"); Boot.Do("wait 28"); }
+		Assert.Equal(0, clGameData.pHunter.pEnergy);
+		Pilot(3000, true, () => Boot.Status().Contains(" mode=Hunter"));
+		Pilot(1500, false, () => !Boot.Status().Contains(" mode=Hunter"));
+		Assert.Matches(@"state=Game .* char=Run ahead=\S+$", Boot.Status());
+		Assert.Contains(" char=Jump ", Boot.Do("right"));
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
