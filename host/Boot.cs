@@ -138,7 +138,7 @@ public static class Boot
 
 	static bool Ground(Vector3 at, float ahead)
 	{
-		return Physics.Raycast(new Ray(new Vector3(at.x + ahead, 10f, at.z), -Vector3.up), out RaycastHit hit, 30f, 1 << LayerMask.NameToLayer("Ground"));
+		return Physics.Raycast(new Ray(new Vector3(at.x + ahead, 10f, at.z), -Vector3.up), 30f, 1 << LayerMask.NameToLayer("Ground"));
 	}
 
 	/// <summary>Runs frames; prints the loader's label when it changes and each object that appears at the scene's root.</summary>
