@@ -1,4 +1,6 @@
-// Stand-in for Unity: Animator (no controller runs; it keeps the state last played and the parameters set)
+// Stand-in for Unity: Animator (no controller asset: the state last played runs at the animator's speed as a clip of
+// one second, or as the clip that its controller gives for an int parameter's value, whose events call the scripts
+// of the animator's object as the clip passes their times)
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,11 +11,30 @@ namespace UnityEngine
 		public float normalizedTime;
 	}
 
+	public class AnimationEvent
+	{
+		public string functionName;
+		public float time;
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public AnimationEvent[] events = new AnimationEvent[0];
+	}
+
 	public class Animator : Behaviour
 	{
 		AnimatorStateInfo mState;
 		readonly Dictionary<int, object> mParameters = new Dictionary<int, object>();
-		public float speed { get; set; } = 1f;
+		float mPlayedAt, mSpeed = 1f, mEventsDone;
+		AnimationClip mClip;
+		/// <summary>The controller asset's part (host prefabs): the state and clip that a value of an int parameter plays.</summary>
+		public List<(int parameter, int value, int state, AnimationClip clip)> controller = new List<(int, int, int, AnimationClip)>();
+
+		public float speed { get { return mSpeed; } set { mState.normalizedTime = Elapsed(); mPlayedAt = Time.time; mSpeed = value; } }
+
+		float Elapsed() { return mState.normalizedTime + (Time.time - mPlayedAt) * mSpeed / (mClip != null ? mClip.length : 1f); }
 
 		/// <summary>FNV-1a hash of the name, the same for the same name on every run.</summary>
 		public static int StringToHash(string name)
@@ -24,11 +45,30 @@ namespace UnityEngine
 		}
 
 		public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
-		public void Play(int stateNameHash, int layer, float normalizedTime) { mState.nameHash = stateNameHash; mState.normalizedTime = normalizedTime; }
+		public void Play(int stateNameHash, int layer, float normalizedTime)
+		{
+			mState.nameHash = stateNameHash; mState.normalizedTime = normalizedTime; mPlayedAt = Time.time; mClip = null; mEventsDone = -1f;
+		}
 		public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash); }
 		public void StopPlayback() { }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return mState; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { AnimatorStateInfo s = mState; s.normalizedTime = Elapsed(); return s; }
 		public void SetBool(string name, bool value) { mParameters[StringToHash(name)] = value; }
-		public void SetInteger(int id, int value) { mParameters[id] = value; }
+		public void SetInteger(int id, int value)
+		{
+			mParameters[id] = value;
+			foreach (var t in controller) if (t.parameter == id && t.value == value) { Play(t.state); mClip = t.clip; }
+		}
+
+		/// <summary>Once a frame (the engine's player loop): the events of the playing clip whose time has come.</summary>
+		internal void FireEvents()
+		{
+			if (mClip == null) return;
+			AnimationClip clip = mClip;
+			float done = mEventsDone, now = Elapsed() * clip.length;
+			mEventsDone = now;
+			// An event that plays another state ends this clip's events.
+			foreach (AnimationEvent e in clip.events)
+				if (mClip == clip && e.time > done && e.time <= now) gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity: the player loop. The host calls Engine.RunFrame() once a frame; it calls Start before a
-// script's first Update, then FixedUpdate, the physics step (triggers), Update, due Invokes, coroutines and
+// script's first Update, then FixedUpdate, the physics step (triggers), Update, animation events, due Invokes, coroutines and
 // LateUpdate, and destroys what Destroy queued at the end of the frame. Awake/OnEnable/OnDisable/OnDestroy follow
 // activation as in Unity. An exception in a script is logged and the frame goes on, as in Unity.
 using System;
@@ -39,6 +39,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live()) if (mb.mStarted) Call(mb, "FixedUpdate");
 			Physics.Simulate(Time.fixedDeltaTime);
 			foreach (MonoBehaviour mb in Live()) if (mb.mStarted) Call(mb, "Update");
+			foreach (GameObject go in sScene.ToArray())
+				if (!go.mDestroyed && go.activeInHierarchy) foreach (Component c in go.mComponents.ToArray()) if (c is Animator a && a.mEnabled) a.FireEvents();
 			foreach (Invocation inv in sInvokes.ToArray())
 			{
 				if (inv.pTime > Time.time || !sInvokes.Contains(inv)) continue;
