@@ -157,13 +157,21 @@ public static class Prefabs
 	{
 		string rest = path.Substring(prefix.Length);
 		Type type = script == null ? null : GameType(script.Replace("*", rest)) ?? GameType(script.Replace("_*", ""));
-		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : new[] { type });
+		// The robot head's animator is on its root, where its scripts take it (pHeadAC, pEyesAC, pMouthAC) and its clips'
+		// events call them: the crater attack's clip turns the lasers on, makes the crater and turns them off.
+		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : type == typeof(clEnemy_N) ? new[] { typeof(Animator), type } : new[] { type });
+		if (type == typeof(clEnemy_N))
+			go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), clEnemy_N.EYE_STATE_ATTACK_CRATER, Animator.StringToHash("Eyes_Crater"), new AnimationClip { length = 2f,
+				events = new[] { ("ActivateCraterLasers", 0.4f), ("CraterSpawn", 0.8f), ("CraterAttackIsOver", 1.6f) }.Select(e => new AnimationEvent { functionName = e.Item1, time = e.Item2 }).ToArray() }));
 		Child(go, prefix == "Vehicles/Vehicle_" ? "Meshes/Body/Body" : "Meshes/Body").AddComponent<MeshRenderer>();
 		int platform = Array.FindIndex(clPlatformDefs.cTYPES_DEF, d => prefix == clPlatformDefs.cASSET_PATH && d.pAssetPath == rest);
 		// A platform is laid out every cWIDTH_SIZE; its ground reaches a unit past each end, so the
 		// 12-unit gaps of the patterns take a double jump, as in the tutorial.
 		if (platform >= 0) size.x = clPlatformDefs.cWIDTH_SIZE[platform] + 2f;
-		string name = DefName(path) ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
+		clGameElementDefs.stGameElementAssetDef? def = Def(path);
+		string name = def?.pName ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
+		// The prefab holds its element's id, as a script that reads pID before it assigns it (clHazard_003) needs.
+		if (def != null && go.GetComponent<clMonoBase>() != null) go.GetComponent<clMonoBase>().pID = def.Value.pID;
 		foreach (float z in layer == "Track" ? new[] { 0f, 20f } : new[] { 0f })
 		{
 			// A trigger's collider is its root: the runner turns off the object it touched, which sends the trigger back to the pool.
@@ -186,15 +194,15 @@ public static class Prefabs
 		return go;
 	}
 
-	/// <summary>The def name of the element at this path, from the defs class whose *ASSET_PATH starts it.</summary>
-	static string DefName(string path)
+	/// <summary>The def of the element at this path, from the defs class whose *ASSET_PATH starts it.</summary>
+	static clGameElementDefs.stGameElementAssetDef? Def(string path)
 	{
 		foreach (Type t in typeof(clLoader).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Static))
 				if (f.Name.EndsWith("ASSET_PATH") && f.GetValue(null) is string p && path.StartsWith(p))
 					foreach (FieldInfo d in t.GetFields(BindingFlags.Public | BindingFlags.Static))
 						if (d.GetValue(null) is clGameElementDefs.stGameElementAssetDef[] defs)
-							foreach (var def in defs) if (def.pAssetPath == path.Substring(p.Length)) return def.pName;
+							foreach (var def in defs) if (def.pAssetPath == path.Substring(p.Length)) return def;
 		return null;
 	}
 
