@@ -30,7 +30,12 @@ public class PatternTests
 		var camera = new GameObject("Main Camera", typeof(Camera), typeof(clCamera));
 		camera.tag = "MainCamera";
 		camera.GetComponent<Camera>().orthographic = true;
-		using (Stream file = File.OpenRead(Application.dataPath + clPatternDefs.cPATH_FILE_SAVE))
+		return Stored();
+	}
+
+	static clPatternDefs Stored()
+	{
+		using (Stream file = File.OpenRead(DataPath() + clPatternDefs.cPATH_FILE_SAVE))
 			return (clPatternDefs)new BinaryFormatter().Deserialize(file);
 	}
 
@@ -128,6 +133,18 @@ public class PatternTests
 			foreach (var kind in kinds)
 				Assert.True(placed.Contains(type + "/" + kind.pID) != cCODE_CREATED.Contains(kind.pName), kind.pName + " placed: " + placed.Contains(type + "/" + kind.pID));
 
+		// Each option of the rows that a layout chooses from is placed somewhere (the crate's Cargo is its flyer's to set):
+		// the flyer that drops its crate, the rolling crate, the gun, the crater laser and the turning missile.
+		var options = layouts.SelectMany(p => p.pElement).Select(e => e.pType + "/" + e.pID + "/" + e.pBehavior).ToHashSet();
+		foreach (var (type, id, row) in new[] { (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_K]),
+			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_N]),
+			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_R, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_R]),
+			(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003, clHazardDefs.cBEHAVIOUR_DEF[clHazardDefs.cHAZARD_003]),
+			(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007, clHazardDefs.cBEHAVIOUR_DEF[clHazardDefs.cHAZARD_007]) })
+			for (int option = 0; option < row.Length; option++)
+				if (row[option].pID != clHazardDefs.cBEHAVIOUR_CARGO || type != clGameElementDefs.cGAME_ELEMENT_HAZARD)
+					Assert.True(options.Contains(type + "/" + id + "/" + option), type + "/" + id + " option " + row[option].pName);
+
 		// The host's start up to the main menu; then each layout in turn is the one the pattern manager picked next,
 		// built by the scene manager as the camera moves on.
 		Scene.Boot();
@@ -157,5 +174,81 @@ public class PatternTests
 		foreach (var element in layouts.SelectMany(p => p.pElement).Where(e => e.pType >= 1 && e.pType <= 3))
 			Assert.Contains(element.pType == 1 ? clHazardDefs.cTYPES_DEF[element.pID].pName : element.pType == 2
 				? clItemDefs.cTYPES_DEF[element.pID].pName : clEnemyDefs.cTYPES_DEF[element.pID].pName, created);
+	}
+
+	/// <summary>After the host's start, the first run layout placing these elements with their second option is the one the pattern
+	/// manager picked next, built by the scene manager as the camera moves on 0.15 a frame with the runner 6 behind its middle.</summary>
+	static void Build(int frames, Action<Transform> each, params (int type, int id)[] elements)
+	{
+		Scene.Boot();
+		Boot.Do("wait 240");
+		clPatternManager pm = clGameRefs.pPatternManager.pScript;
+		Transform camera = clGameRefs.pCamera.pTransform;
+		clGameRefs.pSceneManager.pScript.mModeBuilding();
+		pm.mEnabled(false);
+		pm.mProcess();
+		pm.pPattern = Stored().pRun.SelectMany(d => d.pPattern).First(p => elements.All(t => p.pElement.Any(e => e.pType == t.type && e.pID == t.id && e.pBehavior == 1)));
+		pm.pElement = pm.pPattern.pElement[0];
+		float x = camera.position.x;
+		for (int frame = 0; frame < frames; frame++)
+		{
+			camera.position = new Vector3(x += 0.15f, camera.position.y, camera.position.z);
+			clGameData.pRunner.pPosition = new Vector2(x - 6f, 0f);
+			Scene.Frames(1);
+			each(camera);
+		}
+		Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions));
+	}
+
+	[Fact]
+	public void TheCargoFlyerCarriesItsCrateAndDropsItWhenTheRunnerComesNearOntoItsLanesGround()
+	{
+		Transform flyer = null, crate = null;
+		float runnerBehind = 0f, stoppedAt = float.NaN;
+		int carried = 0, still = 0;
+		Build(900, camera =>
+		{
+			flyer = flyer ?? UnityEngine.Object.FindObjectOfType<clEnemy_K>()?.transform;
+			crate = crate ?? flyer?.Find("HAZ_007");
+			if (crate == null) return;
+			float behind = flyer.position.x - clGameData.pRunner.pPosition.x;
+			if (crate.parent == flyer)
+			{
+				// The crate hangs 3 under the flyer until the runner is less than 10 behind it.
+				Assert.Equal(flyer.position.y - 3f, crate.position.y, 3);
+				carried++;
+				runnerBehind = behind;
+				return;
+			}
+			Assert.InRange(runnerBehind, 10f, 10.3f);
+			// Dropped: it falls on its lane's depth and stops on the ground, at its height on that lane.
+			Assert.Equal(0.5f, crate.position.z);
+			if (crate.position.x == stoppedAt) still++; else still = 0;
+			stoppedAt = crate.position.x;
+		}, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K));
+		Assert.True(carried > 60, "carried for " + carried + " frames");
+		Assert.True(still > 60, "still for " + still + " frames");
+		Assert.True(Physics.Raycast(new Ray(new Vector3(stoppedAt, 10f, 0.5f), -Vector3.up), out RaycastHit ground, 30f, 1 << LayerMask.NameToLayer("Ground")));
+		Assert.Equal(ground.point.y + clHazardDefs.cTRACK_POSITION_Y[0][clHazardDefs.cHAZARD_007], crate.position.y, 3);
+	}
+
+	[Fact]
+	public void TheGunFiresOnceTheCraterLaserMakesThreeCratersAndTheMissileTurnsDownOntoItsCrater()
+	{
+		var shots = new System.Collections.Generic.HashSet<clProjectile_C>();
+		var craters = new System.Collections.Generic.HashSet<Vector3>();
+		Vector3 missile = Vector3.zero;
+		Build(1500, camera =>
+		{
+			shots.UnionWith(UnityEngine.Object.FindObjectsOfType<clProjectile_C>());
+			craters.UnionWith(UnityEngine.Object.FindObjectsOfType<clHazard_038>().Select(c => c.transform.position));
+			clEnemy_R flying = UnityEngine.Object.FindObjectOfType<clEnemy_R>();
+			if (flying != null) missile = flying.transform.position;
+		}, (clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003), (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N),
+			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_R));
+		Assert.Single(shots);
+		// Three from the robot head's crater attack, and the turning missile's where it came down (it flies without colliders).
+		Assert.Equal(4, craters.Count);
+		Assert.Contains(craters, c => c.x == missile.x && c.z == clHazardDefs.cTRACK_POSITION_Z[clGameDefs.cTRACK_TOP][clHazardDefs.cHAZARD_038]);
 	}
 }
