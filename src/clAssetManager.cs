@@ -241,9 +241,9 @@ public class clAssetManager : clMonoBase
 	}
 
 	/// <summary>
-	/// The action (clGameElementDefs.cACTION_*) of the nearest active hazard or enemy from aPosX up
-	/// to aDistance ahead on lane aTrack; cACTION_NULL when there is none. Double-lane elements are
-	/// on both lanes.
+	/// The action (clGameElementDefs.cACTION_*) of the nearest active hazard or enemy that asks for one,
+	/// from aPosX up to aDistance ahead on lane aTrack; cACTION_NULL when there is none. Double-lane
+	/// elements are on both lanes; one that asks for no action (a flyer above its crate) hides none behind it.
 	/// </summary>
 	public int mGetAssetAction(float aPosX, float aDistance, int aTrack)
 	{
@@ -259,6 +259,7 @@ public class clAssetManager : clMonoBase
 				case clGameElementDefs.cGAME_ELEMENT_ENEMY:		lInfo = clEnemyDefs.cINFO_DEF[pAssets[i].pID]; break;
 				default: continue;
 			}
+			if (lInfo.pAction == clGameElementDefs.cACTION_NULL) continue;
 
 			Vector3 lPosition = pAssets[i].pObject.transform.position;
 			if (pAssets[i].pObject.activeInHierarchy && lPosition.x >= aPosX && lPosition.x <= lNearest &&

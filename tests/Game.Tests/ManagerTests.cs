@@ -143,6 +143,17 @@ public class ManagerTests
 		Assert.True(again.activeInHierarchy);
 		Assert.Equal(1, clGameRefs.pPlayfield.pScript.mGetParentFolder(cHAZARD).childCount);
 		Assert.Equal(0, assets.transform.childCount);
+
+		// The look-ahead (the runner's slide check) names the nearest element on the lane that asks for an action: a cargo
+		// flyer nearer, which asks for none, hides no hazard behind it.
+		const int cENEMY = clGameElementDefs.cGAME_ELEMENT_ENEMY;
+		Engine.AssetMode = true;
+		var flyer = new GameObject("Enemy_K");
+		Engine.AssetMode = false;
+		Resources.Register(clEnemyDefs.cASSET_PATH + clEnemyDefs.cTYPES_DEF[clEnemyDefs.cENEMY_K].pAssetPath, flyer);
+		manager.mCreateAsset(cENEMY, clEnemyDefs.cENEMY_K);
+		manager.mSetAssetProperties(cENEMY, clEnemyDefs.cENEMY_K, new Vector3(149f, 6.5f, 1f), Vector3.one, 0f);
+		Assert.Equal(clHazardDefs.cINFO_DEF[id].pAction, manager.mGetAssetAction(140f, 20f, clGameDefs.cTRACK_BOTTOM));
 		Assert.Empty(Engine.Exceptions);
 	}
 
