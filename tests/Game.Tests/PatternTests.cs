@@ -205,11 +205,12 @@ public class PatternTests
 	{
 		Transform flyer = null, crate = null;
 		float runnerBehind = 0f, stoppedAt = float.NaN;
-		int carried = 0, still = 0;
+		int carried = 0, still = 0, lane = 0;
 		Build(900, camera =>
 		{
 			flyer = flyer ?? UnityEngine.Object.FindObjectOfType<clEnemy_K>()?.transform;
 			crate = crate ?? flyer?.Find("HAZ_007");
+			lane = flyer != null && flyer.position.z > 2.5f ? clGameDefs.cTRACK_TOP : clGameDefs.cTRACK_BOTTOM;
 			if (crate == null) return;
 			float behind = flyer.position.x - clGameData.pRunner.pPosition.x;
 			if (crate.parent == flyer)
@@ -221,15 +222,15 @@ public class PatternTests
 				return;
 			}
 			Assert.InRange(runnerBehind, 10f, 10.3f);
-			// Dropped: it falls on its lane's depth and stops on the ground, at its height on that lane.
-			Assert.Equal(0.5f, crate.position.z);
+			// Dropped: it falls at its flyer's lane's depth and stops on the ground, at its height on that lane.
+			Assert.Equal(clHazardDefs.cTRACK_POSITION_Z[lane][clHazardDefs.cHAZARD_007], crate.position.z);
 			if (crate.position.x == stoppedAt) still++; else still = 0;
 			stoppedAt = crate.position.x;
 		}, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K));
 		Assert.True(carried > 60, "carried for " + carried + " frames");
 		Assert.True(still > 60, "still for " + still + " frames");
-		Assert.True(Physics.Raycast(new Ray(new Vector3(stoppedAt, 10f, 0.5f), -Vector3.up), out RaycastHit ground, 30f, 1 << LayerMask.NameToLayer("Ground")));
-		Assert.Equal(ground.point.y + clHazardDefs.cTRACK_POSITION_Y[0][clHazardDefs.cHAZARD_007], crate.position.y, 3);
+		Assert.True(Physics.Raycast(new Ray(new Vector3(stoppedAt, 10f, crate.position.z), -Vector3.up), out RaycastHit ground, 30f, 1 << LayerMask.NameToLayer("Ground")));
+		Assert.Equal(ground.point.y + clHazardDefs.cTRACK_POSITION_Y[lane][clHazardDefs.cHAZARD_007], crate.position.y, 3);
 	}
 
 	[Fact]
