@@ -29,6 +29,8 @@ namespace UnityEngine
 		readonly Dictionary<int, object> mParameters = new Dictionary<int, object>();
 		float mPlayedAt, mSpeed = 1f, mEventsDone;
 		AnimationClip mClip;
+		/// <summary>The animators that were given a controller's clip: the only ones whose events the player loop fires.</summary>
+		internal static readonly List<Animator> sWithClips = new List<Animator>();
 		/// <summary>The controller asset's part (host prefabs): the state and clip that a value of an int parameter plays.</summary>
 		public List<(int parameter, int value, int state, AnimationClip clip)> controller = new List<(int, int, int, AnimationClip)>();
 
@@ -56,7 +58,7 @@ namespace UnityEngine
 		public void SetInteger(int id, int value)
 		{
 			mParameters[id] = value;
-			foreach (var t in controller) if (t.parameter == id && t.value == value) { Play(t.state); mClip = t.clip; }
+			foreach (var t in controller) if (t.parameter == id && t.value == value) { Play(t.state); mClip = t.clip; if (!sWithClips.Contains(this)) sWithClips.Add(this); }
 		}
 
 		/// <summary>Once a frame (the engine's player loop): the events of the playing clip whose time has come.</summary>

@@ -39,8 +39,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Live()) if (mb.mStarted) Call(mb, "FixedUpdate");
 			Physics.Simulate(Time.fixedDeltaTime);
 			foreach (MonoBehaviour mb in Live()) if (mb.mStarted) Call(mb, "Update");
-			foreach (GameObject go in sScene.ToArray())
-				if (!go.mDestroyed && go.activeInHierarchy) foreach (Component c in go.mComponents.ToArray()) if (c is Animator a && a.mEnabled) a.FireEvents();
+			Animator.sWithClips.RemoveAll(a => a.mDestroyed);
+			foreach (Animator a in Animator.sWithClips.ToArray()) if (a.mEnabled && a.gameObject.activeInHierarchy) a.FireEvents();
 			foreach (Invocation inv in sInvokes.ToArray())
 			{
 				if (inv.pTime > Time.time || !sInvokes.Contains(inv)) continue;
@@ -68,7 +68,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in sScene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			sScene.Clear(); sInvokes.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); sNextFrame.Clear(); Exceptions.Clear();
+			sScene.Clear(); sInvokes.Clear(); sCoroutines.Clear(); sDestroyQueue.Clear(); sNextFrame.Clear(); Exceptions.Clear(); Animator.sWithClips.Clear();
 			Time.Reset(); Input.touches = new Touch[0]; Input.buttons.Clear(); Resources.Clear();
 		}
 		#endregion
