@@ -171,7 +171,7 @@ public static class Prefabs
 		clGameElementDefs.stGameElementAssetDef? def = Def(path);
 		string name = def?.pName ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
 		// The prefab holds its element's id, as a script that reads pID before it assigns it (clHazard_003) needs.
-		if (def != null && go.GetComponent<clMonoBase>() != null) go.GetComponent<clMonoBase>().pID = def.Value.pID;
+		if (def != null && go.GetComponent<clMonoBase>() is clMonoBase element) element.pID = def.Value.pID;
 		foreach (float z in layer == "Track" ? new[] { 0f, 20f } : new[] { 0f })
 		{
 			// A trigger's collider is its root: the runner turns off the object it touched, which sends the trigger back to the pool.
