@@ -136,14 +136,16 @@ public class PatternTests
 		// Each option of the rows that a layout chooses from is placed somewhere (the crate's Cargo is its flyer's to set):
 		// the flyer that drops its crate, the rolling crate, the gun, the crater laser and the turning missile.
 		var options = layouts.SelectMany(p => p.pElement).Select(e => e.pType + "/" + e.pID + "/" + e.pBehavior).ToHashSet();
-		foreach (var (type, id, row) in new[] { (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_K]),
-			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_N]),
-			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_R, clEnemyDefs.cBEHAVIOUR_DEF[clEnemyDefs.cENEMY_R]),
-			(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003, clHazardDefs.cBEHAVIOUR_DEF[clHazardDefs.cHAZARD_003]),
-			(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007, clHazardDefs.cBEHAVIOUR_DEF[clHazardDefs.cHAZARD_007]) })
+		foreach (var (type, id) in new[] { (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K), (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N),
+			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_R), (clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003),
+			(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_007) })
+		{
+			bool hazard = type == clGameElementDefs.cGAME_ELEMENT_HAZARD;
+			clHazardDefs.stBehavior[] row = (hazard ? clHazardDefs.cBEHAVIOUR_DEF : clEnemyDefs.cBEHAVIOUR_DEF)[id];
 			for (int option = 0; option < row.Length; option++)
-				if (row[option].pID != clHazardDefs.cBEHAVIOUR_CARGO || type != clGameElementDefs.cGAME_ELEMENT_HAZARD)
+				if (!hazard || row[option].pID != clHazardDefs.cBEHAVIOUR_CARGO)
 					Assert.True(options.Contains(type + "/" + id + "/" + option), type + "/" + id + " option " + row[option].pName);
+		}
 
 		// The host's start up to the main menu; then each layout in turn is the one the pattern manager picked next,
 		// built by the scene manager as the camera moves on.
@@ -178,7 +180,7 @@ public class PatternTests
 
 	/// <summary>After the host's start, the first run layout placing these elements with their second option is the one the pattern
 	/// manager picked next, built by the scene manager as the camera moves on 0.15 a frame with the runner 6 behind its middle.</summary>
-	static void Build(int frames, Action<Transform> each, params (int type, int id)[] elements)
+	static void Build(int frames, Action each, params (int type, int id)[] elements)
 	{
 		Scene.Boot();
 		Boot.Do("wait 240");
@@ -195,7 +197,7 @@ public class PatternTests
 			camera.position = new Vector3(x += 0.15f, camera.position.y, camera.position.z);
 			clGameData.pRunner.pPosition = new Vector2(x - 6f, 0f);
 			Scene.Frames(1);
-			each(camera);
+			each();
 		}
 		Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions));
 	}
@@ -206,7 +208,7 @@ public class PatternTests
 		Transform flyer = null, crate = null;
 		float runnerBehind = 0f, stoppedAt = float.NaN;
 		int carried = 0, still = 0, lane = 0;
-		Build(900, camera =>
+		Build(900, () =>
 		{
 			flyer = flyer ?? UnityEngine.Object.FindObjectOfType<clEnemy_K>()?.transform;
 			crate = crate ?? flyer?.Find("HAZ_007");
@@ -239,7 +241,7 @@ public class PatternTests
 		var shots = new System.Collections.Generic.HashSet<clProjectile_C>();
 		var craters = new System.Collections.Generic.HashSet<Vector3>();
 		Vector3 missile = Vector3.zero;
-		Build(1500, camera =>
+		Build(1500, () =>
 		{
 			shots.UnionWith(UnityEngine.Object.FindObjectsOfType<clProjectile_C>());
 			craters.UnionWith(UnityEngine.Object.FindObjectsOfType<clHazard_038>().Select(c => c.transform.position));
