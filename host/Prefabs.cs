@@ -186,6 +186,25 @@ public static class Prefabs
 			// A hazard slid under has its bar above a sliding runner's box (1.7 high) and across a running one's (2.2).
 			if (prefix == clHazardDefs.cASSET_PATH && clGameAux.mGetHazardActionTypeByName(name) == clGameElementDefs.cACTION_SLIDE) collider.center = new Vector3(0f, 2.1f + size.y / 2f, 0f);
 		}
+		// A script that handles a forwarder's call (clHazardTrigger, clHazardTriggerMission, clProjectileTriggerMission,
+		// clEnemyTriggerMission) gets that forwarder on its own untagged trigger volume under Colliders/, which the runner's
+		// dispatch passes by: the touch volume reaches half a unit past the element's box, so it is met first; the mission
+		// volume stands over the element's back half and as far behind it, from its box's bottom to 8 above its top, so
+		// that a runner passing the element, in the air or not, goes through it after it has met the element's box.
+		if (type != null)
+			foreach (string handler in new[] { "mEventTrigger", "mEventTriggerMission" })
+			{
+				Type forwarder = GameType(type.BaseType.Name + handler.Substring(6));
+				if (forwarder == null || type.GetMethod(handler)?.DeclaringType != type) continue;
+				bool touch = handler == "mEventTrigger";
+				GameObject volume = Child(go, "Colliders/" + (touch ? "Touch" : "Mission"));
+				volume.layer = LayerMask.NameToLayer("Ignore Raycast");
+				var box = volume.AddComponent<BoxCollider>();
+				box.isTrigger = true;
+				box.size = touch ? size + Vector3.one : new Vector3(size.x, size.y + 8f, size.z);
+				box.center = touch ? Vector3.zero : new Vector3(size.x / 2f, 4f, 0f);
+				forwarder.GetField("pParent").SetValue(volume.AddComponent(forwarder), go.GetComponent(type));
+			}
 		// The cargo hazard also holds the box its script disables when the runner touches it.
 		if (name == "HAZ_007") Child(go, "Colliders/Box").AddComponent<BoxCollider>();
 		// The car's own trigger box takes the hunter's shots; the runner's shot (Projectile_A) is the one the hunter's hit box takes.
