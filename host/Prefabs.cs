@@ -302,7 +302,8 @@ public static class Prefabs
 			return type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null ? null : (Object)Activator.CreateInstance(type);
 		if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform) && owner.GetComponent(type) != null) return owner.GetComponent(type);
 		if (depth >= cMAX_DEPTH) return null;
-		GameObject child = Child(owner, name);
+		// A script's pColliders is the prefab's Colliders, which hold the element's boxes.
+		GameObject child = Child(owner, name == "pColliders" ? "Colliders" : name);
 		if (type == typeof(Renderer)) type = typeof(MeshRenderer);
 		// The car holds its gun (clVehicleCar.pWeapon) as the car's own kind of weapon.
 		if (name == "pWeapon" && type == typeof(clVehicleWeapon)) type = typeof(clVehicleWeaponCar);
