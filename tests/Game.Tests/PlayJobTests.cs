@@ -187,6 +187,41 @@ public class PlayJobTests
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
+	/// <summary>A hazard made as the scene manager makes one, 12 ahead of the runner on its lane, this far above the ground's top.</summary>
+	static clHazard Ahead(int id, float y)
+	{
+		clAssetManager assets = clGameRefs.pAssetManager.pScript;
+		GameObject go = assets.mCreateAsset(clGameElementDefs.cGAME_ELEMENT_HAZARD, id);
+		// A running runner stands 0.25 above its box's bottom, which rests on the ground's top.
+		assets.mSetAssetProperties(clGameElementDefs.cGAME_ELEMENT_HAZARD, id, R() + new Vector3(12f, y - 0.25f, 0f), Vector3.one, 0f);
+		assets.mSetAssetDefaults(clGameElementDefs.cGAME_ELEMENT_HAZARD, id, 0, 0);
+		return go.GetComponent<clHazard>();
+	}
+
+	[Fact]
+	public void ARunnerWhoJumpsOverAFireTrapUntouchedCountsOneNearMiss()
+	{
+		StartRun();
+		int mission = Array.FindIndex(clMissionDefs.missionDefinitions, m => m.missionDesc == "near miss fire hazards 5x over time");
+		clMissionSystem.missionSlots[1].missionID = mission;
+		clMissionSystem.missionSlots[1].executedAmount = 0;
+		clHazard trap = Ahead(clHazardDefs.cHAZARD_043, -0.75f);
+		Pilot(300, true, () => R().x > trap.transform.position.x + 4f);
+		Assert.Equal(1, clMissionSystem.missionSlots[1].executedAmount);
+		Assert.Equal("Game", Game());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void TheBouldersTouchCrushesTheRunner()
+	{
+		StartRun();
+		Ahead(clHazardDefs.cHAZARD_025, 1f);
+		Boot.Do("wait 120");
+		Assert.Contains(" death=Crush", Boot.Status());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
 	[Fact]
 	public void J24_PlatformsKeepComingAheadAndDifficultyRisesWithDistance()
 	{
