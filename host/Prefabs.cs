@@ -194,8 +194,9 @@ public static class Prefabs
 		if (type != null)
 			foreach (string handler in new[] { "mEventTrigger", "mEventTriggerMission" })
 			{
-				Type forwarder = GameType(type.BaseType.Name + handler.Substring(6));
-				if (forwarder == null || type.GetMethod(handler)?.DeclaringType != type) continue;
+				MethodInfo method = type.GetMethod(handler);
+				Type forwarder = method == null ? null : GameType(method.GetBaseDefinition().DeclaringType.Name + handler.Substring(6));
+				if (forwarder == null || method.DeclaringType == method.GetBaseDefinition().DeclaringType) continue;
 				bool touch = handler == "mEventTrigger";
 				GameObject volume = Child(go, "Colliders/" + (touch ? "Touch" : "Mission"));
 				volume.layer = LayerMask.NameToLayer("Ignore Raycast");

@@ -76,9 +76,9 @@ public class clEnemyDefs
 	public static clGameElementDefs.stGameElementInfo[] cINFO_DEF = new clGameElementDefs.stGameElementInfo[] {
 		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// A  dinosaur
 		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// B  plant
-		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// C  plant
-		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// D  plant
-		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// E  plant
+		new clGameElementDefs.stGameElementInfo(1, 5, 0, 1),	// C  plant (eats a runner that can be eaten; jumped)
+		new clGameElementDefs.stGameElementInfo(1, 5, 0, 1),	// D  plant (eats a runner that can be eaten; jumped)
+		new clGameElementDefs.stGameElementInfo(1, 5, 0, 1),	// E  plant (eats a runner that can be eaten; jumped)
 		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// F  dinosaur
 		new clGameElementDefs.stGameElementInfo(0, 5, 0, 1),	// G  dinosaur
 		new clGameElementDefs.stGameElementInfo(0, 0, 0, 0),	// H  head-start UFO (carries the runner)

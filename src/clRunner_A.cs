@@ -302,8 +302,8 @@ public class clRunner_A : clRunner
 
                 if (pPrgCtrl == clRunner.enPrgCtrl.Running)
                 {
-                    // Only this enemy name can be blocked by projectile immunity; all other Kill
-                    // enemies ignore immunity.
+                    // Only this enemy name can be blocked by projectile immunity; plants check plant
+                    // immunity below, and all other Kill enemies ignore immunity.
                     if (String.CompareOrdinal(aOther.name, "ENY_R") == 0)
                     {
                         if (    pDef.pAbilities.pImmunity.pProjectiles == true 
@@ -315,6 +315,18 @@ public class clRunner_A : clRunner
                             // disabled.
                             return;
                         }
+                    }
+
+                    // A plant eats a runner that can be eaten; one that can't (immune to plants, or
+                    // not in the normal run mode) runs past it.
+                    if (lEnemy is clEnemy_C)
+                    {
+                        if (clGameRefs.pGameManager.mEventCanRunnerBeEaten())
+                        {
+                            lEnemy.mCharacterImpact();
+                            clGameRefs.pGameManager.mEventRunnerDeathByPlantEat();
+                        }
+                        return;
                     }
 
                     lEnemy.mCharacterImpact();
