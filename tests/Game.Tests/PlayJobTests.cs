@@ -187,27 +187,34 @@ public class PlayJobTests
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
-	/// <summary>A hazard made as the scene manager makes one, 12 ahead of the runner on its lane, this far above the ground's top.</summary>
-	static clHazard Ahead(int id, float y)
+	/// <summary>A hazard or enemy made as the scene manager makes one, this far ahead of the runner on its lane and above
+	/// the ground's top.</summary>
+	static GameObject Ahead(int type, int id, float y, float x = 12f)
 	{
 		clAssetManager assets = clGameRefs.pAssetManager.pScript;
-		GameObject go = assets.mCreateAsset(clGameElementDefs.cGAME_ELEMENT_HAZARD, id);
+		GameObject go = assets.mCreateAsset(type, id);
 		// A running runner stands 0.25 above its box's bottom, which rests on the ground's top.
-		assets.mSetAssetProperties(clGameElementDefs.cGAME_ELEMENT_HAZARD, id, R() + new Vector3(12f, y - 0.25f, 0f), Vector3.one, 0f);
-		assets.mSetAssetDefaults(clGameElementDefs.cGAME_ELEMENT_HAZARD, id, 0, 0);
-		return go.GetComponent<clHazard>();
+		assets.mSetAssetProperties(type, id, R() + new Vector3(x, y - 0.25f, 0f), Vector3.one, 0f);
+		assets.mSetAssetDefaults(type, id, 0, 0);
+		return go;
+	}
+
+	/// <summary>Gives a mission slot the mission with this text, nothing done yet, as the mission sequencer gives one.</summary>
+	static int Mission(int slot, string text)
+	{
+		clMissionSystem.missionSlots[slot].missionID = Array.FindIndex(clMissionDefs.missionDefinitions, m => m.missionDesc == text);
+		clMissionSystem.missionSlots[slot].executedAmount = 0;
+		return slot;
 	}
 
 	[Fact]
 	public void ARunnerWhoJumpsOverAFireTrapUntouchedCountsOneNearMiss()
 	{
 		StartRun();
-		int mission = Array.FindIndex(clMissionDefs.missionDefinitions, m => m.missionDesc == "near miss fire hazards 5x over time");
-		clMissionSystem.missionSlots[1].missionID = mission;
-		clMissionSystem.missionSlots[1].executedAmount = 0;
-		clHazard trap = Ahead(clHazardDefs.cHAZARD_043, -0.75f);
+		int slot = Mission(1, "near miss fire hazards 5x over time");
+		GameObject trap = Ahead(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_043, -0.75f);
 		Pilot(300, true, () => R().x > trap.transform.position.x + 4f);
-		Assert.Equal(1, clMissionSystem.missionSlots[1].executedAmount);
+		Assert.Equal(1, clMissionSystem.missionSlots[slot].executedAmount);
 		Assert.Equal("Game", Game());
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
@@ -216,9 +223,46 @@ public class PlayJobTests
 	public void TheBouldersTouchCrushesTheRunner()
 	{
 		StartRun();
-		Ahead(clHazardDefs.cHAZARD_025, 1f);
+		Ahead(clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_025, 1f);
 		Boot.Do("wait 120");
 		Assert.Contains(" death=Crush", Boot.Status());
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void ARunnerWhoJumpsAPlantsBiteCountsANearMissAndOneWhoRunsIntoAPlantIsEaten()
+	{
+		StartRun();
+		int nearMiss = Mission(1, "near miss a junior plant bite"), eaten = Mission(2, "be eaten by a plant");
+		GameObject junior = Ahead(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_D, -0.45f);
+		Pilot(300, true, () => R().x > junior.transform.position.x + 4f);
+		Assert.Equal(1, clMissionSystem.missionSlots[nearMiss].executedAmount);
+		Ahead(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_C, -0.45f);
+		Boot.Do("wait 120");
+		Assert.Contains(" death=Eaten", Boot.Status());
+		Assert.Equal(1, clMissionSystem.missionSlots[eaten].executedAmount);
+		Assert.True(Engine.Exceptions.Count == 0, Errors());
+	}
+
+	[Fact]
+	public void RunnerGWhomPlantsCantStopRunsPastAPlant()
+	{
+		// Bought with coins in the runner list, as J20 buys one; selecting it then starts the run.
+		Scene.Boot();
+		Boot.Do("wait 240");
+		clGameRefs.pProfileManager.mSetTutorial(false);
+		clGameRefs.pPlayer.mAddCoins(clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CHARACTERS, clRunnerDefs.cRUNNER_G));
+		Boot.Do("tap NTF_GO_RUNNERS");
+		for (int i = 0; i < 12 && !Boot.Do("wait 120").TrimEnd().EndsWith(" runner=" + clRunnerDefs.cRUNNER_G); i++) Boot.Do("swipe -70");
+		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");
+		Boot.Do("wait 5");
+		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");
+		Boot.Do("wait 200");
+		Assert.Equal(clRunnerDefs.cRUNNER_G, clGameData.pRunner.pID);
+		GameObject plant = Ahead(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_E, -0.45f);
+		Boot.Do("wait 120");
+		Assert.True(R().x > plant.transform.position.x + 4f);
+		Assert.Equal("Game", Game());
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
