@@ -1,6 +1,7 @@
 // Stand-in for Unity: Animator (no controller asset: the state last played runs at the animator's speed as a clip of
-// one second, or as the clip that its controller gives for an int parameter's value, whose events call the scripts
-// of the animator's object as the clip passes their times)
+// one second, or as the clip that its controller gives for an int parameter's value, whose curves set float fields of
+// the scripts under the animator's object each frame and whose events call its scripts as the clip passes their times)
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,10 +18,22 @@ namespace UnityEngine
 		public float time;
 	}
 
+	public class AnimationCurve
+	{
+		float mT0, mV0, mT1, mV1;
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve { mT0 = timeStart, mV0 = valueStart, mT1 = timeEnd, mV1 = valueEnd };
+		}
+		public float Evaluate(float time) { return Mathf.Lerp(mV0, mV1, (time - mT0) / (mT1 - mT0)); }
+	}
+
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
 		public AnimationEvent[] events = new AnimationEvent[0];
+		internal readonly List<(string path, Type type, string property, AnimationCurve curve)> mCurves = new List<(string, Type, string, AnimationCurve)>();
+		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { mCurves.Add((relativePath, type, propertyName, curve)); }
 	}
 
 	public class Animator : Behaviour
@@ -61,13 +74,15 @@ namespace UnityEngine
 			foreach (var t in controller) if (t.parameter == id && t.value == value) { Play(t.state); mClip = t.clip; if (!sWithClips.Contains(this)) sWithClips.Add(this); }
 		}
 
-		/// <summary>Once a frame (the engine's player loop): the events of the playing clip whose time has come.</summary>
+		/// <summary>Once a frame (the engine's player loop): the playing clip's curves sampled, then its events whose time has come.</summary>
 		internal void FireEvents()
 		{
 			if (mClip == null) return;
 			AnimationClip clip = mClip;
 			float done = mEventsDone, now = Elapsed() * clip.length;
 			mEventsDone = now;
+			foreach (var c in clip.mCurves)
+				if (transform.Find(c.path)?.GetComponent(c.type) is Component target) c.type.GetField(c.property).SetValue(target, c.curve.Evaluate(now));
 			// An event that plays another state ends this clip's events.
 			foreach (AnimationEvent e in clip.events)
 				if (mClip == clip && e.time > done && e.time <= now) gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);

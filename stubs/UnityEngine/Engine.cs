@@ -1,5 +1,5 @@
 // Stand-in for Unity: the player loop. The host calls Engine.RunFrame() once a frame; it calls Start before a
-// script's first Update, then FixedUpdate, the physics step (triggers), Update, animation events, due Invokes, coroutines and
+// script's first Update, then FixedUpdate, the physics step (triggers), Update, animation curves and events, due Invokes, coroutines and
 // LateUpdate, and destroys what Destroy queued at the end of the frame. Awake/OnEnable/OnDisable/OnDestroy follow
 // activation as in Unity. An exception in a script is logged and the frame goes on, as in Unity.
 using System;
