@@ -158,11 +158,18 @@ public static class Prefabs
 		string rest = path.Substring(prefix.Length);
 		Type type = script == null ? null : GameType(script.Replace("*", rest)) ?? GameType(script.Replace("_*", ""));
 		// The robot head's animator is on its root, where its scripts take it (pHeadAC, pEyesAC, pMouthAC) and its clips'
-		// events call them: the crater attack's clip turns the lasers on, makes the crater and turns them off.
+		// events call them: the crater attack's clip turns the lasers on, makes the crater and turns them off; the scan's
+		// turns them on, sweeps them with the eyes' pLaserInterpolationValueX from 0 to 1 over 2.5 s (its box moves about 0.2 a
+		// frame, less than a runner's box is wide) and turns them off.
 		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : type == typeof(clEnemy_N) ? new[] { typeof(Animator), type } : new[] { type });
 		if (type == typeof(clEnemy_N))
+		{
 			go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), clEnemy_N.EYE_STATE_ATTACK_CRATER, Animator.StringToHash("Eyes_Crater"), new AnimationClip { length = 2f,
 				events = new[] { ("ActivateCraterLasers", 0.4f), ("CraterSpawn", 0.8f), ("CraterAttackIsOver", 1.6f) }.Select(e => new AnimationEvent { functionName = e.Item1, time = e.Item2 }).ToArray() }));
+			var scan = new AnimationClip { length = 3.5f, events = new[] { new AnimationEvent { functionName = "ActivateLasers", time = 0.5f }, new AnimationEvent { functionName = "AttackIsOver", time = 3f } } };
+			scan.SetCurve("pEyesScript", typeof(clEnemy_N_Eyes), "pLaserInterpolationValueX", AnimationCurve.Linear(0.5f, 0f, 3f, 1f));
+			go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), clEnemy_N.EYE_STATE_ATTACK, Animator.StringToHash("Eyes_Attack"), scan));
+		}
 		Child(go, prefix == "Vehicles/Vehicle_" ? "Meshes/Body/Body" : "Meshes/Body").AddComponent<MeshRenderer>();
 		int platform = Array.FindIndex(clPlatformDefs.cTYPES_DEF, d => prefix == clPlatformDefs.cASSET_PATH && d.pAssetPath == rest);
 		// A platform is laid out every cWIDTH_SIZE; its ground reaches a unit past each end, so the

@@ -178,9 +178,9 @@ public class PatternTests
 				? clItemDefs.cTYPES_DEF[element.pID].pName : clEnemyDefs.cTYPES_DEF[element.pID].pName, created);
 	}
 
-	/// <summary>After the host's start, the first run layout placing these elements with their second option is the one the pattern
-	/// manager picked next, built by the scene manager as the camera moves on 0.15 a frame with the runner 6 behind its middle.</summary>
-	static void Build(int frames, Action each, params (int type, int id)[] elements)
+	/// <summary>After the host's start, the first run layout placing these elements with this option of their behaviour row is the one
+	/// the pattern manager picked next, built by the scene manager as the camera moves on 0.15 a frame with the runner 6 behind its middle.</summary>
+	static void Build(int frames, Action each, int option, params (int type, int id)[] elements)
 	{
 		Scene.Boot();
 		Boot.Do("wait 240");
@@ -189,7 +189,7 @@ public class PatternTests
 		clGameRefs.pSceneManager.pScript.mModeBuilding();
 		pm.mEnabled(false);
 		pm.mProcess();
-		pm.pPattern = Stored().pRun.SelectMany(d => d.pPattern).First(p => elements.All(t => p.pElement.Any(e => e.pType == t.type && e.pID == t.id && e.pBehavior == 1)));
+		pm.pPattern = Stored().pRun.SelectMany(d => d.pPattern).First(p => elements.All(t => p.pElement.Any(e => e.pType == t.type && e.pID == t.id && e.pBehavior == option)));
 		pm.pElement = pm.pPattern.pElement[0];
 		float x = camera.position.x;
 		for (int frame = 0; frame < frames; frame++)
@@ -228,7 +228,7 @@ public class PatternTests
 			Assert.Equal(clHazardDefs.cTRACK_POSITION_Z[lane][clHazardDefs.cHAZARD_007], crate.position.z);
 			if (crate.position.x == stoppedAt) still++; else still = 0;
 			stoppedAt = crate.position.x;
-		}, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K));
+		}, 1, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_K));
 		Assert.True(carried > 60, "carried for " + carried + " frames");
 		Assert.True(still > 60, "still for " + still + " frames");
 		Assert.True(Physics.Raycast(new Ray(new Vector3(stoppedAt, 10f, crate.position.z), -Vector3.up), out RaycastHit ground, 30f, 1 << LayerMask.NameToLayer("Ground")));
@@ -247,11 +247,38 @@ public class PatternTests
 			craters.UnionWith(UnityEngine.Object.FindObjectsOfType<clHazard_038>().Select(c => c.transform.position));
 			clEnemy_R flying = UnityEngine.Object.FindObjectOfType<clEnemy_R>();
 			if (flying != null) missile = flying.transform.position;
-		}, (clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003), (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N),
+		}, 1, (clGameElementDefs.cGAME_ELEMENT_HAZARD, clHazardDefs.cHAZARD_003), (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N),
 			(clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_R));
 		Assert.Single(shots);
 		// Three from the robot head's crater attack, and the turning missile's where it came down (it flies without colliders).
 		Assert.Equal(4, craters.Count);
 		Assert.Contains(craters, c => c.x == missile.x && c.z == clHazardDefs.cTRACK_POSITION_Z[clGameDefs.cTRACK_TOP][clHazardDefs.cHAZARD_038]);
+	}
+
+	[Fact]
+	public void TheRobotHeadsLaserScanSweepsItsBoxAcrossTheRunnerOnTheAttackedLaneTwiceAndTheHeadLeaves()
+	{
+		clEnemy_N head = null;
+		int scans = 0, crossings = 0;
+		float ahead = float.NaN;
+		Build(1400, () =>
+		{
+			head = head ?? UnityEngine.Object.FindObjectOfType<clEnemy_N>();
+			// The laser's box, which the runner's trigger knows by its name.
+			Transform beam = head?.transform.Find("Colliders/ENY_N");
+			if (beam == null) return;
+			if (!beam.gameObject.activeInHierarchy) { ahead = float.NaN; return; }
+			if (float.IsNaN(ahead)) scans++;
+			int lane = (int)typeof(clEnemy_N).GetField("pAttackTrack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(head);
+			float d = beam.position.x - clGameData.pRunner.pPosition.x, z = beam.position.z;
+			// It passes the runner's x at the depth of a runner on the attacked lane, not of one on the other.
+			if (ahead > 0f && d <= 0f && Math.Abs(z - (lane == 0 ? clGameDefs.cTRACK_BOTTOM_ZORDER : clGameDefs.cTRACK_TOP_ZORDER))
+				< Math.Abs(z - (lane == 0 ? clGameDefs.cTRACK_TOP_ZORDER : clGameDefs.cTRACK_BOTTOM_ZORDER))) crossings++;
+			ahead = d;
+		}, 0, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N));
+		Assert.Equal(2, scans);
+		Assert.Equal(2, crossings);
+		// Gone before the 35 s watchdog (1400 frames are 23 s).
+		Assert.True(head.pCurrentState >= clEnemy_N.STATE_GO_AWAY, "state " + head.pCurrentState);
 	}
 }
