@@ -187,14 +187,14 @@ public class PlayJobTests
 		Assert.True(Engine.Exceptions.Count == 0, Errors());
 	}
 
-	/// <summary>A hazard or enemy made as the scene manager makes one, this far ahead of the runner on its lane and above
-	/// the ground's top.</summary>
-	static GameObject Ahead(int type, int id, float y, float x = 12f)
+	/// <summary>A hazard or enemy made as the scene manager makes one, 12 ahead of the runner on its lane, this far above the
+	/// ground's top.</summary>
+	static GameObject Ahead(int type, int id, float y)
 	{
 		clAssetManager assets = clGameRefs.pAssetManager.pScript;
 		GameObject go = assets.mCreateAsset(type, id);
 		// A running runner stands 0.25 above its box's bottom, which rests on the ground's top.
-		assets.mSetAssetProperties(type, id, R() + new Vector3(x, y - 0.25f, 0f), Vector3.one, 0f);
+		assets.mSetAssetProperties(type, id, R() + new Vector3(12f, y - 0.25f, 0f), Vector3.one, 0f);
 		assets.mSetAssetDefaults(type, id, 0, 0);
 		return go;
 	}
