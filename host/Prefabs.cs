@@ -164,11 +164,13 @@ public static class Prefabs
 		GameObject go = Template(path.Substring(path.LastIndexOf('/') + 1), type == null ? new Type[0] : type == typeof(clEnemy_N) ? new[] { typeof(Animator), type } : new[] { type });
 		if (type == typeof(clEnemy_N))
 		{
-			go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), clEnemy_N.EYE_STATE_ATTACK_CRATER, Animator.StringToHash("Eyes_Crater"), new AnimationClip { length = 2f,
-				events = new[] { ("ActivateCraterLasers", 0.4f), ("CraterSpawn", 0.8f), ("CraterAttackIsOver", 1.6f) }.Select(e => new AnimationEvent { functionName = e.Item1, time = e.Item2 }).ToArray() }));
-			var scan = new AnimationClip { length = 3.5f, events = new[] { new AnimationEvent { functionName = "ActivateLasers", time = 0.5f }, new AnimationEvent { functionName = "AttackIsOver", time = 3f } } };
+			AnimationClip Clip(float length, params (string, float)[] events) =>
+				new AnimationClip { length = length, events = events.Select(e => new AnimationEvent { functionName = e.Item1, time = e.Item2 }).ToArray() };
+			AnimationClip scan = Clip(3.5f, ("ActivateLasers", 0.5f), ("AttackIsOver", 3f));
 			scan.SetCurve("pEyesScript", typeof(clEnemy_N_Eyes), "pLaserInterpolationValueX", AnimationCurve.Linear(0.5f, 0f, 3f, 1f));
-			go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), clEnemy_N.EYE_STATE_ATTACK, Animator.StringToHash("Eyes_Attack"), scan));
+			foreach (var (state, stateName, clip) in new[] { (clEnemy_N.EYE_STATE_ATTACK_CRATER, "Eyes_Crater", Clip(2f, ("ActivateCraterLasers", 0.4f), ("CraterSpawn", 0.8f),
+				("CraterAttackIsOver", 1.6f))), (clEnemy_N.EYE_STATE_ATTACK, "Eyes_Attack", scan) })
+				go.GetComponent<Animator>().controller.Add((Animator.StringToHash("pEyesState"), state, Animator.StringToHash(stateName), clip));
 		}
 		Child(go, prefix == "Vehicles/Vehicle_" ? "Meshes/Body/Body" : "Meshes/Body").AddComponent<MeshRenderer>();
 		int platform = Array.FindIndex(clPlatformDefs.cTYPES_DEF, d => prefix == clPlatformDefs.cASSET_PATH && d.pAssetPath == rest);
@@ -202,8 +204,9 @@ public static class Prefabs
 			foreach (string handler in new[] { "mEventTrigger", "mEventTriggerMission" })
 			{
 				MethodInfo method = type.GetMethod(handler);
-				Type forwarder = method == null ? null : GameType(method.GetBaseDefinition().DeclaringType.Name + handler.Substring(6));
-				if (forwarder == null || method.DeclaringType == method.GetBaseDefinition().DeclaringType) continue;
+				Type declared = method?.GetBaseDefinition().DeclaringType;
+				Type forwarder = declared == null ? null : GameType(declared.Name + handler.Substring(6));
+				if (forwarder == null || method.DeclaringType == declared) continue;
 				bool touch = handler == "mEventTrigger";
 				GameObject volume = Child(go, "Colliders/" + (touch ? "Touch" : "Mission"));
 				volume.layer = LayerMask.NameToLayer("Ignore Raycast");
