@@ -272,8 +272,7 @@ public class PatternTests
 			int lane = (int)typeof(clEnemy_N).GetField("pAttackTrack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(head);
 			float d = beam.position.x - clGameData.pRunner.pPosition.x, z = beam.position.z;
 			// It passes the runner's x at the depth of a runner on the attacked lane, not of one on the other.
-			if (ahead > 0f && d <= 0f && Math.Abs(z - (lane == 0 ? clGameDefs.cTRACK_BOTTOM_ZORDER : clGameDefs.cTRACK_TOP_ZORDER))
-				< Math.Abs(z - (lane == 0 ? clGameDefs.cTRACK_TOP_ZORDER : clGameDefs.cTRACK_BOTTOM_ZORDER))) crossings++;
+			if (ahead > 0f && d <= 0f && (z > (clGameDefs.cTRACK_BOTTOM_ZORDER + clGameDefs.cTRACK_TOP_ZORDER) / 2f ? 1 : 0) == lane) crossings++;
 			ahead = d;
 		}, 0, (clGameElementDefs.cGAME_ELEMENT_ENEMY, clEnemyDefs.cENEMY_N));
 		Assert.Equal(2, scans);
