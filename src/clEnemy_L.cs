@@ -30,12 +30,12 @@ public class clEnemy_L : clEnemy
 
 
   /// <summary>
-  /// pTrigger is not cleared here, so once it has fired, a reused instance never reports the
-  /// mission event again.
+  /// pTrigger is cleared here, so a reused instance reports the mission event again.
   /// </summary>
   public override void mReset()
   {
     base.mReset();
+    pTrigger                = false;
   }
   #endregion
 
