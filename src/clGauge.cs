@@ -52,14 +52,14 @@ public class clGauge : MonoBehaviour
         // The transform is zeroed; zOrder goes into z, and drawing is done by OnGUI.
         transform.localScale = Vector3.zero;
 
-        // With no texture, setup stops here and the pixel rect and colour keep their defaults.
+        theColor = Color.white;
+
+        // With no texture, setup stops here and the pixel rect keeps its defaults.
         if ( texture == null )
         {
             Debug.Log( "Not using atlas and no 2D Texture assigned!" );
             return;
         }
-
-        theColor = Color.white;
 
         UpdateTexture();
         UpdatePosition();
@@ -156,6 +156,7 @@ public class clGauge : MonoBehaviour
     {
         texture = theTexture;
         UpdateTexture();
+        UpdatePosition();
     }
 
     public void SetPosition( Vector2 thePos )
