@@ -78,8 +78,8 @@ public class clHazard_003 : clHazard
 	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
 	{
 		pType = aType;
-		// Behavior is looked up using pID before pID is assigned here, so it uses whatever value
-		// pID already holds.
+		pID = aID;
+		// Behavior is looked up using pID, which is assigned from aID just above.
 		pBehavior = clHazardDefs.cBEHAVIOUR_DEF[pID][aBehavior].pID;
 		pHUE = clHazardDefs.cSHADER_DEF[aHUE].pID;
 
