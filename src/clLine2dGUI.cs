@@ -16,11 +16,14 @@ public class clLine2dGUI
     public static void DrawLine(Vector2 lineStart, Vector2 lineEnd, Color color, int thickness)
     {
         // The one-pixel texture is cached and rebuilt only when the colour changes, so alternating
-        // two colours every call allocates a new texture each time.
+        // two colours every call rewrites its pixel each time.
         if ((_coloredLineTexture == null) || (_coloredLineColor != color))
         {
             _coloredLineColor = color;
-            _coloredLineTexture = new Texture2D(1, 1);
+            if (_coloredLineTexture == null)
+            {
+                _coloredLineTexture = new Texture2D(1, 1);
+            }
             _coloredLineTexture.SetPixel(0, 0, _coloredLineColor);
             _coloredLineTexture.wrapMode = TextureWrapMode.Repeat;
             _coloredLineTexture.Apply();
