@@ -249,6 +249,7 @@ public class clMenuTouchComponent : MonoBehaviour
 				{
 					requestWasByMouseClick = false;
 					if( touchEventsEnabled && 
+					 !Input.GetButton("Track") &&
 					 GetComponent<Collider2D>() == Physics2D.OverlapPoint( lastTouchPosition) && 
 					 !string.IsNullOrEmpty(touchUpNotification) )
 					{
