@@ -1470,7 +1470,7 @@ public class clMissionDefs
 
         new stMissionDefinition(MISSION_CLASS_D, "run 1500m", MISSION_EVENT_RAN_1_METER,
                                       false, false, string.Empty,
-                                      1000, 0, 0, 0,
+                                      1500, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_3, -1,
                                       clMissionCallbacks.MCB_Execute_X_Times),
 
@@ -1483,25 +1483,25 @@ public class clMissionDefs
         
         new stMissionDefinition(MISSION_CLASS_D, "collect 200 coins in one run", MISSION_EVENT_GOT_COIN,
                                       false, false, string.Empty,
-                                      100, 0, 0, 0,
+                                      200, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_1, -1,
                                       clMissionCallbacks.MCB_Execute_X_Times),
 
         new stMissionDefinition(MISSION_CLASS_D, "collect 300 coins in one run", MISSION_EVENT_GOT_COIN,
                                       false, false, string.Empty,
-                                      100, 0, 0, 0,
+                                      300, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_2, -1,
                                       clMissionCallbacks.MCB_Execute_X_Times),
 
         new stMissionDefinition(MISSION_CLASS_D, "collect 400 coins in one run", MISSION_EVENT_GOT_COIN,
                                       false, false, string.Empty,
-                                      100, 0, 0, 0,
+                                      400, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_3, -1,
                                       clMissionCallbacks.MCB_Execute_X_Times),
 
         new stMissionDefinition(MISSION_CLASS_D, "collect 500 coins in one run", MISSION_EVENT_GOT_COIN,
                                       false, false, string.Empty,
-                                      100, 0, 0, 0,
+                                      500, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_4, -1,
                                       clMissionCallbacks.MCB_Execute_X_Times),
 
@@ -1640,7 +1640,7 @@ public class clMissionDefs
 
         new stMissionDefinition(MISSION_CLASS_D, "run 1000m without tripping", MISSION_EVENT_RAN_1_METER,
                                       false, false, string.Empty,
-                                      650, 0, 0, 0,
+                                      1000, 0, 0, 0,
                                       MISSION_REWARD_TYPE_COINS, DAILY_REWARD_LV_3, -1,
                                       clMissionCallbacks.MCB_Run_X_Meters_NoTrip),
 

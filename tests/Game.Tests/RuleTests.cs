@@ -157,4 +157,12 @@ public class RuleTests
 		Assert.True(Vector3.Distance(coin.transform.position, target) < 0.001f);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void AMissionCountingMetersOrCoinsIsDoneAtTheNumberItsTextAsksFor()
+	{
+		foreach (clMissionDefs.stMissionDefinition m in clMissionDefs.missionDefinitions)
+			if (m.missionEvent == clMissionDefs.MISSION_EVENT_RAN_1_METER || m.missionEvent == clMissionDefs.MISSION_EVENT_GOT_COIN)
+				Assert.True(int.Parse(System.Text.RegularExpressions.Regex.Match(m.missionDesc, @"\d[\d.]*").Value.Replace(".", "")) == m.targetAmount, m.missionDesc);
+	}
 }
