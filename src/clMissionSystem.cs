@@ -97,6 +97,7 @@ public class clMissionSystem : MonoBehaviour
 								missionDescString = "DAILY CHALLENGE COMPLETED!";
 							}
 							feedbackScript.text.text = missionDescString;
+							currentState = STATE_DISPLAY_WAIT;
 						}
 						else
 						{
