@@ -293,13 +293,13 @@ public class clPatternManager : MonoBehaviour
 
         //
         pDistances.pDifficulty.pEnabled = true;
-        // Both counters start again from zero after a revive, so the next difficulty step and
-        // attack come a full distance later.
-        pDistances.pDifficulty.pCurrent = 0;
-        pDistances.pDifficulty.pTarget = cPATTERN_CHANGE_DIFFICULTY_DISTANCE;
+        // Both counters start again from the current run distance after a revive, so the next
+        // difficulty step and attack come a full distance later.
+        pDistances.pDifficulty.pCurrent = clGameData.pDistance.pCurrent;
+        pDistances.pDifficulty.pTarget = pDistances.pDifficulty.pCurrent + cPATTERN_CHANGE_DIFFICULTY_DISTANCE;
         pDistances.pAttack.pEnabled = true;
-        pDistances.pAttack.pCurrent = 0;
-        pDistances.pAttack.pTarget = cPATTERN_CHANGE_ATTACK_DISTANCE;
+        pDistances.pAttack.pCurrent = clGameData.pDistance.pCurrent;
+        pDistances.pAttack.pTarget = pDistances.pAttack.pCurrent + cPATTERN_CHANGE_ATTACK_DISTANCE;
 
         //
         pOverride = false;
