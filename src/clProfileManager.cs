@@ -56,10 +56,11 @@ public class clProfileManager : MonoBehaviour
     public bool mLoadData()
     {
         bool aDone = false;
+        FileStream aStream = null;
 
         try
         {
-            FileStream aStream = new FileStream(pFilePath, FileMode.Open);
+            aStream = new FileStream(pFilePath, FileMode.Open);
             BinaryReader aReader = new BinaryReader(aStream);
             if (aReader != null)
             {
@@ -77,6 +78,13 @@ public class clProfileManager : MonoBehaviour
         catch (System.Exception aException)
         {
             Debug.Log("clProfiles::mLoadData -> Exception: " + aException.ToString());
+        }
+        finally
+        {
+            if (aStream != null)
+            {
+                aStream.Close();
+            }
         }
 
         return aDone;
