@@ -1669,9 +1669,9 @@ public class clRunner : clCharacter
                 {
                     if(pInput.IsTrackChange())
                     {
-                        // While driving, the lane change consumes the action, not the track-change
-                        // input.
-                        pInput.ConsumeAction();
+                        // While driving, the lane change consumes the track-change input, not the
+                        // action.
+                        pInput.ConsumeTrackChange();
                         clGameRefs.pGameManager.mEventRunnerChangeTrack();
                         mCharPlaySoundTrackChange();
                         pTrack.pCurrent = 1;
@@ -1682,7 +1682,7 @@ public class clRunner : clCharacter
                 {
                     if(pInput.IsTrackChange())
                     {
-                        pInput.ConsumeAction();
+                        pInput.ConsumeTrackChange();
                         clGameRefs.pGameManager.mEventRunnerChangeTrack();
                         mCharPlaySoundTrackChange();
                         pTrack.pCurrent = 0;
