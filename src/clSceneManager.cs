@@ -256,9 +256,9 @@ public class clSceneManager : MonoBehaviour {
 							// Any vegetation passes still pending for the previous platform are
 							// finished now, before its state is overwritten below.
 							if(pVegCtrl.pEnabled){
-								mGeneratorPalmtree(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
-								mGeneratorVegeBack(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
-								mGeneratorVegeFront(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
+								if(pVegCtrl.pPalmtrees) mGeneratorPalmtree(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
+								if(pVegCtrl.pVegBack) mGeneratorVegeBack(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
+								if(pVegCtrl.pVegFront) mGeneratorVegeFront(pVegCtrl.pPlatform.pID, pVegCtrl.pPlatform.pPosition);
 							}
 							
 							mSetPlatformVegetation(AssetID, Pos);
