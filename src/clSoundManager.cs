@@ -234,7 +234,7 @@ public class clSoundManager : MonoBehaviour
 			if (aIdx > -1 && aIdx < pSoundList.Length) {
 				// search first free audio source
 				for (int vIdx = 1, vSize = pAudio.Length; vIdx < vSize; vIdx++) {
-					if (!pAudio[vIdx].pSource.isPlaying) {
+					if (!pAudio[vIdx].pSource.isPlaying && !(pAudio[vIdx].pPaused && pAudio[vIdx].pSource.clip != null)) {
 						// The ID grows with each play, so callers can tell apart successive sounds
 						// that reuse the same channel.
 						pSoundID++;
