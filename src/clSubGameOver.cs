@@ -738,7 +738,7 @@ public class clSubGameOver : clSubMenu {
 		public void NTF_INCENTIVISED_REWARD_INCOMPLETE()
 		{
 			
-			clNotificationCenter.PostNotification(this, "NTF_REVIVE_VIDEO_FAILED");
+			KillIncentivisedPopup();
 
 		}
 }
