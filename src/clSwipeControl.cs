@@ -337,6 +337,7 @@ public class clSwipeControl : MonoBehaviour
 				isRollOverStateOn = true;
 				cursorAutoControl = false;
 				isIdle = false;
+				momentum = 0f;
 
 				lastScreenTouchPosition = screenTouchPos;
 

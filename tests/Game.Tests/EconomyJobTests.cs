@@ -142,6 +142,10 @@ public class EconomyJobTests
 		Boot.Do("wait 120");
 		int id = Runner();
 		Assert.NotEqual(0, id);
+		// A brief tap after the swipe flings the list no further.
+		Boot.Do("left");
+		Boot.Do("wait 120");
+		Assert.Equal(id, Runner());
 		int price = clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CHARACTERS, id);
 
 		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");

@@ -253,7 +253,7 @@ public class PlayJobTests
 		clGameRefs.pProfileManager.mSetTutorial(false);
 		clGameRefs.pPlayer.mAddCoins(clGameRefs.pShop.mGetProductPrice(clShopDefs.cSHOP_CATEGORY_CHARACTERS, clRunnerDefs.cRUNNER_G));
 		Boot.Do("tap NTF_GO_RUNNERS");
-		for (int i = 0; i < 12 && !Boot.Do("wait 120").TrimEnd().EndsWith(" runner=" + clRunnerDefs.cRUNNER_G); i++) Boot.Do("swipe -70");
+		for (int i = 0; i < 12 && !Boot.Do("wait 120").TrimEnd().EndsWith(" runner=" + clRunnerDefs.cRUNNER_G); i++) Boot.Do("swipe -140");
 		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");
 		Boot.Do("wait 5");
 		Boot.Do("tap NTF_BUY_OR_SELECT_RUNNER");
