@@ -144,7 +144,7 @@ public class clTutorialRect : MonoBehaviour
 	public void SetNormalizedRect(float x_, float y_, float width_, float height_)
 	{
 		region = new Rect( Screen.width * (x_), 
-		                  Screen.height * (y_ + (1f-height_)), 
+		                  Screen.height * ((1f-height_) - y_), 
 		                  Screen.width * width_, 
 		                  Screen.height * height_ );
 	}
