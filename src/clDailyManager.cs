@@ -81,9 +81,10 @@ public class clDailyManager : MonoBehaviour
 			return;
 		}
 
+		FileStream theFile = null;
 		try
 		{
-			FileStream theFile = new FileStream(pFilePath, FileMode.Open);
+			theFile = new FileStream(pFilePath, FileMode.Open);
 			BinaryReader theReader = new BinaryReader(theFile);
 			pTokenDate = new DateTime(theReader.ReadInt64());		// read 64bit long from file (dateTime)
 			theReader.Close();
@@ -92,6 +93,13 @@ public class clDailyManager : MonoBehaviour
 		catch (Exception exc)
 		{
 			Debug.Log("clDailyManager::mLoadData -> Exception: " + exc.ToString());
+		}
+		finally
+		{
+			if (theFile != null)
+			{
+				theFile.Close();
+			}
 		}
 	}
 

@@ -506,8 +506,9 @@ public class clSoundManager : MonoBehaviour
 	// Persistent Data
 	public bool mLoadData() {
 		bool	vError = false;
+		FileStream		fs = null;
 		try {
-			FileStream		fs = new FileStream(pFilePath, FileMode.Open);
+			fs = new FileStream(pFilePath, FileMode.Open);
 			BinaryReader	r = new BinaryReader(fs);
 			// vError is in fact a success flag: true only after both flags have been read.
 			if (r != null) {
@@ -519,6 +520,11 @@ public class clSoundManager : MonoBehaviour
 			fs.Close();
 		}
 		catch (Exception) {
+		}
+		finally {
+			if (fs != null) {
+				fs.Close();
+			}
 		}
 		return vError;
 	}

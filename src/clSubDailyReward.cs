@@ -658,9 +658,10 @@ public class clSubDailyReward : clSubMenu
 	private void
 	mLoadData()
 	{
+		FileStream theFile   		= null;
 		try
 		{
-			FileStream theFile   		= new FileStream (pFilePath, FileMode.Open);
+			theFile   		= new FileStream (pFilePath, FileMode.Open);
 			BinaryReader theReader 		= new BinaryReader(theFile);
 			
 			if (theReader  != null)
@@ -681,6 +682,13 @@ public class clSubDailyReward : clSubMenu
 		catch (Exception exc)
 		{
 			Debug.Log("clSubDailyReward::mLoadData -> Exception: " + exc.ToString());
+		}
+		finally
+		{
+			if (theFile != null)
+			{
+				theFile.Close();
+			}
 		}
 		
 	}
