@@ -1,4 +1,4 @@
-// The managers that the loader creates (issue 6): the camera, the playfield with the asset pool and the daily token,
+// The managers that the loader creates: the camera, the playfield with the asset pool and the daily token,
 // each through the game's own classes on the engine stand-in.
 using System;
 using System.IO;

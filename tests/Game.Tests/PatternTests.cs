@@ -1,4 +1,4 @@
-// Level layouts (issues 9, 17): Resources/Data/PatternDefs.bytes read by clPatternManager.Awake, the mixer's orders per
+// Level layouts: Resources/Data/PatternDefs.bytes read by clPatternManager.Awake, the mixer's orders per
 // difficulty, the change methods, and every element kind the defs list placed by some layout and created by the
 // scene manager.
 using System;

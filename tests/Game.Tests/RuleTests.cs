@@ -1,5 +1,5 @@
-// Rules of issues 3, 7 and 8 through the game's own classes: notifications, joined sound names, menu springs
-// and a collected coin's flight.
+// Rules through the game's own classes: notifications, joined sound names, menu springs,
+// a collected coin's flight and the counts that the missions' texts ask for.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The runner's touch of enemies (issue 5): clRunner_A driven by its own Update on the engine
+// The runner's touch of enemies: clRunner_A driven by its own Update on the engine
 // stand-in, in a run world built as clLoader and clGameManager build it, on a ground box.
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The start (issue 10): the host's own setup boots the game to its main menu and plays the example run to its
+// The start: the host's own setup boots the game to its main menu and plays the example run to its
 // results; a second start with the same save folder reads what the first one saved.
 using System.IO;
 using Xunit;
