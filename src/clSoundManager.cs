@@ -505,16 +505,16 @@ public class clSoundManager : MonoBehaviour
 	}
 	// Persistent Data
 	public bool mLoadData() {
-		bool	vError = false;
+		bool	vDone = false;
 		FileStream		fs = null;
 		try {
 			fs = new FileStream(pFilePath, FileMode.Open);
 			BinaryReader	r = new BinaryReader(fs);
-			// vError is in fact a success flag: true only after both flags have been read.
+			// vDone is true only after both flags have been read.
 			if (r != null) {
 				pCapabilities.pMusic.pCanPlay = r.ReadBoolean();
 				pCapabilities.pSound.pCanPlay = r.ReadBoolean();
-				vError = true;
+				vDone = true;
 			}
 			r.Close();
 			fs.Close();
@@ -526,10 +526,10 @@ public class clSoundManager : MonoBehaviour
 				fs.Close();
 			}
 		}
-		return vError;
+		return vDone;
 	}
 	public bool mSaveData() {
-		bool	vError = false;
+		bool	vDone = false;
 		try {
 			FileStream		fs = new FileStream(pFilePath, FileMode.Create);
 			BinaryWriter	w = new BinaryWriter(fs);
@@ -538,11 +538,11 @@ public class clSoundManager : MonoBehaviour
 			w.Write(pCapabilities.pSound.pCanPlay);
 			w.Close();
 			fs.Close();
-			vError = true;
+			vDone = true;
 		}
 		catch (Exception) {
 		}
-		return vError;
+		return vDone;
 	}
 	// Load Audio Files
 	public	bool	mLoadAudio() {
