@@ -156,18 +156,17 @@ public class clTutorialDisplay : MonoBehaviour
 			}
 			break;
 		case 4:
-			// Despite the name, this is true only when hand, text and, if used, zone have all
-			// finished.
-			bool transitionsLeft = true;
+			// True only when hand, text and, if used, zone have all finished.
+			bool transitionsDone = true;
 			if(!hand.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(!text.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			// The zone is only waited on when gradients are used, because without them FadeOut is
 			// never started for it.
 			if(useGradients && !zoneRect.Process())
-				transitionsLeft = false;
-			if(transitionsLeft)
+				transitionsDone = false;
+			if(transitionsDone)
 				subState++;
 			break;
 		// Substate 5 stays in place only until the stage switches to waiting next frame.
@@ -229,14 +228,14 @@ public class clTutorialDisplay : MonoBehaviour
 			}
 			break;
 		case 4:
-			bool transitionsLeft = true;
+			bool transitionsDone = true;
 			if(!hand.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(!text.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(useGradients && !zoneRect.Process())
-				transitionsLeft = false;
-			if(transitionsLeft)
+				transitionsDone = false;
+			if(transitionsDone)
 				subState++;
 			break;
 		case 5:
@@ -294,14 +293,14 @@ public class clTutorialDisplay : MonoBehaviour
 			}
 			break;
 		case 4:
-			bool transitionsLeft = true;
+			bool transitionsDone = true;
 			if(!hand.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(!text.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(useGradients && !zoneRect.Process())
-				transitionsLeft = false;
-			if(transitionsLeft)
+				transitionsDone = false;
+			if(transitionsDone)
 				subState++;
 			break;
 		case 5:
@@ -361,14 +360,14 @@ public class clTutorialDisplay : MonoBehaviour
 			}
 			break;
 		case 4:
-			bool transitionsLeft = true;
+			bool transitionsDone = true;
 			if(!hand.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(!text.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(useGradients && !zoneRect.Process())
-				transitionsLeft = false;
-			if(transitionsLeft)
+				transitionsDone = false;
+			if(transitionsDone)
 				subState++;
 			break;
 		case 5:
@@ -451,12 +450,12 @@ public class clTutorialDisplay : MonoBehaviour
 			break;
 		// Fade-out substates start at 10 so they stay clear of the loop substates 2 to 4.
 		case 10:
-			bool transitionsLeft = true;
+			bool transitionsDone = true;
 			if(!hand.Process())
-				transitionsLeft = false;
+				transitionsDone = false;
 			if(!text.Process())
-				transitionsLeft = false;
-			if(transitionsLeft)
+				transitionsDone = false;
+			if(transitionsDone)
 				subState++;
 			break;
 		case 11:
