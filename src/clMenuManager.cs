@@ -492,11 +492,11 @@ public class clMenuManager : MonoBehaviour{
 
     //notifications
     public void NTF_REQUEST_COINPACKS_POPUP(){
-        pPopupManager.RequestPopupCoinPacks( 5,"NTF_GOT_COINS_PACK_POPUP_RESULT" );
+        pPopupManager.RequestPopupCoinPacks( clPopupManager.POPUP_ID_COIN_PACK_A,"NTF_GOT_COINS_PACK_POPUP_RESULT" );
     }
     
     public void NTF_REQUEST_TOKENPACKS_POPUP(){
-        pPopupManager.RequestPopupCoinPacks( 7,"NTF_GOT_TOKEN_PACK_POPUP_RESULT" );
+        pPopupManager.RequestPopupCoinPacks( clPopupManager.POPUP_ID_COIN_PACK_C,"NTF_GOT_TOKEN_PACK_POPUP_RESULT" );
     }
 
     public void NTF_PLAY_GAME(){

@@ -42,7 +42,7 @@ public class clPopupCoinPacks: clPopup
 			break;            
 		case IAP_RESULT_FAIL:                
 			// The error dialog is requested with type index 0 and no result notification.
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, "ERROR", "Transaction failed!", "OK", string.Empty);              
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ERROR", "Transaction failed!", "OK", string.Empty);              
 			break;       	
 		}        
 		Debug.Log("Callback Result: " + aResult);  	

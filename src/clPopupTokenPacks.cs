@@ -48,7 +48,7 @@ public class clPopupTokenPacks : clPopup
                 break;
             case cPurchaseStatusFailed:
                 // Opens a separate OK popup; this popup stays as it is.
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, "ERROR", "Transaction failed!", "OK", string.Empty);
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, "ERROR", "Transaction failed!", "OK", string.Empty);
                 break;
             default:
                 break;

@@ -482,7 +482,7 @@ public class clSubGameOver : clSubMenu {
 		{
 			int reward = cFREE_GIFT_STAR_AMOUNT[currentFreeGiftTurn];
 			clPopupEarnedStars.rewardAmount = reward;
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(11,"congratulations!","you got","ok","NTF_GIFT_POPUP_EXITED");
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_EARNED_STARS,"congratulations!","you got","ok","NTF_GIFT_POPUP_EXITED");
 
 			clGameRefs.pPlayer.mAddCoins(reward);
 			clGameRefs.pProfileManager.mSaveData();
@@ -682,7 +682,7 @@ public class clSubGameOver : clSubMenu {
 		{
 			if(!clAndroidTools.mIsConnected())
 			{
-				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0,"Error",
+				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A,"Error",
 				                                  "Please try again later...","OK",String.Empty);
 				return;
 			}
@@ -693,7 +693,7 @@ public class clSubGameOver : clSubMenu {
 			HideFreeCoinsVideoAd();
 
 			popupIncentivised_ID = clGameRefs.pMenuManager.pScript.pPopupManager
-									.RequestPopupNoButtons(9, "Free Coins", "Please wait...",String.Empty,false,0.0f);
+									.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, "Free Coins", "Please wait...",String.Empty,false,0.0f);
 
 
 			clGameRefs.pAdManager.mRequestVideo();
@@ -717,7 +717,7 @@ public class clSubGameOver : clSubMenu {
 		{
 			KillIncentivisedPopup();
 			
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0,"Congratulations!",
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A,"Congratulations!",
 			                                  "your earned 500 coins!","OK",
 			                                  "NTF_UPDATE_PLAYER_WALLET_BANG");
 
@@ -731,7 +731,7 @@ public class clSubGameOver : clSubMenu {
 		{
 			KillIncentivisedPopup();
 			
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0,"Oops!",
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A,"Oops!",
 			                                  "Please try again later...","OK",String.Empty);
 		}
 		
