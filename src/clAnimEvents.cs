@@ -7,12 +7,12 @@ public class clAnimEvents : MonoBehaviour {
 
 	public void mHunter_A_VictoryB_Sound()
 	{
-		clGameRefs.pSoundManager.mPlaySound(34);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_VICTORY);
 	}
 
 	
 	public void mHunter_A_RunBite_Sound()
 	{
-		clGameRefs.pSoundManager.mPlaySound(27);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HUNTER_RUN_BITE);
 	}
 }

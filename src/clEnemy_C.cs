@@ -75,7 +75,7 @@ public class clEnemy_C : clEnemy
       {
         // Feedback is shown only when the mission system returns 0.
         case 0:
-          clGameRefs.pSoundManager.mPlaySound(99);                                                // NearMiss-Sound-Effect-Index-99
+          clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEAR_MISS);                                                // NearMiss-Sound-Effect-Index-99
           mFireParticle("NearMiss", clGameData.pRunner.pPosition, false);
           break;
       }

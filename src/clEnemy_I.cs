@@ -128,7 +128,7 @@ public class clEnemy_I : clEnemy
 					if (pTransform.position.x < clGameRefs.pCamera.pTransform.position.x + (clGameRefs.pCamera.pScript.pViewSize.pCurrent.pWidth / 2.0f))
 					{
 						hasPlayedSound = true;
-						clGameRefs.pSoundManager.mPlaySound(110);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WILDBOAR);
 					}
 				}
 

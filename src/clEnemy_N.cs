@@ -261,7 +261,7 @@ public class clEnemy_N : clEnemy
                         pHeadState = HEAD_STATE_IN; 	// Head state
                         pHeadAC.SetInteger(pHeadStateHash, pHeadState);
 
-                        clGameRefs.pSoundManager.mPlaySound(115);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_HEADIN);
 
                         // Flag to enter in the 'ready' state
                         pCurrentState = STATE_ENTER;		
@@ -315,7 +315,7 @@ public class clEnemy_N : clEnemy
                                 pHeadAC.SetInteger(pHeadStateHash, pHeadState);
 
                                 if( !clGameData.pGame.pDeathOver )
-                                    clGameRefs.pSoundManager.mPlaySound(115);
+                                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_HEADIN);
 
                                 if(discoFever)
                                 {
@@ -413,7 +413,7 @@ public class clEnemy_N : clEnemy
             // Disco mode pauses the level music and plays its own track; the music resumes when
             // the head leaves.
             clGameRefs.pSoundManager.mPauseMusic(true);
-            clGameRefs.pSoundManager.mPlaySound(124);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_DISCO_FEVER);
  
             MirrorBallL.SetActive(true);
             MirrorBallR.SetActive(true);
@@ -425,7 +425,7 @@ public class clEnemy_N : clEnemy
         }
         else
         {
-            clGameRefs.pSoundManager.mPlaySound(114);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ALL_YOUR_HUMANS);
         }
 
 
@@ -564,7 +564,7 @@ public class clEnemy_N : clEnemy
 
             // The leave sound is skipped while the runner's death sequence is playing.
             if( !clGameData.pGame.pDeathOver )
-            clGameRefs.pSoundManager.mPlaySound(115);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_HEADIN);
             
             pCurrentState = STATE_GO_AWAY;
         }
@@ -693,7 +693,7 @@ public class clEnemy_N : clEnemy
             pHeadAC.SetInteger(pHeadStateHash, pHeadState);
 
             // Unlike the scan ending, this plays the leave sound even during the death sequence.
-            clGameRefs.pSoundManager.mPlaySound(115);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROBOT_HEADIN);
             
             pCurrentState = STATE_GO_AWAY;
         }
@@ -755,7 +755,7 @@ public class clEnemy_N : clEnemy
         // Display the crater effect
         Vector3 effectPos = new Vector3(pos.x, pos.y + 0.25f, pos.z - 5.0f);
         mFireParticle("MeteorCrash", effectPos, false, false);
-        clGameRefs.pSoundManager.mPlaySound(80);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH);
     }
     
     //: Laser light fx | material better

@@ -118,7 +118,7 @@ public class clEnemy_O : clEnemy
 		                              clGameRefs.pCamera.pScript.pViewSize.pMax.pWidth / 2.0f + 
 		                              cENEMY_WIDTH_SIZE)) {
 			
-			clGameRefs.pSoundManager.mPlaySound(108);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_CLOUD);
 			pPrgCtrl = enPrgCtrl.Attack;
 		}
 	}
@@ -197,7 +197,7 @@ public class clEnemy_O : clEnemy
 							pHasFiredParticles = true;
 							
 							mFireParticle("UFO_CloudRay", Vector3.zero, true, false);
-							clGameRefs.pSoundManager.mPlaySound(109);
+							clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_QUICK_ZAP);
 						}
 						
 						if(!clGameData.pGame.pDeathOver)

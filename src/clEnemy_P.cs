@@ -96,7 +96,7 @@ public class clEnemy_P : clEnemy
 		// the widest view.
 		if (pTransform.position.x < clGameRefs.pCamera.pTransform.position.x + clGameRefs.pCamera.pScript.pViewSize.pMax.pWidth / 2.0f + cUFO_WIDTH_SIZE)
 		{
-			clGameRefs.pSoundManager.mPlaySound(108);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_CLOUD);
 			pPrgCtrl = enPrgCtrl.Attack;
 		}
 	}

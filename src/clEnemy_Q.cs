@@ -90,7 +90,7 @@ public class clEnemy_Q : clEnemy
 			// switch.
 			pTargetPos.y = pRayGround.pPoint.y + pTrackPosY;
 			pPrgCtrl = enPrgCtrl.MoveIn;
-			clGameRefs.pSoundManager.mPlaySound(108);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_CLOUD);
 		}
 	}
 
@@ -164,7 +164,7 @@ public class clEnemy_Q : clEnemy
 				mKillAllParticles(false);
 				StopSoundLoop();
 				pVolume2D = new clSoundManager.stVolume2D(true, 0.0f, 0.0f, pTransform);
-				clGameRefs.pSoundManager.mPlaySound(108, false, pVolume2D);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UFO_CLOUD, false, pVolume2D);
 				pPrgCtrl = enPrgCtrl.MoveOut;
 				break;
 		}

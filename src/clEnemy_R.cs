@@ -48,7 +48,7 @@ public class clEnemy_R : clEnemy
 	/// </summary>
 	public override void mCharacterImpact()
 	{
-		clGameRefs.pSoundManager.mPlaySound(80);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH);
 		mKillAllParticles(false);
 		mFireParticle("MissileCaveHit", pTransform.position, false);
 		pTransform.gameObject.SetActive(false);
@@ -116,7 +116,7 @@ public class clEnemy_R : clEnemy
 		{
 			pAnimator.Play(cANIM_STATE_FLY);
 			pPrgCtrl = enPrgCtrl.Move;
-			clGameRefs.pSoundManager.mPlaySound(118);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MISSILE);
 			mFireParticle("MissileBurner", Vector3.zero, true);
 		}
 	}
@@ -151,7 +151,7 @@ public class clEnemy_R : clEnemy
 			mCheckGround(Vector3.zero, cRAYCAST_GROUND_DISTANCE, false);
 			mCreateHazard();
 			clGameRefs.pCamera.pScript.mSetShake(1, pShakeValue, 0.01f, 0.0f);
-			clGameRefs.pSoundManager.mPlaySound(80);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH);
 			pTransform.gameObject.SetActive(false);
 			pPrgCtrl = enPrgCtrl.Null;
 		}

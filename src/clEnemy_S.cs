@@ -130,7 +130,7 @@ public class clEnemy_S : clEnemy
 			pIsMotionDoneY = false;
 			pDoMotionX = true;
 			mFireParticle("Toasty", Vector3.zero, true);
-			clGameRefs.pSoundManager.mPlaySound(85);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ALIEN_TOASTY);
 			pPrgCtrl = enPrgCtrl.Show;
 		}
 	}

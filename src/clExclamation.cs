@@ -44,7 +44,7 @@ public class clExclamation : MonoBehaviour
     {
         if (this.pDelay == 0)
         {
-            clGameRefs.pSoundManager.mPlaySound(65);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXCLAMATION_MARK);
             this.pMeshRenderer.enabled = true;
         }
         else
@@ -69,7 +69,7 @@ public class clExclamation : MonoBehaviour
 
             if ((this.pTime > this.pDelay) && (!this.pMeshRenderer.enabled))
             {
-                clGameRefs.pSoundManager.mPlaySound(65);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXCLAMATION_MARK);
                 this.pMeshRenderer.enabled = true;
             }
 

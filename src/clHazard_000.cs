@@ -22,7 +22,7 @@ public class clHazard_000 : clHazard
         // aPosition is a copy, so the caller's vector is unchanged.
         aPosition += cPARTICLE_OFFSET_POSITION;
         // 42 is a sound index used as written.
-        mPlaySound( 42 );
+        mPlaySound( clGameDefs.cSOUND_IMPACT_BONECRACKLE );
         // Uses the hazard's own rotation, not the character's. aImmunity is not read, so the
         // effect plays either way.
         mFireParticle( "BoneSlam", aPosition, transform.rotation, false, false );

@@ -17,7 +17,7 @@ public class clHazard_001 : clHazard
 		if(aImmunity) {}
 		{
 			aPosition += cPARTICLE_OFFSET_POSITION;
-			mPlaySound(42); // block_impact_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_BONECRACKLE); // block_impact_01
 			// Impact sound and particle play on every hit, whether or not the runner is immune.
 			mFireParticle("BoneSlam", aPosition, transform.rotation, false, false);
 		}

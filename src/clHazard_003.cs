@@ -71,7 +71,7 @@ public class clHazard_003 : clHazard
 		if(aImmunity) {}
 
 		aPosition += cPARTICLE_OFFSET_POSITION;
-		mPlaySound(44); // stone_impact_01
+		mPlaySound(clGameDefs.cSOUND_IMPACT_STONEBREAK); // stone_impact_01
 		mFireParticle("StoneSlam", aPosition, transform.rotation, false, false);
 	}
 

@@ -126,7 +126,7 @@ public class clHazard_007 : clHazard
 
 		aPosition += cPARTICLE_OFFSET_POSITION;
 		pHitImpact = true;
-		mPlaySound(44); // stone_impact_01
+		mPlaySound(clGameDefs.cSOUND_IMPACT_STONEBREAK); // stone_impact_01
 		mFireParticle("StoneSlam", aPosition, transform.rotation, false, false);
 
 		// Only a rolling hazard reports hitting the runner to missions.
@@ -280,7 +280,7 @@ public class clHazard_007 : clHazard
 				// Feedback plays only when the mission system returns zero.
 				if(lResult == 0)
 				{
-					clGameRefs.pSoundManager.mPlaySound(99); // user_touch_nega_walla_01
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEAR_MISS); // user_touch_nega_walla_01
 					mFireParticle("NearMiss", clGameData.pRunner.pPosition);
 				}
 			}
@@ -316,7 +316,7 @@ public class clHazard_007 : clHazard
 
 						pShadow.gameObject.SetActive(true);
 						mFireParticle("RollingRockDust", cPARTICLE_OFFSET_DUST, true, true);	
-						mPlaySound(44); // stone_impact_01			
+						mPlaySound(clGameDefs.cSOUND_IMPACT_STONEBREAK); // stone_impact_01			
 						// After landing it rolls at 2 and is already slowing, so it stops on the
 						// first flat ground.
 						pMoveSpeed = new Vector2(2, 0);

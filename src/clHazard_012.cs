@@ -15,7 +15,7 @@ public class clHazard_012 : clHazard
 			// Particle position is taken from the hazard, not the contact: at (10, 0, 2) it fires
 			// at (8.6, 1.5, 1.5).
 			aPosition = transform.position + cPARTICLE_OFFSET_POSITION;
-			mPlaySound(42); // block_impact_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_BONECRACKLE); // block_impact_01
 			// Sound and particle play on every hit, immune or not.
 			mFireParticle("BoneSlam", aPosition, transform.rotation, false, false);
 		}

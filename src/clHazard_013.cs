@@ -15,7 +15,7 @@ public class clHazard_013 : clHazard
 			// Particle position is taken from the hazard, not the contact: at (10, 0, 2) it fires
 			// at (9.6, 1.2, 1.5).
 			aPosition = transform.position + cPARTICLE_OFFSET_POSITION;
-			mPlaySound(44); // stone_impact_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_STONEBREAK); // stone_impact_01
 			// Sound and particle play on every hit, immune or not.
 			mFireParticle("StoneSlam", aPosition, transform.rotation, false, false);
 		}

@@ -16,7 +16,7 @@ public class clHazard_015 : clHazard
 		if(aImmunity) {}
 		{
 			aPosition += cPARTICLE_OFFSET_POSITION;
-			mPlaySound(42); // block_impact_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_BONECRACKLE); // block_impact_01
 			// Sound and particle play on every hit, immune or not.
 			mFireParticle("BoneSlam", aPosition, transform.rotation, false, false);
 		}

@@ -14,7 +14,7 @@ public class clHazard_016 : clHazard
 		if(aImmunity) {}
 
 		aPosition += cPARTICLE_OFFSET_POSITION;
-		mPlaySound(40); // misc_splash_puddle_01
+		mPlaySound(clGameDefs.cSOUND_TRIP_WATERSPLASH); // misc_splash_puddle_01
 		mFireParticle("WaterSplash", aPosition);
 	}
 

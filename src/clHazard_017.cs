@@ -18,7 +18,7 @@ public class clHazard_017 : clHazard
 
 		// Splash uses the hazard's position, e.g. at (10, 0, 2) it fires at (10, 0.2, 1).
 		aPosition = transform.position + cPARTICLE_OFFSET_POSITION;
-		mPlaySound(39); // misc_splash_goo_01
+		mPlaySound(clGameDefs.cSOUND_TRIP_GOO); // misc_splash_goo_01
 		mFireParticle("GooSplash", aPosition, transform.rotation);
 	}
 

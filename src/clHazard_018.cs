@@ -16,7 +16,7 @@ public class clHazard_018 : clHazard
 		// The splash fires at the contact point nudged 0.6 forward in x, whether or not the runner
 		// is immune.
 		aPosition += cPARTICLE_OFFSET_TRIP;
-		mPlaySound(40); // misc_splash_puddle_01
+		mPlaySound(clGameDefs.cSOUND_TRIP_WATERSPLASH); // misc_splash_puddle_01
 		mFireParticle("WaterSplash", aPosition);
 	}
 

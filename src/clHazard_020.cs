@@ -14,7 +14,7 @@ public class clHazard_020 : clHazard
 			mFireParticle("NoTrip", pTransform.position);
 		}
 
-		mPlaySound(41); // terrain_tall_grass_impact_01
+		mPlaySound(clGameDefs.cSOUND_TRIP_SOLID); // terrain_tall_grass_impact_01
 	}
 
 	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)

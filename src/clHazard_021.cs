@@ -18,7 +18,7 @@ public class clHazard_021 : clHazard
 		if(aImmunity) {}
 		{
 			aPosition += cPARTICLE_OFFSET_POSITION;
-			mPlaySound(46); // block_wood_slam_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD); // block_wood_slam_01
 
 			// E.g. origin y 0 and contact y 1.5 gives 2.3, which is not below 2, so no particle.
 			if(aPosition.y < transform.position.y + cLIMIT_POSITION_MAX_Y)

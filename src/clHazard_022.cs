@@ -16,7 +16,7 @@ public class clHazard_022 : clHazard
 		if(aImmunity) {}
 		{
 			aPosition += cPARTICLE_OFFSET_POSITION;
-			mPlaySound(46); // block_wood_slam_01
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD); // block_wood_slam_01
 			// Sound and particle play on every hit, immune or not.
 			mFireParticle("WoodSlam", aPosition, transform.rotation, false, false);
 		}

@@ -16,7 +16,7 @@ public class clHazard_023 : clHazard
 		if(aImmunity) {}
 		{
 			aPosition += cPARTICLE_OFFSET_POSITION;
-			mPlaySound(46); // block_wood_slam_01 (note: particle only has 1var – no 2x2)
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD); // block_wood_slam_01 (note: particle only has 1var – no 2x2)
 			// Sound and particle play on every hit, immune or not.
 			mFireParticle("LeafWoodSlamBundle", aPosition, transform.rotation, false, false);
 		}

@@ -11,7 +11,7 @@ public class clHazard_034 : clHazard
     public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
     {
         aPosition += cPARTICLE_OFFSET_POSITION;
-        mPlaySound(47);
+        mPlaySound(clGameDefs.cSOUND_IMPACT_PLANTS);
         mFireParticle("LeafSlam", aPosition, transform.rotation, false, false);
     }
     public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)

@@ -93,7 +93,7 @@ public class clHazard_036 : clHazard
     private void mGroundImpact()
     {
         clGameRefs.pCamera.pScript.mSetShake(1, pShakeValue, 0.01f, 0f);
-        clGameRefs.pSoundManager.mPlaySound(80);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH);
         mCreateCrater();
         pPrgCtrl = enPrgCtrl.Null;
         // The meteor hides itself after landing; mDefaults must be called again before it can fall

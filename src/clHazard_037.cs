@@ -79,9 +79,9 @@ public class clHazard_037 : clHazard
     private void mGroundImpact()
     {
         clGameRefs.pCamera.pScript.mSetShake(1, pShakeValue, 0.01f, 0f);
-        clGameRefs.pSoundManager.mPlaySound(80);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_METEOR_CRASH);
         // A second sound is layered on the usual impact sound for the large meteor.
-        clGameRefs.pSoundManager.mPlaySound(67);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MEGABOULDER_LAND);
         mCreateCrater();
         pPrgCtrl = enPrgCtrl.Null;
         // The meteor deactivates after landing; it must be reinitialised before it can fall again.

@@ -7,7 +7,7 @@ public class clHazard_039 : clHazard
 {
     public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
     {
-        mPlaySound(26);
+        mPlaySound(clGameDefs.cSOUND_HUNTER_LANDS);
     }
     public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
     {

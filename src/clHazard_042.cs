@@ -22,7 +22,7 @@ public class clHazard_042 : clHazard
     public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
     {
         aPosition += cPARTICLE_OFFSET_POSITION;
-        mPlaySound(46);
+        mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
         mFireParticle("WoodSlam", aPosition, transform.rotation, false, false);
     }
     public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
@@ -42,7 +42,7 @@ public class clHazard_042 : clHazard
         pVolume2D = new clSoundManager.stVolume2D(true, cSOUND_BACKWARD_DISTANCE, cSOUND_FORWARD_DISTANCE, pTransform);
         // The sound manager writes the playing instance into pSound.pID; the stop calls need that
         // ID later.
-        clGameRefs.pSoundManager.mPlaySound(77, true, pVolume2D, ref pSound.pID);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_FIRE_LARGE, true, pVolume2D, ref pSound.pID);
         pSound.pEnabled = true;
     }
     public override void Awake()

@@ -32,7 +32,7 @@ public class clHazard_043 : clHazard
         // A hit only counts when the runner is not immune; an immune touch puts out the fire with
         // its own sound and can still allow a near miss.
         pHitImpact = !aImmunity;
-        if (aImmunity) { clGameRefs.pSoundManager.mPlaySound(104); }                                          // Extinguish-Burning-Trap-Sound-Effect
+        if (aImmunity) { clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_FIRE_PUT_OUT); }                                          // Extinguish-Burning-Trap-Sound-Effect
         pSound.pEnabled = false;
         // Stopped here as well as in Update, so the fire loop ends as soon as the fire is out.
         clGameRefs.pSoundManager.mStopSound(75, pSound.pID);
@@ -56,7 +56,7 @@ public class clHazard_043 : clHazard
         // Any earlier loop is stopped before a new one starts, so loops do not stack on reuse.
         clGameRefs.pSoundManager.mStopSound(75, pSound.pID);
         pVolume2D = new clSoundManager.stVolume2D(true, cSOUND_BACKWARD_DISTANCE, cSOUND_FORWARD_DISTANCE, pTransform);
-        clGameRefs.pSoundManager.mPlaySound(75, true, pVolume2D, ref pSound.pID);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_FIRE, true, pVolume2D, ref pSound.pID);
         pSound.pEnabled = true;
     }
     private void mSetParticles()
@@ -126,7 +126,7 @@ public class clHazard_043 : clHazard
                 {
                     // Feedback is shown only when the mission system returns 0.
                     case 0:
-                        clGameRefs.pSoundManager.mPlaySound(99);                                                // NearMiss-Sound-Effect-Index-99
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEAR_MISS);                                                // NearMiss-Sound-Effect-Index-99
                         mFireParticle("NearMiss", clGameData.pRunner.pPosition, false, false);                  // Nearmiss-ASCII-Effekt-Particle
                         break;
                 }

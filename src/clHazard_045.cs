@@ -23,7 +23,7 @@ public class clHazard_045 : clHazard
     public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
     {
         aPosition += cPARTICLE_OFFSET_POSITION;
-        mPlaySound(46);
+        mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
         mFireParticle("WoodSlam", aPosition, transform.rotation, false, false);
     }
     public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
@@ -55,7 +55,7 @@ public class clHazard_045 : clHazard
             if (pTransform.position.x > clGameRefs.pCamera.pTransform.position.x - clGameRefs.pCamera.pScript.pViewSize.pCurrent.pWidth / 2f)
             {
                 int aResult = Random.Range(0, 100);
-                if (aResult < 50) { clGameRefs.pSoundManager.mPlaySound(81, false, pVolume2D, ref pSound.pID); }
+                if (aResult < 50) { clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEST_BIRD_1, false, pVolume2D, ref pSound.pID); }
             }
             // The timer is reset every second even when nothing played, so the chance stays at one
             // roll per second.

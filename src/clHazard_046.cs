@@ -35,14 +35,14 @@ public class clHazard_046 : clHazard
 			// The offset is added to the local copy only, so the caller's position is unchanged.
 			aPosition += cPARTICLE_WOOD_OFFSET_POSITION;
 
-			mPlaySound(46);
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
 			mFireParticle("WoodSlam", aPosition, pTransform.rotation);
 		}
 		else
 		{
 			aPosition += cPARTICLE_BIRD_OFFSET_POSITION;
 
-			mPlaySound(47);
+			mPlaySound(clGameDefs.cSOUND_IMPACT_PLANTS);
 			mFireParticle("BirdFeather", aPosition, pTransform.rotation);
 		}
 	}
@@ -85,7 +85,7 @@ public class clHazard_046 : clHazard
 				int srand = Random.Range(0, 100);
 				if (srand < 50)
 				{
-					clGameRefs.pSoundManager.mPlaySound(82, false, pVolume2D, ref pSound.pID);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEST_BIRD_2, false, pVolume2D, ref pSound.pID);
 				}
 			}
 

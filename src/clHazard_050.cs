@@ -17,7 +17,7 @@ public class clHazard_050 : clHazard
 		// The particle offset is applied to the local copy of the hit point.
 		aPosition += cPARTICLE_WOOD_OFFSET_POSITION;
 
-		mPlaySound(46);
+		mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
 		mFireParticle("WoodSlam", aPosition, pTransform.rotation);
 	}
 

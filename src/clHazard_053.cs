@@ -20,7 +20,7 @@ public class clHazard_053 : clHazard
 		{
 			aPosition += cPARTICLE_WOOD_OFFSET_POSITION;
 
-			mPlaySound(46);
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
 			mFireParticle("WoodSlam", aPosition, pTransform.rotation);
 		}
 	}

@@ -21,12 +21,12 @@ public class clHazard_055 : clHazard
 
 		if (aPosition.y < pTransform.position.y + cLIMIT_POSITION_MAX_Y)
 		{
-			mPlaySound(46);
+			mPlaySound(clGameDefs.cSOUND_IMPACT_WOOD);
 			mFireParticle("WoodSlam", aPosition, pTransform.rotation);
 		}
 		else
 		{
-			mPlaySound(47);
+			mPlaySound(clGameDefs.cSOUND_IMPACT_PLANTS);
 			mFireParticle("LeafSlam", aPosition, pTransform.rotation);
 		}
 	}

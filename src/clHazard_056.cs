@@ -35,7 +35,7 @@ public class clHazard_056 : clHazard
 		pHitImpact = (!aImmunity) ? true : false;
 		if (aImmunity)
 		{
-			clGameRefs.pSoundManager.mPlaySound(104);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_FIRE_PUT_OUT);
 		}
 
 		// Disabling the sound keeps Update from stopping the loop a second time.
@@ -69,7 +69,7 @@ public class clHazard_056 : clHazard
 		clGameRefs.pSoundManager.mStopSound(75, pSound.pID);
 
 		pVolume2D = new clSoundManager.stVolume2D(true, cSOUND_BACKWARD_DISTANCE, cSOUND_FORWARD_DISTANCE, pTransform);
-		clGameRefs.pSoundManager.mPlaySound(75, true, pVolume2D, ref pSound.pID);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_FIRE, true, pVolume2D, ref pSound.pID);
 		pSound.pEnabled = true;
 	}
 
@@ -154,7 +154,7 @@ public class clHazard_056 : clHazard
 				// The sound and particle play only when the mission system returns 0.
 				if (lMissionStatus == 0)
 				{
-					clGameRefs.pSoundManager.mPlaySound(99);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_NEAR_MISS);
 					mFireParticle("NearMiss", clGameData.pRunner.pPosition);
 				}
 			}

@@ -17,11 +17,11 @@ public class clHazard_057 : clHazard
 	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
 	{
 		mFireParticle("HiveExplode", pTransform.position);
-		clGameRefs.pSoundManager.mPlaySound(47);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_IMPACT_PLANTS);
 
 		if(!aImmunity)
 		{
-			clGameRefs.pSoundManager.mPlaySound(86);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BEE_ATTACK);
 			mFireParticle("BeesAttack", pTransform.position);
 
 			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BEE_STUNG, 1);
@@ -68,14 +68,14 @@ public class clHazard_057 : clHazard
 				{
 					if(pImmunity)
 					{
-						clGameRefs.pSoundManager.mPlaySound(86);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BEE_ATTACK);
 						mFireParticle("BeesAttack", pTransform.position);
 
 						clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HIVE_REPPEL, 1);
 					}
 					else
 					{
-						clGameRefs.pSoundManager.mPlaySound(87);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BEE_HIVE_LOOP);
 						mFireParticle("BeesHive", pTransform.position);
 					}
 

@@ -103,7 +103,7 @@ public class clHazard_058 : clHazard
 					pAttackTime += pDeltaTime;
 					if (pAttackTime >= pAttackGate)
 					{
-						clGameRefs.pSoundManager.mPlaySound(101);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SHOOT_DART);
 						pAttackTime = 0.0f;
 						pAttackGate = Random.Range(1.5f, 3.0f);
 

@@ -43,7 +43,7 @@ public class clHazard_059 : clHazard
 
 	public override void mCharacterImpact(Vector3 aPosition, bool aImmunity)
 	{
-		clGameRefs.pSoundManager.mPlaySound(42);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_IMPACT_BONECRACKLE);
 	}
 
 	public override void mDefaults(int aType, int aID, int aBehavior, int aHUE)
@@ -147,7 +147,7 @@ public class clHazard_059 : clHazard
 
 					// Play
 					clSoundManager.stVolume2D lVolume2D = new clSoundManager.stVolume2D(true, 0.5f, 0.5f, pTransform);
-					clGameRefs.pSoundManager.mPlaySound(111, false, lVolume2D, 0.5f);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN, false, lVolume2D, 0.5f);
 				}
 			}
 			else
@@ -162,7 +162,7 @@ public class clHazard_059 : clHazard
 
 					// Play
 					clSoundManager.stVolume2D lVolume2D = new clSoundManager.stVolume2D(true, 0.5f, 0.5f, pTransform);
-					clGameRefs.pSoundManager.mPlaySound(111, false, lVolume2D, 0.5f);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_IN, false, lVolume2D, 0.5f);
 				}
 			}
 		}

@@ -48,7 +48,7 @@ public class clItem_A : clItem {
 		pPrgCtrl = enPrgCtrl.Collected;
 
 		// sound
-		clGameRefs.pSoundManager.mPlaySound(1);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GOT_COIN);
 
 		// effects:
 

@@ -38,7 +38,7 @@ public class clItem_B : clItem {
 	public override void mCharacterImpact () {
 
 		// sound
-		clGameRefs.pSoundManager.mPlaySound(1);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GOT_COIN);
 
 		// The state is set before the projectile starts, so the next Update already follows the
 		// flight path.

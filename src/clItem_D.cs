@@ -31,7 +31,7 @@ public class clItem_D : clItem {
 
 	public override void mCharacterImpact () {
 		// sound
-		clGameRefs.pSoundManager.mPlaySound(1);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GOT_COIN);
 
 		// Entering Collected is what lets Update drive the flight.
 		pPrgCtrl = enPrgCtrl.Collected;

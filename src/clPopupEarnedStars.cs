@@ -28,7 +28,7 @@ public class clPopupEarnedStars: clPopup
 		
 		// amountText is not in the null check above, so a missing reference throws here.
 		amountText.text = rewardAmount + " free coins!";
-		clGameRefs.pSoundManager.mPlaySound(1);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GOT_COIN);
 		 
 	}
 	

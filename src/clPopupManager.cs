@@ -105,7 +105,7 @@ public class clPopupManager : MonoBehaviour
 		}
 		else
 		{
-			clGameRefs.pSoundManager.mPlaySound(88);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BUBBLE_IN);
 			clGameRefs.pMenuManager.pScript.RequestEnableMenuCamera();
 			// Popups are parented to the manager so they move and are destroyed with it.
 			prefabRef.transform.parent = gameObject.transform;

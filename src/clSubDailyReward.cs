@@ -201,7 +201,7 @@ public class clSubDailyReward : clSubMenu
 			prizeSpriteFader.FadeIn(false);
 			tokenCostScaler.ScaleIn(false);
 
-			clGameRefs.pSoundManager.mPlaySound( 88 );
+			clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_BUBBLE_IN );
 		}
 		else
 		{
@@ -532,7 +532,7 @@ public class clSubDailyReward : clSubMenu
 				GameObject parFXRef		= (GameObject)GameObject.Instantiate( parIconUnderBang, iconsArray[prizeIndex].gameObject.transform.position, Quaternion.identity);
 				parFXRef.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(105).transform;
 				
-				clGameRefs.pSoundManager.mPlaySound( 92 );
+				clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_DR_COUNTER );
 			}
 			
 			// Check if we are finished with the animation...
@@ -556,7 +556,7 @@ public class clSubDailyReward : clSubMenu
 				parFXRef.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(105).transform;
 				
 				currentState = STATE_WAIT_USER_COLLECT;
-				clGameRefs.pSoundManager.mPlaySound( 91 );
+				clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_DR_BANG );
 			}
 			break;
 			
@@ -603,7 +603,7 @@ public class clSubDailyReward : clSubMenu
 		// Show Shadow
 		this.AttachShadow();
 		
-		clGameRefs.pSoundManager.mPlaySound( 112 );
+		clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_WHOOSH_OUT );
 	}
 	
 	
@@ -781,7 +781,7 @@ public class clSubDailyReward : clSubMenu
 		this.elapsedTime			= 0.0f;
 		this.currentState			= STATE_CLOSE_WAIT;
 		
-		clGameRefs.pSoundManager.mPlaySound( 89 );
+		clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_BUBBLE_OUT );
 	}
 	
 	

@@ -87,7 +87,7 @@ public class clSubMain : clSubMenu
 				
 				if ( titleWhoshDelay >= 0.4f )
 				{
-					clGameRefs.pSoundManager.mPlaySound( 94 );
+					clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_GENERIC_WHOOSH );
 					// Cleared here rather than at the end, so leaving mid-intro still skips the
 					// intro next time.
 					titleFirstTime = false;
@@ -102,7 +102,7 @@ public class clSubMain : clSubMenu
 				// SpringInComponents before scaling it in.
 				if( pGameTitlePivot.IsNearEnough() )
 				{
-					clGameRefs.pSoundManager.mPlaySound( 84 );
+					clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_TUTORIAL_HAND );
 					pGameTitleScaler.ScaleIn( false );
 					// The same timer is reused for each stage, so it must be reset on every stage
 					// change.
@@ -170,7 +170,7 @@ public class clSubMain : clSubMenu
 			pGameTitlePivot.SpringToShowingPosition( 0.0f );
 		}
 		
-		clGameRefs.pSoundManager.mPlaySound( 111 );
+		clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_WHOOSH_IN );
 	}
 	// ===============================================================================================
 	// FUNCTION: SpringOutComponents

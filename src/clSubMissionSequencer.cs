@@ -102,7 +102,7 @@ public class clSubMissionSequencer : clSubMenu
 		
 		currentState = STATE_SWIPE_IN;
 		
-		clGameRefs.pSoundManager.mPlaySound( 111 );
+		clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_WHOOSH_IN );
 	}
 	
 	// ===============================================================================================
@@ -157,7 +157,7 @@ public class clSubMissionSequencer : clSubMenu
 					checkMarkScaler.ScaleIn( false );
 					nextButtonScaler.ScaleIn( false );
 					
-					clGameRefs.pSoundManager.mPlaySound( 84 );
+					clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_TUTORIAL_HAND );
 				}
 				break;
 			case STATE_IDLE:

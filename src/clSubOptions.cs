@@ -114,7 +114,7 @@ public class clSubOptions : clSubMenu
     {
         pMainPivot.SpringToShowingPosition(0.0f);
         AttachShadow();
-        clGameRefs.pSoundManager.mPlaySound(112);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_OUT);
     }
 
     public override void SpringOutComponents()

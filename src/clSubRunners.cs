@@ -305,7 +305,7 @@ public class clSubRunners : clSubMenu
         clGameRefs.pMenuManager.pScript.RequestClearMenu();
         clGameRefs.pRunner.pScript.mSetCharacter(currentCharacterStoreID, true);
         clGameRefs.pGameManager.mPlayGame();
-        clGameRefs.pSoundManager.mPlaySound(112);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WHOOSH_OUT);
     }
 
     public int GetStoreIDFromSwipeBlockIndex()

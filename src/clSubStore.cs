@@ -118,7 +118,7 @@ public class clSubStore : clSubMenu {
 
 				// The success sound plays for every category, after the effect and the data
 				// refresh.
-				clGameRefs.pSoundManager.mPlaySound(113);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_QUICK_BANG);
 				break;
 				
 			case 2:

@@ -165,7 +165,7 @@ public class clTutorial3D : MonoBehaviour
 			// so each message sweeps across the screen.
 			textPivot.ChangeHiddenPosition(new Vector3(-TEXT_HIDDEN_POS_X, textPivot.showingPosition.y, 0.0f));
 			textPivot.SpringToShowingPosition(0.0f);
-			clGameRefs.pSoundManager.mPlaySound(83);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			++subState;
 			break;
 		case 1:
@@ -175,7 +175,7 @@ public class clTutorial3D : MonoBehaviour
 			{
 				handPivot.SnapToShowingPosition();
 				handFader.FadeIn();
-				clGameRefs.pSoundManager.mPlaySound(84);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				++subState;
 			}
 			break;
@@ -248,7 +248,7 @@ public class clTutorial3D : MonoBehaviour
 			
 			text.text = "TAP TO JUMP";
 			textPivot.SpringToShowingPosition(0.0f);
-			clGameRefs.pSoundManager.mPlaySound(83);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			++subState;
 			break;
 		case 1:
@@ -256,7 +256,7 @@ public class clTutorial3D : MonoBehaviour
 			{
 				handPivot.SnapToShowingPosition();
 				handFader.FadeIn();
-				clGameRefs.pSoundManager.mPlaySound(84);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				++subState;
 			}
 			break;
@@ -313,7 +313,7 @@ public class clTutorial3D : MonoBehaviour
 			
 			text.text = "TAP 2X TO DOUBLE JUMP";
 			textPivot.SpringToShowingPosition(0.0f);
-			clGameRefs.pSoundManager.mPlaySound(83);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			++subState;
 			break;
 		case 1:
@@ -321,7 +321,7 @@ public class clTutorial3D : MonoBehaviour
 			{
 				handPivot.SnapToShowingPosition();
 				handFader.FadeIn();
-				clGameRefs.pSoundManager.mPlaySound(84);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				++subState;
 			}
 			break;
@@ -379,7 +379,7 @@ public class clTutorial3D : MonoBehaviour
 			
 			text.text = "TAP NEAR HAZARDS TO SLIDE";
 			textPivot.SpringToShowingPosition(0.0f);
-			clGameRefs.pSoundManager.mPlaySound(83);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			++subState;
 			break;
 		case 1:
@@ -387,7 +387,7 @@ public class clTutorial3D : MonoBehaviour
 			{
 				handPivot.SnapToShowingPosition();
 				handFader.FadeIn();
-				clGameRefs.pSoundManager.mPlaySound(84);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_HAND);
 				++subState;
 			}
 			break;
@@ -447,7 +447,7 @@ public class clTutorial3D : MonoBehaviour
 			
 			text.text = "WELL DONE!";
 			textPivot.SpringToShowingPosition(0.0f);
-			clGameRefs.pSoundManager.mPlaySound(83);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TUTORIAL_TEXT);
 			++subState;
 			break;
 		case 1:

@@ -108,7 +108,7 @@ public class clVehicleWeaponCar : clVehicleWeapon
 			{
 			case enState.S4Wheels:
 				mPlayAnim("4WheelsShoot", "4WheelsIdle");
-				clGameRefs.pSoundManager.mPlaySound(64);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WEAPON_A_FIRE);
                 // Keeps the weapon's own z so the muzzle point stays on its depth layer.
                 Vector3 p = new Vector3(-2.2f, 1.58f, transform.localPosition.z);
 				mFireParticle("BirdFeather", p);
@@ -119,7 +119,7 @@ public class clVehicleWeaponCar : clVehicleWeapon
 								
 			case enState.S2Wheels:
 				mPlayAnim("2WheelsShoot", "2WheelsIdle");
-				clGameRefs.pSoundManager.mPlaySound(64);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WEAPON_A_FIRE);
                 Vector3 p2 = new Vector3(-2.2f, 1.2f, transform.localPosition.z);
 				mFireParticle("BirdFeather", p2);
                 mFireProjectile(p2);
