@@ -115,6 +115,9 @@ public class PatternTests
 		pm.mRevive();
 		Assert.Equal(defs.pCustom[0].pPattern[1].pName, pm.pPattern.pName);
 		Assert.False(pm.pEnabled);
+		// The revived run goes on from 501, and its next attack waits a full 500 more.
+		for (int i = 0; i < 3; i++) Next(pm);
+		Assert.Equal(clPatternBase.enPatternAction.Run, pm.pAction.pCurrent);
 		Assert.Empty(Engine.Exceptions);
 	}
 
