@@ -179,7 +179,7 @@ public static class Prefabs
 		if (platform >= 0) size.x = clPlatformDefs.cWIDTH_SIZE[platform] + 2f;
 		clGameElementDefs.stGameElementAssetDef? def = Def(path);
 		string name = def?.pName ?? (prefix == "Projectiles/Projectile_" ? "PRO_" + rest : "Box");
-		// The prefab holds its element's id, as a script that reads pID before it assigns it (clHazard_003) needs.
+		// The prefab holds its element's id, which a script that no mDefaults gives one reads (clItem_E and clItem_F report it to the missions).
 		if (def != null && go.GetComponent<clMonoBase>() is clMonoBase element) element.pID = def.Value.pID;
 		foreach (float z in layer == "Track" ? new[] { 0f, 20f } : new[] { 0f })
 		{
